@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+
+public class WorkerConfig_List
+{
+    public static List<WorkerConfig> workerconfig_list = new List<WorkerConfig>() {new WorkerConfig() {id = "1",Playerid = 1,Name = "潘"},new WorkerConfig() {id = "2",Playerid = 2,Name = "薛段段"},new WorkerConfig() {id = "3",Playerid = 3,Name = "麻花藤"},new WorkerConfig() {id = "4",Playerid = 4,Name = "麻云"},new WorkerConfig() {id = "5",Playerid = 5,Name = "雷布斯"},new WorkerConfig() {id = "6",Playerid = 6,Name = "端木桶"},new WorkerConfig() {id = "7",Playerid = 7,Name = "许相公"},new WorkerConfig() {id = "8",Playerid = 8,Name = "上官赵四"},new WorkerConfig() {id = "9",Playerid = 9,Name = "尼古拉钢蛋"},new WorkerConfig() {id = "10",Playerid = 10,Name = "郭达斯坦森"},new WorkerConfig() {id = "11",Playerid = 11,Name = "秦川德里奇"},new WorkerConfig() {id = "12",Playerid = 12,Name = "诸葛壮"},new WorkerConfig() {id = "13",Playerid = 13,Name = "简拉基"},new WorkerConfig() {id = "14",Playerid = 14,Name = "本杰明刘能"},new WorkerConfig() {id = "15",Playerid = 15,Name = "比利大脑袋"},new WorkerConfig() {id = "16",Playerid = 16,Name = "木叶大脚辉"},new WorkerConfig() {id = "17",Playerid = 17,Name = "尼古拉斯赵四"},new WorkerConfig() {id = "18",Playerid = 18,Name = "欧阳上当"},new WorkerConfig() {id = "19",Playerid = 19,Name = "宇智波小宝"},new WorkerConfig() {id = "20",Playerid = 20,Name = "梅川库子"},new WorkerConfig() {id = "21",Playerid = 21,Name = "亚历山大狗"},new WorkerConfig() {id = "22",Playerid = 22,Name = "金灿灿"},new WorkerConfig() {id = "23",Playerid = 23,Name = "令狐臭"},new WorkerConfig() {id = "24",Playerid = 24,Name = "公孙子"},};
+}

@@ -1,0 +1,5 @@
+public class MissionItemData
+{
+    public string id;
+    public int type;
+}
