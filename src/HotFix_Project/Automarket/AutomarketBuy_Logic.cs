@@ -339,7 +339,7 @@ namespace HotFix_Project
             this.index = index;
             itemData = GameDataMgr.Instance.automarketData.buyItemDatas[index];
             // 初始化界面
-            if (itemData.state == UsedCarItemData.STATE.LOCK)
+            if (itemData.state == UsedCarItemData.STATE.LOCKED)
             {
                 InitUnlock();
             }
@@ -378,7 +378,7 @@ namespace HotFix_Project
         /// <param name="obj"></param>
         private void OnUpdateMoney(string evt, object obj)
         {
-            if (itemData.state == UsedCarItemData.STATE.LOCK)
+            if (itemData.state == UsedCarItemData.STATE.LOCKED)
             {
                 OnUpdateMoney();
                 UpdateUnlockButton();
@@ -395,7 +395,7 @@ namespace HotFix_Project
         /// <param name="obj"></param>
         private void OnUpdatePopularity(string evt, object obj)
         {
-            if (itemData.state == UsedCarItemData.STATE.LOCK)
+            if (itemData.state == UsedCarItemData.STATE.LOCKED)
             {
                 OnUpdatePopularity();
                 UpdateUnlockButton();

@@ -96,7 +96,7 @@ namespace HotFix_Project
            });
 
             CarExpression carACtrl = GameMgr.Instance.gamePool.GetUIItem("CarExpression", true).AddComponent<CarExpression>();
-            ExpressionType expressionType = car.isPerfect ? ExpressionType.INortal : ExpressionType.InTalk;
+            ExpressionType expressionType = ExpressionType.INSTOP;
             carACtrl.ShowCarExpression(this.gameObject, expressionType);
         }
 

@@ -547,7 +547,7 @@ namespace HotFix_Project
                 if(GameDataMgr.Instance.gameState != GameState.MAIN) return;
                 var expression = GameMgr.Instance.gamePool.GetUIItem("CarExpression", true);
                 CarExpression carExpression = expression.AddComponent <CarExpression>();
-                carExpression.ShowCarExpression(gameObject, isPerfect ? ExpressionType.CONFUSED : ExpressionType.HAPPY);
+                carExpression.ShowCarExpression(gameObject, isPerfect ? ExpressionType.PERFECT : ExpressionType.UNREPAIR);
             }, 0.2f);
         }
 

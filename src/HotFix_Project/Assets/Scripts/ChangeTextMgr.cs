@@ -37,7 +37,7 @@ namespace HotFix_Project
             mText = gameObject.GetComponent<Text>();
 
         }
-        public void ChangeTo(int targetNum, float duration, Action callBack)
+        public void ChangeTo(int targetNum, float duration, Action callBack = null)
         {
             startNum = currTime;
             this.duration = duration;

@@ -191,7 +191,7 @@ namespace HotFix_Project
             }
             else
             {
-                if(GameDataMgr.Instance.playerData.currentRacing==RacingType.GROUP)
+                if(GameDataMgr.Instance.playerData.currentRacing==RacingType.GROUP_RACING)
                 {
                     carIndex = GameDataMgr.Instance.groupMatchData.player.carIndex;
                 }

@@ -839,7 +839,7 @@ namespace HotFix_Project
                 }
                 data.racing_5_6_2[0].winIndex = temp;
                 data.winer5_6 = data.racing_5_6_2[0].teamers[temp];
-                data.playerRacingState = iswin ? PlayerRacingState.ROUND_5_6_WIN : PlayerRacingState.ROUND_5_6_FAIL;
+                data.playerRacingState = iswin ? PlayerRacingState.RACING_5_6_WIN : PlayerRacingState.RACING_5_6_FAIL_2;
             }
             else if (data.playerRacingState == PlayerRacingState.RACING_3_4 || data.playerRacingState == PlayerRacingState.RACING_3_4_FAIL || data.playerRacingState == PlayerRacingState.RACING_3_4_REPLAY)
             {
@@ -854,7 +854,7 @@ namespace HotFix_Project
                 }
                 data.racing_3_4_1[0].winIndex = temp;
                 data.winer3_4 = data.racing_3_4_1[0].teamers[temp];
-                data.playerRacingState = iswin ? PlayerRacingState.ROUND_3_4_WIN : PlayerRacingState.ROUND_3_4_FAIL;
+                data.playerRacingState = iswin ? PlayerRacingState.RACING_3_4_WIN : PlayerRacingState.RACING_3_4_FAIL;
             }
             else
             {

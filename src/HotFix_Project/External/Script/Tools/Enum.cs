@@ -75,6 +75,7 @@ public enum PlayerRacingState
     RACING_3_4_REPLAY,
     WINER_2_1,
     NONE,
+    RACING_8_4,
 }
 
 /// <summary>

@@ -92,7 +92,7 @@ namespace HotFix_Project
             }
             else
             {
-                if (GameDataMgr.Instance.playerData.currentRacing == RacingType.Match && GameDataMgr.Instance.groupMatchData.newPlerCount < 3)
+                if (GameDataMgr.Instance.playerData.currentRacing == RacingType.GROUP_RACING && GameDataMgr.Instance.groupMatchData.newPlerCount < 3)
                 {
                     difficulty = -4;
                 }

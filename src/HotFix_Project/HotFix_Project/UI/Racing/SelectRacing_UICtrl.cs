@@ -186,7 +186,7 @@ namespace HotFix_Project
         {
             Tips_UICtrl tips = UIMgr.Instance.ShowUIViewNew("TipsUI").AddComponent<Tips_UICtrl>();
             string message = LanMgr.Instance.GetStr("2010102006");
-            tips.Init(message, title: LanMgr.Instance.GetStr("2010102003"));
+            tips.Init(message, titleStr: LanMgr.Instance.GetStr("2010102003"));
             tips.SetTextLeft();
         }
 
@@ -194,7 +194,7 @@ namespace HotFix_Project
         {
             Tips_UICtrl tips = UIMgr.Instance.ShowUIViewNew("TipsUI").AddComponent<Tips_UICtrl>();
             string message = LanMgr.Instance.GetStr("2010102007");
-            tips.Init(message, title: LanMgr.Instance.GetStr("2010102004"));
+            tips.Init(message, titleStr: LanMgr.Instance.GetStr("2010102004"));
             tips.SetTextLeft();
         }
 
@@ -202,7 +202,7 @@ namespace HotFix_Project
         {
             Tips_UICtrl tips = UIMgr.Instance.ShowUIViewNew("TipsUI").AddComponent<Tips_UICtrl>();
             string message = LanMgr.Instance.GetStr("2010102008");
-            tips.Init(message, title: LanMgr.Instance.GetStr("2010102005"));
+            tips.Init(message, titleStr: LanMgr.Instance.GetStr("2010102005"));
             tips.SetTextLeft();
         }
 

@@ -203,7 +203,7 @@ namespace HotFix_Project
             }
         }
 
-        protected void ShowNPC(string str, Action call, bool isDialogBtn, bool isFlip = false, float y = float.MaxValue)
+        protected void ShowNPC(string str, Action call = null, bool isDialogBtn = true, bool isFlip = false, float y = float.MaxValue)
         {
             dialogText.text = "";
             if (y != float.MaxValue)
@@ -253,7 +253,7 @@ namespace HotFix_Project
             dialogBtn.gameObject.SetActive(isDialogBtn);
             dialogBtn.enabled = isDialogBtn;
         }
-        protected void HideNPC(Action call)
+        protected void HideNPC(Action call = null)
         {
             DoTweenCtrl.Instance.TweenFade(NPC, 0, fadeTime);
             DoTweenCtrl.Instance.TweenFade(dialogBg, 0, fadeTime, call);
@@ -402,7 +402,7 @@ namespace HotFix_Project
         /// 隐藏当前引导
         /// </summary>
         /// <param name="call"> 下一个引导回调</param>
-        protected void Hide(Action call)
+        protected void Hide(Action call = null)
         {
             HideNPC(() =>
             {
