@@ -1,4 +1,3 @@
-using DataKing;
 using System;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Game;
 using LitJson;
-using DataKing;
 using DG.Tweening;
 using HotFix_Project;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Pointer;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;

@@ -1,4 +1,3 @@
-using AppDto;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

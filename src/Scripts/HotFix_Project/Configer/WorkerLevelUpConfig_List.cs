@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Fantasy;
 using UnityEngine;
 
 public class WorkerLevelUpConfig_List

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Common.Utils;
 using UnityEngine.SceneManagement;
 
 namespace HotFix_Project

@@ -1,4 +1,3 @@
-using MNFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,3 @@
-using Manager;
-using MNFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

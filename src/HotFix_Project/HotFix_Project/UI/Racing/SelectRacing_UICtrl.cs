@@ -1,5 +1,4 @@
 using System;
-using MNFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

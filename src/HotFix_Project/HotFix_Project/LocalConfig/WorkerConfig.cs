@@ -1,0 +1,5 @@
+public class WorkerConfig : GameConfigDataBase
+{
+    public int Playerid;
+    public string Name;
+}

@@ -1,0 +1,5 @@
+public class DialogueConfig : GameConfigDataBase
+{
+    public int Type;
+    public string Dec;
+}

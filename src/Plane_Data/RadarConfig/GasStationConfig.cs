@@ -1,0 +1,8 @@
+public class GasStationConfig : GameConfigDataBase
+{
+    public int Type;
+    public int Stage;
+    public int Level;
+    public string NeedMoney;
+    public string GetMoney;
+}

@@ -1,0 +1,130 @@
+// Stand-in for the Unity engine (UnityEngine.Component), written from this project's callers.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject go;
+
+        public GameObject gameObject
+        {
+            get { return go; }
+        }
+
+        public Transform transform
+        {
+            get { return go.transform; }
+        }
+
+        public override string name
+        {
+            get { return go.name; }
+            set { go.name = value; }
+        }
+
+        public string tag
+        {
+            get { return go.tag; }
+            set { go.tag = value; }
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return go.CompareTag(tag);
+        }
+
+        public T GetComponent<T>()
+        {
+            return go.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return go.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return go.GetComponents<T>();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return go.GetComponentInChildren<T>(false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return go.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return go.GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return go.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
+        {
+            result.Clear();
+            result.AddRange(go.GetComponentsInChildren<T>(includeInactive));
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return go.GetComponentInParent<T>();
+        }
+
+        internal override void DestroyNow()
+        {
+            if (destroyed)
+            {
+                return;
+            }
+            if (this is Transform)
+            {
+                go.DestroyNow();
+                return;
+            }
+            if (this is MonoBehaviour mb)
+            {
+                mb.Shutdown();
+            }
+            destroyed = true;
+            go.components.Remove(this);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        bool enabledValue = true;
+
+        public bool enabled
+        {
+            get { return enabledValue; }
+            set
+            {
+                if (enabledValue != value)
+                {
+                    enabledValue = value;
+                    Refresh();
+                }
+            }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return !destroyed && enabledValue && go.activeInHierarchy; }
+        }
+
+        internal virtual void Refresh()
+        {
+        }
+    }
+}

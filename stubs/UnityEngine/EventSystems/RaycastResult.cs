@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine's UI (UnityEngine.EventSystems.RaycastResult), written from this project's callers.
+namespace UnityEngine.EventSystems
+{
+    public struct RaycastResult
+    {
+        public GameObject gameObject;
+    }
+}

@@ -1,0 +1,359 @@
+// Stand-in for the Unity engine (UnityEngine.Transform: hierarchy, sibling order, local and world placement), written from this project's callers.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space
+    {
+        World,
+        Self
+    }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform parentValue;
+        internal readonly List<Transform> children = new List<Transform>();
+        Vector3 localPositionValue;
+        Quaternion localRotationValue = Quaternion.identity;
+        Vector3 localScaleValue = Vector3.one;
+
+        internal Transform()
+        {
+        }
+
+        internal virtual void CopyLocal(Transform from)
+        {
+            localPositionValue = from.localPositionValue;
+            localRotationValue = from.localRotationValue;
+            localScaleValue = from.localScaleValue;
+        }
+
+        internal List<Transform> Siblings
+        {
+            get
+            {
+                if (parentValue != null)
+                {
+                    return parentValue.children;
+                }
+                return go.template ? null : EngineLoop.roots;
+            }
+        }
+
+        internal void Detach()
+        {
+            List<Transform> list = Siblings;
+            if (list != null)
+            {
+                list.Remove(this);
+            }
+            parentValue = null;
+        }
+
+        internal void Attach(Transform parent)
+        {
+            Detach();
+            parentValue = parent;
+            if (parent == null && go.template)
+            {
+                return;
+            }
+            Siblings.Add(this);
+        }
+
+        internal void Replace(Transform replacement)
+        {
+            replacement.CopyLocal(this);
+            replacement.parentValue = parentValue;
+            List<Transform> list = Siblings;
+            if (list != null)
+            {
+                int i = list.IndexOf(this);
+                if (i >= 0)
+                {
+                    list[i] = replacement;
+                }
+            }
+            foreach (Transform child in children)
+            {
+                child.parentValue = replacement;
+                replacement.children.Add(child);
+            }
+            children.Clear();
+            go.SetTransform(replacement);
+            destroyed = true;
+        }
+
+        public Transform parent
+        {
+            get { return parentValue; }
+            set { SetParent(value, true); }
+        }
+
+        public void SetParent(Transform p)
+        {
+            SetParent(p, true);
+        }
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            Vector3 pos = position;
+            Quaternion rot = rotation;
+            Vector3 scale = lossyScale;
+            bool wasActive = go.activeInHierarchy;
+            Attach(p);
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                localScaleValue = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            if (wasActive != go.activeInHierarchy)
+            {
+                go.RefreshTree();
+            }
+        }
+
+        static float Div(float a, float b)
+        {
+            return b == 0f ? 0f : a / b;
+        }
+
+        public Transform root
+        {
+            get
+            {
+                Transform t = this;
+                while (t.parentValue != null)
+                {
+                    t = t.parentValue;
+                }
+                return t;
+            }
+        }
+
+        public int childCount
+        {
+            get { return children.Count; }
+        }
+
+        public Transform GetChild(int index)
+        {
+            return children[index];
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return children.ToArray().GetEnumerator();
+        }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; t != null; t = t.parentValue)
+            {
+                if (ReferenceEquals(t, p))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public Transform Find(string path)
+        {
+            Transform t = this;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = null;
+                foreach (Transform child in t.children)
+                {
+                    if (child.go.name == part && !child.go.destroyed)
+                    {
+                        next = child;
+                        break;
+                    }
+                }
+                if (next == null)
+                {
+                    if (!go.assetMade)
+                    {
+                        return null;
+                    }
+                    GameObject made = new GameObject(part, t is RectTransform, t.go.template, true);
+                    made.transformValue.Attach(t);
+                    next = made.transformValue;
+                }
+                t = next;
+            }
+            return t;
+        }
+
+        public int GetSiblingIndex()
+        {
+            List<Transform> list = Siblings;
+            return list == null ? 0 : list.IndexOf(this);
+        }
+
+        public void SetSiblingIndex(int index)
+        {
+            List<Transform> list = Siblings;
+            if (list == null)
+            {
+                return;
+            }
+            list.Remove(this);
+            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+        }
+
+        public void SetAsFirstSibling()
+        {
+            SetSiblingIndex(0);
+        }
+
+        public void SetAsLastSibling()
+        {
+            SetSiblingIndex(int.MaxValue);
+        }
+
+        public Vector3 localPosition
+        {
+            get { return localPositionValue; }
+            set { localPositionValue = value; }
+        }
+
+        public Quaternion localRotation
+        {
+            get { return localRotationValue; }
+            set { localRotationValue = value; }
+        }
+
+        public Vector3 localScale
+        {
+            get { return localScaleValue; }
+            set { localScaleValue = value; }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return localRotationValue.eulerAngles; }
+            set { localRotationValue = Quaternion.Euler(value); }
+        }
+
+        public Vector3 position
+        {
+            get { return parentValue == null ? localPositionValue : parentValue.TransformPoint(localPositionValue); }
+            set { localPositionValue = parentValue == null ? value : parentValue.InverseTransformPoint(value); }
+        }
+
+        public Quaternion rotation
+        {
+            get { return parentValue == null ? localRotationValue : parentValue.rotation * localRotationValue; }
+            set { localRotationValue = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return parentValue == null ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue); }
+        }
+
+        public Vector3 forward
+        {
+            get { return rotation * Vector3.forward; }
+            set { rotation = Quaternion.LookRotation(value); }
+        }
+
+        public Vector3 right
+        {
+            get { return rotation * Vector3.right; }
+        }
+
+        public Vector3 up
+        {
+            get { return rotation * Vector3.up; }
+        }
+
+        public Vector3 TransformPoint(Vector3 point)
+        {
+            Vector3 v = localRotationValue * Vector3.Scale(localScaleValue, point) + localPositionValue;
+            return parentValue == null ? v : parentValue.TransformPoint(v);
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 point)
+        {
+            Vector3 p = parentValue == null ? point : parentValue.InverseTransformPoint(point);
+            Vector3 v = Quaternion.Inverse(localRotationValue) * (p - localPositionValue);
+            return new Vector3(Div(v.x, localScaleValue.x), Div(v.y, localScaleValue.y), Div(v.z, localScaleValue.z));
+        }
+
+        public Vector3 TransformDirection(Vector3 direction)
+        {
+            return rotation * direction;
+        }
+
+        public Vector3 InverseTransformDirection(Vector3 direction)
+        {
+            return Quaternion.Inverse(rotation) * direction;
+        }
+
+        public void LookAt(Transform target)
+        {
+            LookAt(target.position, Vector3.up);
+        }
+
+        public void LookAt(Vector3 worldPosition)
+        {
+            LookAt(worldPosition, Vector3.up);
+        }
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 dir = worldPosition - position;
+            if (dir != Vector3.zero)
+            {
+                rotation = Quaternion.LookRotation(dir, worldUp);
+            }
+        }
+
+        public void Translate(Vector3 translation)
+        {
+            Translate(translation, Space.Self);
+        }
+
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position += relativeTo == Space.Self ? rotation * translation : translation;
+        }
+
+        public void Rotate(Vector3 eulers)
+        {
+            Rotate(eulers, Space.Self);
+        }
+
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            Quaternion q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self)
+            {
+                localRotationValue = localRotationValue * q;
+            }
+            else
+            {
+                rotation = q * rotation;
+            }
+        }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle)
+        {
+            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
+        }
+    }
+}
