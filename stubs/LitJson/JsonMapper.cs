@@ -9,7 +9,8 @@ namespace LitJson
         {
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             MissingMemberHandling = MissingMemberHandling.Ignore,
-            DateTimeZoneHandling = DateTimeZoneHandling.RoundtripKind
+            DateTimeZoneHandling = DateTimeZoneHandling.RoundtripKind,
+            DateParseHandling = DateParseHandling.None
         };
 
         public static string ToJson(object obj)

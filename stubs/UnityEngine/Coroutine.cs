@@ -30,7 +30,7 @@ namespace UnityEngine
         readonly IEnumerator first;
         internal bool done;
         object waitingFor;
-        float resumeAt;
+        double resumeAt;
         int yieldFrame;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -68,7 +68,7 @@ namespace UnityEngine
                 }
                 if (w is WaitForSeconds)
                 {
-                    return Time.time >= resumeAt && Time.frameCount > yieldFrame;
+                    return Time.timeValue + 1e-6 >= resumeAt && Time.frameCount > yieldFrame;
                 }
                 if (w is Coroutine c)
                 {
@@ -108,6 +108,13 @@ namespace UnityEngine
                     if (stack.Count == 0)
                     {
                         Stop();
+                        foreach (Coroutine waiter in EngineLoop.coroutines.ToArray())
+                        {
+                            if (!waiter.done && ReferenceEquals(waiter.waitingFor, this))
+                            {
+                                waiter.Advance();
+                            }
+                        }
                         return;
                     }
                     continue;
@@ -122,7 +129,7 @@ namespace UnityEngine
                 yieldFrame = Time.frameCount;
                 if (current is WaitForSeconds w)
                 {
-                    resumeAt = Time.time + w.seconds;
+                    resumeAt = Time.timeValue + w.seconds;
                 }
                 return;
             }

@@ -171,12 +171,12 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = -1f });
+            EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, at = Time.timeValue + time, repeat = -1f });
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
+            EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, at = Time.timeValue + time, repeat = repeatRate });
         }
 
         public void CancelInvoke()

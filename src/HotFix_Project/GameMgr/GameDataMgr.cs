@@ -1244,13 +1244,13 @@ public class GameDataMgr
     /// </summary>
     /// <param name="id">任务Id</param>
     /// <param name="isAdd">是否累加</param>
-    public void AddMission(string id, long num = 1, bool isAdd = true)
+    public void AddMission(string id, long num = 1, bool add = true)
     {
         if (playerData.missionData.missionCurrent[id].isGet || playerData.missionData.missionCurrent[id].currentNum >= GameConfigDataBase.GetConfigData<MissionConfig>(id).Target)
         {
             return;
         }
-        if (isAdd)
+        if (add)
         {
             playerData.missionData.missionCurrent[id].currentNum = playerData.missionData.missionCurrent[id].currentNum + num;
             if (playerData.missionData.missionCurrent[id].currentNum > GameConfigDataBase.GetConfigData<MissionConfig>(id).Target)
@@ -1297,7 +1297,7 @@ public class GameDataMgr
     /// </summary>
     /// <param name="id">任务Id</param>
     /// <param name="isAdd">是否累加</param>
-    public void AddAssistant(string id, long num = 1, bool isAdd = true)
+    public void AddAssistant(string id, long num = 1, bool add = true)
     {
         if (GameConfigDataBase.GetConfigData<TaskAssistantConfig>(id)==null)
         {
@@ -1308,7 +1308,7 @@ public class GameDataMgr
         {
             return;
         }
-        if (isAdd)
+        if (add)
         {
             playerData.assistantData.missionCurrent[id].currentNum = playerData.assistantData.missionCurrent[id].currentNum + num;
             if (playerData.assistantData.missionCurrent[id].currentNum > GameConfigDataBase.GetConfigData<TaskAssistantConfig>(id).Target)
@@ -1345,13 +1345,13 @@ public class GameDataMgr
     /// <param name="id"></param>
     /// <param name="num"></param>
     /// <param name="isAdd"></param>
-    public void AddAchievement(string id, long num = 1L, bool isAdd = true)
+    public void AddAchievement(string id, long num = 1L, bool add = true)
     {
         if (playerData.achievementDatas[id].isShow || playerData.achievementDatas[id].currentNum >= GameConfigDataBase.GetConfigData<AchievementConfig>(id).Target)
         {
             return;
         }
-        if (isAdd)
+        if (add)
         {
             playerData.achievementDatas[id].currentNum = playerData.achievementDatas[id].currentNum + num;
             if (playerData.achievementDatas[id].currentNum > GameConfigDataBase.GetConfigData<AchievementConfig>(id).Target)

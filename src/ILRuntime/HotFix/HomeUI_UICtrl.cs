@@ -717,7 +717,7 @@ namespace HotFix_Project
 
         private void OnSelfDrivingBtn()
         {
-            UIMgr.Instance.ShowUIViewNew("AD_PopupUI").AddComponent<AD_Popup_UICtrl>().Init(_type:4);
+            UIMgr.Instance.ShowUIViewNew("AD_PopupUI").AddComponent<AD_Popup_UICtrl>().Init(index:4);
             adSelfDrivingAnim.Play("Motorcade_OFF");
             isSelDrivingfBtn = true;
             SoundMgr.Instance.PlaySound("Sounds/Button.wav", false);

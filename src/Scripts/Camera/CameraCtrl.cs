@@ -252,7 +252,7 @@ namespace HotFix_Project
         }
 
         //缓动移动
-        public void MoveToBySmoothDamp(Vector3 pos, Action call, float smooth_time = 0.15f)
+        public void MoveToBySmoothDamp(Vector3 pos, Action call = null, float smooth_time = 0.15f)
         {
             UIMgr.Instance.ShowMask();
             ReadyMove();

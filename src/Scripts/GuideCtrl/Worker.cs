@@ -24,7 +24,7 @@ namespace HotFix_Project
         protected override void Step1()
         {
             string str = LanMgr.Instance.GetStr("1010101010");
-            ShowNPC(str, null, Click: true);
+            ShowNPC(str, null, isDialogBtn: true);
         }
 
         private void Step2()
@@ -48,7 +48,7 @@ namespace HotFix_Project
 
                         }, null);
 
-                        Guide(canvas, guideBtn.GetComponent<RectTransform>(), GuideType.CUSTOM_ELLIPSE_IRREGULAR, size: 2f, scaleTime: 0.5f, translate: TranslateType.TRANS_TO_ZERO);
+                        Guide(canvas, guideBtn.GetComponent<RectTransform>(), GuideType.CUSTOM_ELLIPSE_IRREGULAR, scale: 2f, time: 0.5f, translateType: TranslateType.TRANS_TO_ZERO);
                     });
                 });
             });
@@ -71,7 +71,7 @@ namespace HotFix_Project
                         GameDataMgr.Instance.playerData.guideData.isWorker = true;
                         GuideMgr.Instance.RemoveGuide(_TYPE);
                     }, GuideType.CUSTOM_ELLIPSE);
-                }, Click: true);
+                }, isDialogBtn: true);
 
             }, ieWaitTime);
         }
@@ -89,7 +89,7 @@ namespace HotFix_Project
                         workShopUI.OnSkillLevelUp();
                         Close();
                     }, GuideType.CUSTOM_ELLIPSE);
-                }, Click: true);
+                }, isDialogBtn: true);
                 SetImgFade(maskImg, 0.5f, fadeTime);
             }, ieWaitTime);
         }

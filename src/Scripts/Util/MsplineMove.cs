@@ -124,12 +124,13 @@ namespace HotFix_Project
             {
                 Vector3 target = wayPoints[currIndex];
                 Vector3 dir = target - transform.position;
+                dir.y = 0;
                 if (dir != Vector3.zero)
                 {
                     transform.rotation = Quaternion.LookRotation(dir);
                 }
 
-                float len = dir.magnitude;
+                float len = (target - transform.position).magnitude;
                 if (len > dis)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, target, dis);

@@ -58,7 +58,7 @@ namespace HotFix_Project
                     break;
             }
         }
-        public void ChangeTo(Text text, int targetNum, float duration, Action callBack)
+        public void ChangeTo(Text text, int targetNum, float duration, Action callBack = null)
         {
             this.mText = text;
             if (mText != null && IsInt(mText.text))
@@ -85,7 +85,7 @@ namespace HotFix_Project
             }
         }
 
-        public void ChangeTo(Text text, int currentNum, int targetNum, float duration, Action callBack)
+        public void ChangeTo(Text text, int currentNum, int targetNum, float duration, Action callBack = null)
         {
             this.mText = text;
             this.startNum = currentNum;

@@ -549,7 +549,7 @@ namespace HotFix_Project
             {
                 return;
             }
-            var data = GameDataMgr.Instance.playerData.currentRacing == RacingType.SUPER_CITY_RACING ? GameDataMgr.Instance.superCityRacingData : GameDataMgr.Instance.knockoutData;
+            RacingData data = GameDataMgr.Instance.playerData.currentRacing == RacingType.SUPER_CITY_RACING ? GameDataMgr.Instance.superCityRacingData : GameDataMgr.Instance.knockoutData;
             data.isWin = iswin;
             if (data.playerRacingState == PlayerRacingState.REPLAY_16_8 || data.playerRacingState == PlayerRacingState.FAIL_16_8)
             {

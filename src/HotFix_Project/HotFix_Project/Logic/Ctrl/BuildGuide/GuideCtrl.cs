@@ -436,7 +436,7 @@ namespace HotFix_Project
         /// <param name="guideType">遮罩镂空方式和点击方式</param>
         /// <param name="translateType">平移类型</param>
         /// <param name="time">形状大小动画时间</param>
-        public void Guide(Canvas canvas, RectTransform target, GuideType guideType, TranslateType translateType = TranslateType.NONE, float time = 1.0f)
+        public void Guide(Canvas canvas, RectTransform target, GuideType guideType = GuideType.CIRCLE, TranslateType translateType = TranslateType.NONE, float time = 1.0f)
         {
             guideController.Guide(canvas, target, guideType, translateType, time);
         }

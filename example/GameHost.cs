@@ -1,0 +1,306 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using HotFix_Project;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+// The Unity player's part: the launch scene's objects, the player loop, and the phone's screen and touch.
+public class GameHost
+{
+    public GameLaunch Launch;
+    public GameObject Canvas;
+    public TextWriter Output;
+
+    public GameHost(TextWriter output = null)
+    {
+        Output = output ?? Console.Out;
+    }
+
+    public static string FindAssetsFolder()
+    {
+        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null)
+        {
+            string assets = Path.Combine(dir.FullName, "Assets");
+            if (Directory.Exists(assets) && Directory.Exists(Path.Combine(dir.FullName, "src")))
+            {
+                return assets;
+            }
+            dir = dir.Parent;
+        }
+        return Path.Combine(Directory.GetCurrentDirectory(), "Assets");
+    }
+
+    // Builds the launch scene; the game starts (GameLaunch.Start -> Main.Init) on the first frame.
+    public void Start(string saveFolder = null, bool isDebug = false)
+    {
+        AssetBundle.UnloadAllAssetBundles(true);
+        EngineLoop.Reset();
+        AssetBundle.AssetsFolder = FindAssetsFolder();
+        PlayerPrefs.Folder = saveFolder ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
+
+        GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
+        mainCamera.AddComponent<Camera>();
+
+        GameObject uiCamera = new GameObject("UI_Camera");
+        uiCamera.AddComponent<Camera>();
+
+        Canvas = new GameObject("Canvas");
+        RectTransform canvasRect = Canvas.AddComponent<RectTransform>();
+        canvasRect.sizeDelta = new Vector2(Screen.width, Screen.height);
+        Canvas.AddComponent<Canvas>();
+        Canvas.AddComponent<GraphicRaycaster>();
+
+        GameObject eventSystem = new GameObject("EventSystem");
+        eventSystem.AddComponent<EventSystem>();
+
+        // the launch scene's own loading screen (the same prefab as the GUI one)
+        AssetBundle launchBundle = AssetBundle.LoadFromFile("launch");
+        GameObject loadingGo = UnityEngine.Object.Instantiate(launchBundle.LoadAsset<GameObject>("GUI/Loading.prefab"), Canvas.transform);
+        loadingGo.name = "Loading";
+        launchBundle.Unload(false);
+
+        GameObject launchGo = new GameObject("GameLaunch");
+        launchGo.AddComponent<LanProxy>();
+        Launch = launchGo.AddComponent<GameLaunch>();
+        Launch.isDebug = isDebug;
+        Launch.loadingUI = loadingGo.AddComponent<LoadingUI>();
+        EngineLoop.Step();
+    }
+
+    public void Wait(float seconds)
+    {
+        EngineLoop.Run(seconds);
+    }
+
+    // The first screen is up: the loading screen is gone and the home screen is made (shown, or hidden under the start guide).
+    public bool IsHomeUp()
+    {
+        return UIMgr.Instance != null && UIMgr.Instance.homeUI != null && Launch.loadingUI == null
+            && FindUI("Loading") == null;
+    }
+
+    public bool RunUntilHome(float maxSeconds = 120f)
+    {
+        float start = Time.time;
+        while (!IsHomeUp())
+        {
+            if (Time.time - start > maxSeconds)
+            {
+                return false;
+            }
+            EngineLoop.Step();
+        }
+        return true;
+    }
+
+    // The active UI object at PATH under the Canvas (its own children only: nothing is made by looking).
+    public GameObject FindUI(string path)
+    {
+        Transform t = Canvas.transform;
+        foreach (string part in path.Split('/'))
+        {
+            Transform next = null;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform child = t.GetChild(i);
+                if (child != null && child.name == part && child.gameObject.activeInHierarchy)
+                {
+                    next = child;
+                    break;
+                }
+            }
+            if (next == null)
+            {
+                return null;
+            }
+            t = next;
+        }
+        return t.gameObject;
+    }
+
+    public bool Click(string path)
+    {
+        GameObject go = FindUI(path);
+        if (go == null)
+        {
+            Output.WriteLine("no active UI object at " + path);
+            return false;
+        }
+        PointerEventData eventData = new PointerEventData(EventSystem.current);
+        foreach (IPointerDownHandler h in Handlers<IPointerDownHandler>(go))
+        {
+            h.OnPointerDown(eventData);
+        }
+        foreach (IPointerUpHandler h in Handlers<IPointerUpHandler>(go))
+        {
+            h.OnPointerUp(eventData);
+        }
+        foreach (IPointerClickHandler h in Handlers<IPointerClickHandler>(go))
+        {
+            h.OnPointerClick(eventData);
+        }
+        return true;
+    }
+
+    // As the EventSystem does: the handlers of the nearest object, from the target up, that has an enabled one.
+    private static List<T> Handlers<T>(GameObject go) where T : class
+    {
+        List<T> list = new List<T>();
+        Transform t = go.transform;
+        while (t != null && list.Count == 0)
+        {
+            foreach (Component c in t.gameObject.GetComponents<Component>())
+            {
+                T h = c as T;
+                if (h == null)
+                {
+                    continue;
+                }
+                Behaviour b = c as Behaviour;
+                if (b != null && !b.isActiveAndEnabled)
+                {
+                    continue;
+                }
+                list.Add(h);
+            }
+            t = t.parent;
+        }
+        return list;
+    }
+
+    public bool Type(string path, string text)
+    {
+        GameObject go = FindUI(path);
+        InputField input = go != null ? Get<InputField>(go) : null;
+        if (input == null)
+        {
+            Output.WriteLine("no active InputField at " + path);
+            return false;
+        }
+        input.text = text;
+        input.onEndEdit.Invoke(text);
+        return true;
+    }
+
+    public bool Choose(string path, int n)
+    {
+        GameObject go = FindUI(path);
+        Dropdown dropdown = go != null ? Get<Dropdown>(go) : null;
+        if (dropdown == null)
+        {
+            Output.WriteLine("no active Dropdown at " + path);
+            return false;
+        }
+        dropdown.value = n;
+        return true;
+    }
+
+    public void Tap(string name)
+    {
+        Input.Tap(GameObject.Find(name));
+        EngineLoop.Step();
+        EngineLoop.Step();
+    }
+
+    // The screen: each active UI object's path under the Canvas, with its Text.
+    public List<string> ScreenLines()
+    {
+        List<string> lines = new List<string>();
+        AddLines(Canvas.transform, "", lines);
+        return lines;
+    }
+
+    private static void AddLines(Transform t, string path, List<string> lines)
+    {
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform child = t.GetChild(i);
+            if (child == null || !child.gameObject.activeSelf)
+            {
+                continue;
+            }
+            string childPath = path + child.name;
+            Text text = Get<Text>(child.gameObject);
+            lines.Add(text != null ? childPath + ": " + text.text : childPath);
+            AddLines(child, childPath + "/", lines);
+        }
+    }
+
+    // The component T that the object has (GetComponent would add a missing one to an asset-made object).
+    private static T Get<T>(GameObject go) where T : Component
+    {
+        T[] list = go.GetComponents<T>();
+        return list.Length > 0 ? list[0] : null;
+    }
+
+    public void Show()
+    {
+        foreach (string line in ScreenLines())
+        {
+            Output.WriteLine(line);
+        }
+    }
+
+    // The app goes to the background (true) or comes back (false): the engine's application-pause life cycle.
+    public void Pause(bool paused)
+    {
+        EngineLoop.Pause(paused);
+    }
+
+    // The app is closed: the engine's application-quit life cycle (ILRuntimeWrapper saves as the pause does).
+    public void Quit()
+    {
+        Application.Quit();
+    }
+
+    // One command line; false after quit.
+    public bool Execute(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#"))
+        {
+            return true;
+        }
+        string[] parts = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+        string arg = parts.Length > 1 ? parts[1].Trim() : "";
+        switch (parts[0])
+        {
+            case "wait":
+                Wait(float.Parse(arg, CultureInfo.InvariantCulture));
+                break;
+            case "click":
+                Click(arg);
+                break;
+            case "type":
+            {
+                int space = arg.IndexOf(' ');
+                Type(space < 0 ? arg : arg.Substring(0, space), space < 0 ? "" : arg.Substring(space + 1));
+                break;
+            }
+            case "choose":
+            {
+                int space = arg.LastIndexOf(' ');
+                Choose(arg.Substring(0, space), int.Parse(arg.Substring(space + 1), CultureInfo.InvariantCulture));
+                break;
+            }
+            case "tap":
+                Tap(arg);
+                break;
+            case "show":
+                Show();
+                break;
+            case "quit":
+                Quit();
+                return false;
+            default:
+                Output.WriteLine("unknown command: " + parts[0] + " (wait SECONDS, click PATH, type PATH TEXT, choose PATH N, tap NAME, show, quit)");
+                break;
+        }
+        return true;
+    }
+}

@@ -1,0 +1,6 @@
+namespace HotFix_Project
+{
+    public class GameUtility : GameUtils
+    {
+    }
+}

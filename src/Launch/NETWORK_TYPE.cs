@@ -1,0 +1,4 @@
+public enum NETWORK_TYPE
+{
+    NONE,
+}

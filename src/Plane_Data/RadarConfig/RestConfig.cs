@@ -1,0 +1,4 @@
+public class RestConfig : GameConfigDataBase
+{
+    public string GetMoney;
+}

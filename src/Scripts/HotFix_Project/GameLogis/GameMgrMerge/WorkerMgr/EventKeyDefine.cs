@@ -1,0 +1,6 @@
+namespace HotFix_Project
+{
+    public class EventKeyDefine : EventKey
+    {
+    }
+}

@@ -1,0 +1,171 @@
+// Stand-in for the Unity engine (the player loop: what the Unity player does every frame), written for this project's host and tests.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class EngineLoop
+    {
+        public static float FrameTime = 1f / 30f;
+
+        internal static readonly List<Transform> roots = new List<Transform>();
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<Invocation> invokes = new List<Invocation>();
+        internal static readonly List<Object> pendingDestroy = new List<Object>();
+        internal static readonly List<Action> frameStart = new List<Action>();
+
+        internal class Invocation
+        {
+            public MonoBehaviour owner;
+            public string method;
+            public double at;
+            public float repeat;
+        }
+
+        public static void Step()
+        {
+            Time.Advance(FrameTime);
+            foreach (Action a in frameStart.ToArray())
+            {
+                a();
+            }
+            behaviours.RemoveAll(b => b.destroyed);
+            MonoBehaviour[] live = behaviours.ToArray();
+            foreach (MonoBehaviour b in live)
+            {
+                if (!b.started && b.isOn && !b.destroyed)
+                {
+                    b.started = true;
+                    b.Send(MonoBehaviour.Start);
+                }
+            }
+            foreach (MonoBehaviour b in live)
+            {
+                if (b.started && b.isOn && !b.destroyed)
+                {
+                    b.Send(MonoBehaviour.Update);
+                }
+            }
+            RunInvokes();
+            RunCoroutines(false);
+            foreach (MonoBehaviour b in live)
+            {
+                if (b.started && b.isOn && !b.destroyed)
+                {
+                    b.Send(MonoBehaviour.LateUpdate);
+                }
+            }
+            RunCoroutines(true);
+            DestroyPending();
+        }
+
+        public static void Run(float seconds)
+        {
+            double end = Time.unscaledTimeValue + seconds - FrameTime * 0.001;
+            while (Time.unscaledTimeValue < end)
+            {
+                Step();
+            }
+        }
+
+        public static void Pause(bool paused)
+        {
+            Broadcast(MonoBehaviour.OnApplicationPause, paused);
+        }
+
+        internal static void Broadcast(int message, params object[] args)
+        {
+            foreach (MonoBehaviour b in behaviours.ToArray())
+            {
+                if (!b.destroyed && b.awoken)
+                {
+                    b.Send(message, args);
+                }
+            }
+        }
+
+        public static void Reset()
+        {
+            foreach (Transform root in roots.ToArray())
+            {
+                root.go.DestroyNow();
+            }
+            roots.Clear();
+            behaviours.Clear();
+            coroutines.Clear();
+            invokes.Clear();
+            pendingDestroy.Clear();
+            frameStart.Clear();
+            GameObject.ClearPlaceholders();
+            SceneManagement.SceneManager.Reset();
+            AssetBundle.UnloadAllAssetBundles(true);
+            Input.Clear();
+            Time.Reset();
+        }
+
+        static void RunInvokes()
+        {
+            foreach (Invocation i in invokes.ToArray())
+            {
+                if (Time.timeValue + 1e-6 < i.at || !invokes.Contains(i))
+                {
+                    continue;
+                }
+                if (i.owner.destroyed)
+                {
+                    invokes.Remove(i);
+                    continue;
+                }
+                if (i.repeat > 0f)
+                {
+                    i.at += i.repeat;
+                }
+                else
+                {
+                    invokes.Remove(i);
+                }
+                {
+                    System.Reflection.MethodInfo m = i.owner.GetType().GetMethod(i.method,
+                        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                    try
+                    {
+                        m.Invoke(i.owner, null);
+                    }
+                    catch (System.Reflection.TargetInvocationException e)
+                    {
+                        Debug.LogException(e.InnerException ?? e);
+                    }
+                }
+            }
+        }
+
+        static void RunCoroutines(bool endOfFrame)
+        {
+            coroutines.RemoveAll(c => c.done);
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                if (!c.done && (endOfFrame ? c.WaitsForEndOfFrame : c.Ready))
+                {
+                    c.Advance();
+                }
+            }
+        }
+
+        static void DestroyPending()
+        {
+            foreach (Object o in pendingDestroy.ToArray())
+            {
+                if (o.destroyed)
+                {
+                    pendingDestroy.Remove(o);
+                }
+                else if (o.destroyAt <= Time.timeValue + 1e-6)
+                {
+                    pendingDestroy.Remove(o);
+                    o.DestroyNow();
+                }
+            }
+        }
+    }
+}

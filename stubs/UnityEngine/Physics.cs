@@ -1,0 +1,129 @@
+// Stand-in for the Unity engine (UnityEngine.Physics, Ray, RaycastHit, LayerMask, Collider: no physics engine; a ray hits only what the host's Input.Tap holds a finger on), written from this project's callers.
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        Vector3 originValue;
+        Vector3 directionValue;
+
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            originValue = origin;
+            directionValue = direction.normalized;
+        }
+
+        public Vector3 origin
+        {
+            get { return originValue; }
+        }
+
+        public Vector3 direction
+        {
+            get { return directionValue; }
+        }
+
+        public Vector3 GetPoint(float distance)
+        {
+            return originValue + directionValue * distance;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        internal Collider colliderValue;
+        internal Vector3 pointValue;
+        internal float distanceValue;
+
+        public Collider collider
+        {
+            get { return colliderValue; }
+        }
+
+        public Transform transform
+        {
+            get { return colliderValue == null ? null : colliderValue.transform; }
+        }
+
+        public Vector3 point
+        {
+            get { return pointValue; }
+        }
+
+        public float distance
+        {
+            get { return distanceValue; }
+        }
+    }
+
+    public struct LayerMask
+    {
+        int mask;
+
+        public int value
+        {
+            get { return mask; }
+            set { mask = value; }
+        }
+
+        public static implicit operator int(LayerMask mask)
+        {
+            return mask.mask;
+        }
+
+        public static implicit operator LayerMask(int intVal)
+        {
+            LayerMask m;
+            m.mask = intVal;
+            return m;
+        }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            return 0;
+        }
+    }
+
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        {
+            return Raycast(ray, out hitInfo, float.PositiveInfinity, -1);
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            return Raycast(ray, out hitInfo, maxDistance, -1);
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            GameObject target = Input.Tapped;
+            if (target == null)
+            {
+                return false;
+            }
+            Collider c = target.GetComponent<Collider>();
+            if (c == null)
+            {
+                c = target.AddComponent<BoxCollider>();
+            }
+            hitInfo.colliderValue = c;
+            hitInfo.pointValue = target.transform.position;
+            hitInfo.distanceValue = Vector3.Distance(ray.origin, hitInfo.pointValue);
+            return true;
+        }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+    }
+}

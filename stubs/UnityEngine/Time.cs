@@ -1,0 +1,45 @@
+// Stand-in for the Unity engine (UnityEngine.Time; advanced by EngineLoop a fixed frame at a time), written from this project's callers.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static double timeValue;
+        internal static double unscaledTimeValue;
+        static float deltaValue;
+        static float unscaledDeltaValue;
+        static float scale = 1f;
+        static int frames;
+
+        public static float time { get { return (float)timeValue; } }
+        public static float unscaledTime { get { return (float)unscaledTimeValue; } }
+        public static float deltaTime { get { return deltaValue; } }
+        public static float unscaledDeltaTime { get { return unscaledDeltaValue; } }
+        public static float realtimeSinceStartup { get { return (float)unscaledTimeValue; } }
+        public static int frameCount { get { return frames; } }
+
+        public static float timeScale
+        {
+            get { return scale; }
+            set { scale = value; }
+        }
+
+        internal static void Advance(float frameTime)
+        {
+            frames++;
+            unscaledDeltaValue = frameTime;
+            deltaValue = frameTime * scale;
+            unscaledTimeValue += frameTime;
+            timeValue += deltaValue;
+        }
+
+        internal static void Reset()
+        {
+            timeValue = 0;
+            unscaledTimeValue = 0;
+            deltaValue = 0f;
+            unscaledDeltaValue = 0f;
+            scale = 1f;
+            frames = 0;
+        }
+    }
+}
