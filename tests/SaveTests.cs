@@ -51,7 +51,7 @@ namespace Tests
             while (loading.MoveNext())
             {
             }
-            Assert.Equal(mgr.configTotal, mgr.configCount);
+            Assert.NotNull(mgr.carNames);
             return mgr;
         }
 

@@ -36,11 +36,6 @@ namespace UnityEngine
             {
                 onComplete();
             }
-            Action<AsyncOperation> handler = completed;
-            if (handler != null)
-            {
-                handler(this);
-            }
         }
 
         public bool isDone
@@ -59,6 +54,5 @@ namespace UnityEngine
             set { allow = value; }
         }
 
-        public event Action<AsyncOperation> completed;
     }
 }

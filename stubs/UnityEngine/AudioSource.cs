@@ -4,10 +4,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
         bool playing;
 
         public bool isPlaying

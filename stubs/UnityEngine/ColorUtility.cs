@@ -51,19 +51,5 @@ namespace UnityEngine
             return true;
         }
 
-        public static string ToHtmlStringRGB(Color color)
-        {
-            return Byte(color.r) + Byte(color.g) + Byte(color.b);
-        }
-
-        public static string ToHtmlStringRGBA(Color color)
-        {
-            return Byte(color.r) + Byte(color.g) + Byte(color.b) + Byte(color.a);
-        }
-
-        static string Byte(float f)
-        {
-            return ((int)System.Math.Round(Mathf.Clamp01(f) * 255f)).ToString("X2");
-        }
     }
 }

@@ -27,7 +27,6 @@ namespace UnityEngine
     {
         readonly MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        readonly IEnumerator first;
         internal bool done;
         object waitingFor;
         double resumeAt;
@@ -36,13 +35,7 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            first = routine;
             stack.Push(routine);
-        }
-
-        internal bool Runs(IEnumerator routine)
-        {
-            return ReferenceEquals(first, routine);
         }
 
         internal void Stop()

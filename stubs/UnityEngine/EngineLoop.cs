@@ -11,17 +11,8 @@ namespace UnityEngine
         internal static readonly List<Transform> roots = new List<Transform>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<Action> frameStart = new List<Action>();
-
-        internal class Invocation
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public double at;
-            public float repeat;
-        }
 
         public static void Step()
         {
@@ -47,7 +38,6 @@ namespace UnityEngine
                     b.Send(MonoBehaviour.Update);
                 }
             }
-            RunInvokes();
             RunCoroutines(false);
             foreach (MonoBehaviour b in live)
             {
@@ -94,7 +84,6 @@ namespace UnityEngine
             roots.Clear();
             behaviours.Clear();
             coroutines.Clear();
-            invokes.Clear();
             pendingDestroy.Clear();
             frameStart.Clear();
             GameObject.ClearPlaceholders();
@@ -102,42 +91,6 @@ namespace UnityEngine
             AssetBundle.UnloadAllAssetBundles(true);
             Input.Clear();
             Time.Reset();
-        }
-
-        static void RunInvokes()
-        {
-            foreach (Invocation i in invokes.ToArray())
-            {
-                if (Time.timeValue + 1e-6 < i.at || !invokes.Contains(i))
-                {
-                    continue;
-                }
-                if (i.owner.destroyed)
-                {
-                    invokes.Remove(i);
-                    continue;
-                }
-                if (i.repeat > 0f)
-                {
-                    i.at += i.repeat;
-                }
-                else
-                {
-                    invokes.Remove(i);
-                }
-                {
-                    System.Reflection.MethodInfo m = i.owner.GetType().GetMethod(i.method,
-                        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                    try
-                    {
-                        m.Invoke(i.owner, null);
-                    }
-                    catch (System.Reflection.TargetInvocationException e)
-                    {
-                        Debug.LogException(e.InnerException ?? e);
-                    }
-                }
-            }
         }
 
         static void RunCoroutines(bool endOfFrame)

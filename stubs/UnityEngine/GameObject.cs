@@ -95,11 +95,6 @@ namespace UnityEngine
             }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public void SetActive(bool value)
         {
             if (activeSelfValue == value)
@@ -253,24 +248,6 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transformValue; t != null; t = t.parentValue)
-            {
-                if (t.go.activeInHierarchy || t.go.template)
-                {
-                    foreach (Component c in t.go.components)
-                    {
-                        if (Matches(c, typeof(T)))
-                        {
-                            return (T)(object)c;
-                        }
-                    }
-                }
-            }
-            return default(T);
-        }
-
         static readonly Dictionary<string, GameObject> placeholders = new Dictionary<string, GameObject>();
 
         public static GameObject Find(string name)
@@ -294,15 +271,34 @@ namespace UnityEngine
             return placeholder;
         }
 
+        // A name with '/' is a path: its first part at any depth, then child by child, all active.
         static GameObject FindActive(Transform t, string name)
         {
             if (!t.go.activeSelfValue || t.go.destroyed)
             {
                 return null;
             }
-            if (t.go.name == name)
+            string[] parts = name.Split('/');
+            if (t.go.name == parts[0])
             {
-                return t.go;
+                Transform found = t;
+                for (int i = 1; i < parts.Length && found != null; i++)
+                {
+                    Transform next = null;
+                    foreach (Transform child in found.children)
+                    {
+                        if (child.go.name == parts[i] && child.go.activeSelfValue && !child.go.destroyed)
+                        {
+                            next = child;
+                            break;
+                        }
+                    }
+                    found = next;
+                }
+                if (found != null)
+                {
+                    return found.go;
+                }
             }
             foreach (Transform child in t.children)
             {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.MonoBehaviour: life cycle messages found by name, coroutines, Invoke), written from this project's callers.
+// Stand-in for the Unity engine (UnityEngine.MonoBehaviour: life cycle messages found by name, coroutines), written from this project's callers.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -115,7 +115,6 @@ namespace UnityEngine
                 Send(OnDestroy);
             }
             StopAllCoroutines();
-            CancelInvoke();
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -136,28 +135,11 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null)
             {
                 routine.Stop();
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-            {
-                if (c.Runs(routine))
-                {
-                    c.Stop();
-                }
             }
         }
 
@@ -167,36 +149,6 @@ namespace UnityEngine
             {
                 c.Stop();
             }
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, at = Time.timeValue + time, repeat = -1f });
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, at = Time.timeValue + time, repeat = repeatRate });
-        }
-
-        public void CancelInvoke()
-        {
-            EngineLoop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            EngineLoop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineLoop.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         static int nextId;
         internal bool destroyed;
-        internal float destroyAt = -1f;
+        internal double destroyAt = -1;
         readonly int instanceId = ++nextId;
         string objectName = "";
 
@@ -18,11 +18,6 @@ namespace UnityEngine
         {
             get { return objectName; }
             set { objectName = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return instanceId;
         }
 
         public override string ToString()
@@ -81,8 +76,8 @@ namespace UnityEngine
             {
                 return;
             }
-            float at = Time.time + t;
-            if (obj.destroyAt < 0f || at < obj.destroyAt)
+            double at = Time.timeValue + t;
+            if (obj.destroyAt < 0 || at < obj.destroyAt)
             {
                 obj.destroyAt = at;
             }
@@ -113,23 +108,6 @@ namespace UnityEngine
             {
                 go.transform.root.gameObject.dontDestroyOnLoad = true;
             }
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Transform root in EngineLoop.roots.ToArray())
-            {
-                foreach (Component c in root.gameObject.GetComponentsInChildren(type, false))
-                {
-                    return c;
-                }
-            }
-            return null;
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -177,7 +155,7 @@ namespace UnityEngine
             {
                 Object copy = (Object)original.MemberwiseClone();
                 copy.destroyed = false;
-                copy.destroyAt = -1f;
+                copy.destroyAt = -1;
                 typeof(Object).GetField("instanceId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, ++nextId);
                 copy.name = original.name + "(Clone)";
                 return copy;

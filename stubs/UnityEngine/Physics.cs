@@ -22,10 +22,6 @@ namespace UnityEngine
             get { return directionValue; }
         }
 
-        public Vector3 GetPoint(float distance)
-        {
-            return originValue + directionValue * distance;
-        }
     }
 
     public struct RaycastHit
@@ -49,21 +45,11 @@ namespace UnityEngine
             get { return pointValue; }
         }
 
-        public float distance
-        {
-            get { return distanceValue; }
-        }
     }
 
     public struct LayerMask
     {
         int mask;
-
-        public int value
-        {
-            get { return mask; }
-            set { mask = value; }
-        }
 
         public static implicit operator int(LayerMask mask)
         {
@@ -77,24 +63,10 @@ namespace UnityEngine
             return m;
         }
 
-        public static int GetMask(params string[] layerNames)
-        {
-            return 0;
-        }
     }
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            return Raycast(ray, out hitInfo, float.PositiveInfinity, -1);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(ray, out hitInfo, maxDistance, -1);
-        }
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
@@ -118,12 +90,9 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
-        public Vector3 size = Vector3.one;
     }
 }

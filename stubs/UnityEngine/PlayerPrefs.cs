@@ -44,38 +44,9 @@ namespace UnityEngine
             File.WriteAllText(FilePath, Keys.ToString(Formatting.Indented));
         }
 
-        public static bool HasKey(string key)
-        {
-            return Keys[key] != null;
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Keys.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Keys.RemoveAll();
-            Save();
-        }
-
         public static void SetString(string key, string value)
         {
             Keys[key] = new JValue(value);
-            Save();
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            Keys[key] = new JValue(value);
-            Save();
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Keys[key] = new JValue((double)value);
             Save();
         }
 
@@ -85,37 +56,11 @@ namespace UnityEngine
             return t != null && t.Type == type ? t : null;
         }
 
-        public static string GetString(string key)
-        {
-            return GetString(key, "");
-        }
-
         public static string GetString(string key, string defaultValue)
         {
             JToken t = Get(key, JTokenType.String);
             return t == null ? defaultValue : (string)t;
         }
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            JToken t = Get(key, JTokenType.Integer);
-            return t == null ? defaultValue : (int)t;
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            JToken t = Get(key, JTokenType.Float);
-            return t == null ? defaultValue : (float)t;
-        }
     }
 }

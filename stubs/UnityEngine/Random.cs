@@ -5,16 +5,6 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random();
 
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
-
-        public static float value
-        {
-            get { return (float)generator.NextDouble(); }
-        }
-
         public static float Range(float minInclusive, float maxInclusive)
         {
             return minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);

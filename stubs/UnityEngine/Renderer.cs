@@ -19,11 +19,6 @@ namespace UnityEngine
             set { materialValue = value; }
         }
 
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { materialValue = value; }
-        }
     }
 
     public class MeshRenderer : Renderer

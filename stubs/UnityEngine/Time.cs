@@ -11,10 +11,8 @@ namespace UnityEngine
         static int frames;
 
         public static float time { get { return (float)timeValue; } }
-        public static float unscaledTime { get { return (float)unscaledTimeValue; } }
         public static float deltaTime { get { return deltaValue; } }
         public static float unscaledDeltaTime { get { return unscaledDeltaValue; } }
-        public static float realtimeSinceStartup { get { return (float)unscaledTimeValue; } }
         public static int frameCount { get { return frames; } }
 
         public static float timeScale

@@ -16,61 +16,14 @@ namespace UnityEngine
         }
 
         public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-        public static Vector2 one { get { return new Vector2(1f, 1f); } }
-        public static Vector2 up { get { return new Vector2(0f, 1f); } }
-        public static Vector2 down { get { return new Vector2(0f, -1f); } }
-        public static Vector2 left { get { return new Vector2(-1f, 0f); } }
-        public static Vector2 right { get { return new Vector2(1f, 0f); } }
-
         public float magnitude
         {
             get { return (float)Math.Sqrt(x * x + y * y); }
         }
 
-        public float sqrMagnitude
-        {
-            get { return x * x + y * y; }
-        }
-
-        public Vector2 normalized
-        {
-            get
-            {
-                float m = magnitude;
-                return m > 1E-05f ? this / m : zero;
-            }
-        }
-
         public static float Distance(Vector2 a, Vector2 b)
         {
             return (a - b).magnitude;
-        }
-
-        public static float Dot(Vector2 a, Vector2 b)
-        {
-            return a.x * b.x + a.y * b.y;
-        }
-
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        }
-
-        public static Vector2 Lerp(Vector2 a, Vector2 b, Vector2 t)
-        {
-            return new Vector2(a.x + (b.x - a.x) * t.x, a.y + (b.y - a.y) * t.y);
-        }
-
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-        {
-            Vector2 d = target - current;
-            float dist = d.magnitude;
-            if (dist <= maxDistanceDelta || dist == 0f)
-            {
-                return target;
-            }
-            return current + d / dist * maxDistanceDelta;
         }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
@@ -83,7 +36,8 @@ namespace UnityEngine
 
         public static bool operator ==(Vector2 a, Vector2 b)
         {
-            return (a - b).sqrMagnitude < 9.99999944E-11f;
+            Vector2 d = a - b;
+            return d.x * d.x + d.y * d.y < 9.99999944E-11f;
         }
 
         public static bool operator !=(Vector2 a, Vector2 b)

@@ -5,7 +5,7 @@ namespace UnityEngine.EventSystems
     {
         public virtual bool IsActive()
         {
-            return enabled && gameObject.activeInHierarchy;
+            return isActiveAndEnabled;
         }
     }
 }

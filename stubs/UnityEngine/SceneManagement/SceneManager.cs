@@ -42,8 +42,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            AsyncOperation op = LoadSceneAsync(sceneName, mode);
-            op.Complete();
+            LoadSceneAsync(sceneName, mode);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)

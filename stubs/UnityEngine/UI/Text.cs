@@ -8,6 +8,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] private string m_Text = "";
         [SerializeField] private int m_FontSize = 14;
+        [SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
 
         public virtual string text
         {
@@ -19,6 +20,12 @@ namespace UnityEngine.UI
         {
             get { return m_FontSize; }
             set { m_FontSize = value; }
+        }
+
+        public TextAnchor alignment
+        {
+            get { return m_Alignment; }
+            set { m_Alignment = value; }
         }
 
         // No font here: a wide (CJK) glyph is fontSize wide, any other half that; lines wrap at the rect's width.

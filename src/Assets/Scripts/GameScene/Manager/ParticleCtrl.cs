@@ -7,7 +7,14 @@ namespace HotFix_Project
     {
         //特效播放完成回调
         public Action callBack;
-        ParticleSystem particle;
+        //特效时长
+        float lifeTime = 2f;
+        float playTime;
+
+        private void OnEnable()
+        {
+            playTime = 0;
+        }
 
         private void Update()
         {
@@ -15,11 +22,9 @@ namespace HotFix_Project
             {
                 return;
             }
-            if (particle == null)
-            {
-                particle = gameObject.GetComponent<ParticleSystem>();
-            }
-            if (particle != null && particle.isPlaying)
+            playTime += Time.deltaTime;
+            ParticleSystem particle = gameObject.GetComponent<ParticleSystem>();
+            if (playTime < lifeTime && particle != null && particle.isPlaying)
             {
                 return;
             }

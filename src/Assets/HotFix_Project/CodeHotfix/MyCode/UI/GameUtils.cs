@@ -192,7 +192,8 @@ public class GameUtils
     {
         Vector2 screenPos = Camera.main.WorldToScreenPoint(target.position);
         Vector2 localPos;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(uiItem.parent.GetComponent<RectTransform>(), screenPos, GameMgr.Instance.uiCamera, out localPos);
+        Camera uiCamera = UIMgr.Instance.canvas.GetComponent<Canvas>().worldCamera;
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(uiItem.parent.GetComponent<RectTransform>(), screenPos, uiCamera, out localPos);
         uiItem.localPosition = localPos;
     }
 
