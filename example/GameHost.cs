@@ -134,17 +134,30 @@ public class GameHost
         PointerEventData eventData = new PointerEventData(EventSystem.current);
         foreach (IPointerDownHandler h in Handlers<IPointerDownHandler>(go))
         {
-            h.OnPointerDown(eventData);
+            Deliver(() => h.OnPointerDown(eventData));
         }
         foreach (IPointerUpHandler h in Handlers<IPointerUpHandler>(go))
         {
-            h.OnPointerUp(eventData);
+            Deliver(() => h.OnPointerUp(eventData));
         }
         foreach (IPointerClickHandler h in Handlers<IPointerClickHandler>(go))
         {
-            h.OnPointerClick(eventData);
+            Deliver(() => h.OnPointerClick(eventData));
         }
         return true;
+    }
+
+    // As the EventSystem does, an exception in a handler is logged and the app goes on.
+    private static void Deliver(Action action)
+    {
+        try
+        {
+            action();
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e);
+        }
     }
 
     // As the EventSystem does: the handlers of the nearest object, from the target up, that has an enabled one.
@@ -182,8 +195,8 @@ public class GameHost
             Output.WriteLine("no active InputField at " + path);
             return false;
         }
-        input.text = text;
-        input.onEndEdit.Invoke(text);
+        Deliver(() => input.text = text);
+        Deliver(() => input.onEndEdit.Invoke(text));
         return true;
     }
 
@@ -196,7 +209,7 @@ public class GameHost
             Output.WriteLine("no active Dropdown at " + path);
             return false;
         }
-        dropdown.value = n;
+        Deliver(() => dropdown.value = n);
         return true;
     }
 
@@ -271,21 +284,40 @@ public class GameHost
         switch (parts[0])
         {
             case "wait":
-                Wait(float.Parse(arg, CultureInfo.InvariantCulture));
+            {
+                float seconds;
+                if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                {
+                    Output.WriteLine("usage: wait SECONDS");
+                    break;
+                }
+                Wait(seconds);
                 break;
+            }
             case "click":
                 Click(arg);
                 break;
             case "type":
             {
+                // the path is the shortest start of the line that names an object (a path may hold spaces)
                 int space = arg.IndexOf(' ');
+                while (space >= 0 && FindUI(arg.Substring(0, space)) == null)
+                {
+                    space = arg.IndexOf(' ', space + 1);
+                }
                 Type(space < 0 ? arg : arg.Substring(0, space), space < 0 ? "" : arg.Substring(space + 1));
                 break;
             }
             case "choose":
             {
                 int space = arg.LastIndexOf(' ');
-                Choose(arg.Substring(0, space), int.Parse(arg.Substring(space + 1), CultureInfo.InvariantCulture));
+                int n;
+                if (space < 0 || !int.TryParse(arg.Substring(space + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out n))
+                {
+                    Output.WriteLine("usage: choose PATH N");
+                    break;
+                }
+                Choose(arg.Substring(0, space), n);
                 break;
             }
             case "tap":

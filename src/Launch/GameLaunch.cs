@@ -20,12 +20,12 @@ public class GameLaunch : MonoBehaviour
     public long popularity = 0;
 
     [Header("Unlock")]
-    public List<long> unlockStopNeedMoney = new List<long>() { 0, 1000, 3000, 8000, 20000, 50000 };
+    public List<long> unlockStopNeedMoney = new List<long>() { 0, 0, 1000, 3000, 8000, 20000, 50000 };
     public List<long> unlockRepairNeedMoney = new List<long>() { 0, 5000, 20000, 60000, 150000, 400000 };
-    public List<long> unlockWashNeedMoney = new List<long>() { 2000, 10000, 40000, 120000, 300000, 800000 };
-    public List<long> unlockPaintNeedMoney = new List<long>() { 20000, 60000, 150000, 400000, 1000000, 2500000 };
-    public List<long> unlockPerformanceNeedMoney = new List<long>() { 50000, 150000, 400000, 1000000, 2500000, 6000000 };
-    public List<long> unlockCheckoutNeedMoney = new List<long>() { 0, 10000, 50000, 200000, 800000, 3000000 };
+    public List<long> unlockWashNeedMoney = new List<long>() { 2000, 10000 };
+    public List<long> unlockPaintNeedMoney = new List<long>() { 20000, 60000, 150000 };
+    public List<long> unlockPerformanceNeedMoney = new List<long>() { 50000, 150000, 400000 };
+    public List<long> unlockCheckoutNeedMoney = new List<long>() { 0, 10000, 50000 };
     public long unlockPaintStationNeedPopularity = 30;
     public long unlockPaintStationNeedMoney = 20000;
     public long unlockPerformanceStationNeedPopularity = 100;

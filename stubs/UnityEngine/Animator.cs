@@ -1,13 +1,10 @@
-// Stand-in for the Unity engine (UnityEngine.Animator: no clips play; what is set is kept), written from this project's callers.
-using System.Collections.Generic;
-
+// Stand-in for the Unity engine (UnityEngine.Animator: a blank controller, no clips play; the state asked for is kept), written from this project's callers.
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        public RuntimeAnimatorController runtimeAnimatorController;
+        public RuntimeAnimatorController runtimeAnimatorController = new RuntimeAnimatorController();
         public float speed = 1f;
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         string state = "";
 
         public void Play(string stateName)
@@ -19,6 +16,5 @@ namespace UnityEngine
         {
             state = stateName;
         }
-
     }
 }

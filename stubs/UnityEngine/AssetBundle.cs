@@ -47,9 +47,9 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects)
         {
             loaded.Remove(this);
-            foreach (Object asset in assets.Values)
+            if (unloadAllLoadedObjects)
             {
-                if (unloadAllLoadedObjects || asset is GameObject)
+                foreach (Object asset in assets.Values)
                 {
                     asset.DestroyNow();
                 }
@@ -63,15 +63,11 @@ namespace UnityEngine
             return LoadAsset(name, typeof(T)) as T;
         }
 
-        public Object LoadAsset(string name, Type type)
+        Object LoadAsset(string name, Type type)
         {
             if (destroyed)
             {
                 return null;
-            }
-            if (type == typeof(Object))
-            {
-                type = name.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase) ? typeof(GameObject) : typeof(Object);
             }
             string key = type.FullName + ":" + name;
             Object asset;
@@ -86,19 +82,6 @@ namespace UnityEngine
             }
             assets[key] = asset;
             return asset;
-        }
-
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
-        {
-            return LoadAssetAsync(name, typeof(T));
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            AssetBundleRequest request = new AssetBundleRequest();
-            request.onComplete = () => request.assetValue = LoadAsset(name, type);
-            request.Begin();
-            return request;
         }
 
         static GameObject MakePrefab(string path)
@@ -128,16 +111,6 @@ namespace UnityEngine
         public AssetBundle assetBundle
         {
             get { return bundle; }
-        }
-    }
-
-    public class AssetBundleRequest : AsyncOperation
-    {
-        internal Object assetValue;
-
-        public Object asset
-        {
-            get { return assetValue; }
         }
     }
 

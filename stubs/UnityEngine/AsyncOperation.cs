@@ -53,6 +53,5 @@ namespace UnityEngine
             get { return allow; }
             set { allow = value; }
         }
-
     }
 }

@@ -7,9 +7,10 @@ namespace UnityEngine
         public bool loop;
         bool playing;
 
+        // No sound device: a clip has no length, so only a looping one is still playing.
         public bool isPlaying
         {
-            get { return playing; }
+            get { return playing && loop; }
         }
 
         public void Play()

@@ -16,7 +16,7 @@ namespace UnityEngine
                 }
                 foreach (Transform root in EngineLoop.roots.ToArray())
                 {
-                    foreach (Component c in root.go.GetComponentsInChildren(typeof(Camera), false))
+                    foreach (Component c in root.go.GetComponentsInChildren(typeof(Camera)))
                     {
                         if (((Camera)c).enabled && c.CompareTag("MainCamera"))
                         {

@@ -1,7 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine.Component), written from this project's callers.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -45,14 +42,14 @@ namespace UnityEngine
             return go.GetComponents<T>();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            return go.GetComponentInChildren<T>(includeInactive);
+            return go.GetComponentInChildren<T>();
         }
 
         public T[] GetComponentsInChildren<T>()
         {
-            return go.GetComponentsInChildren<T>(false);
+            return go.GetComponentsInChildren<T>();
         }
 
         internal override void DestroyNow()
@@ -77,7 +74,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool enabledValue = true;
+        internal bool enabledValue = true;
 
         public bool enabled
         {

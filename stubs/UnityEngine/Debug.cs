@@ -1,44 +1,33 @@
-// Stand-in for the Unity engine (UnityEngine.Debug; the log goes to standard error and to Application.logMessageReceived), written from this project's callers.
+// Stand-in for the Unity engine (UnityEngine.Debug; the log goes to standard error), written from this project's callers.
 using System;
 
 namespace UnityEngine
 {
-    public enum LogType
-    {
-        Error,
-        Assert,
-        Warning,
-        Log,
-        Exception
-    }
-
     public static class Debug
     {
         public static void Log(object message)
         {
-            Write(message, LogType.Log, "");
+            Console.Error.WriteLine(Text(message));
         }
 
         public static void LogWarning(object message)
         {
-            Write(message, LogType.Warning, "");
+            Console.Error.WriteLine("Warning: " + Text(message));
         }
 
         public static void LogError(object message)
         {
-            Write(message, LogType.Error, "");
+            Console.Error.WriteLine("Error: " + Text(message));
         }
 
-        public static void LogException(Exception exception)
+        internal static void LogException(Exception exception)
         {
-            Write(exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace ?? "");
+            Console.Error.WriteLine(exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace);
         }
 
-        static void Write(object message, LogType type, string stackTrace)
+        static string Text(object message)
         {
-            string text = message == null ? "Null" : message.ToString();
-            Console.Error.WriteLine(type == LogType.Log ? text : type + ": " + text + (stackTrace.Length > 0 ? "\n" + stackTrace : ""));
-            Application.Report(text, stackTrace, type);
+            return message == null ? "Null" : message.ToString();
         }
     }
 }

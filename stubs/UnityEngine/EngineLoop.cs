@@ -87,7 +87,6 @@ namespace UnityEngine
             pendingDestroy.Clear();
             frameStart.Clear();
             GameObject.ClearPlaceholders();
-            SceneManagement.SceneManager.Reset();
             AssetBundle.UnloadAllAssetBundles(true);
             Input.Clear();
             Time.Reset();
@@ -107,15 +106,12 @@ namespace UnityEngine
 
         static void DestroyPending()
         {
-            foreach (Object o in pendingDestroy.ToArray())
+            Object[] pending = pendingDestroy.ToArray();
+            pendingDestroy.Clear();
+            foreach (Object o in pending)
             {
-                if (o.destroyed)
+                if (!o.destroyed)
                 {
-                    pendingDestroy.Remove(o);
-                }
-                else if (o.destroyAt <= Time.timeValue + 1e-6)
-                {
-                    pendingDestroy.Remove(o);
                     o.DestroyNow();
                 }
             }

@@ -16,27 +16,11 @@ namespace UnityEngine
 
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name) : this(name, new Type[0])
-        {
-        }
-
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
-            bool rect = Array.IndexOf(components, typeof(RectTransform)) >= 0;
-            SetTransform(rect ? new RectTransform() : new Transform());
+            SetTransform(new Transform());
             transformValue.Attach(null);
-            foreach (Type t in components)
-            {
-                if (!typeof(Transform).IsAssignableFrom(t))
-                {
-                    AddComponent(t);
-                }
-            }
         }
 
         internal GameObject(string name, bool rect, bool template, bool assetMade)
@@ -70,6 +54,11 @@ namespace UnityEngine
         {
             get { return tagValue; }
             set { tagValue = value; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return this; }
         }
 
         public bool CompareTag(string tag)
@@ -128,7 +117,7 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type))
             {
@@ -154,7 +143,7 @@ namespace UnityEngine
             return !c.destroyed && type.IsInstanceOfType(c);
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in components)
             {
@@ -191,12 +180,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            foreach (Component c in GetComponentsInChildren(typeof(T), includeInactive))
+            foreach (Component c in GetComponentsInChildren(typeof(T)))
             {
                 return (T)(object)c;
             }
@@ -205,33 +189,25 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
             List<T> found = new List<T>();
-            foreach (Component c in GetComponentsInChildren(typeof(T), includeInactive))
+            foreach (Component c in GetComponentsInChildren(typeof(T)))
             {
                 found.Add((T)(object)c);
             }
             return found.ToArray();
         }
 
-        internal List<Component> GetComponentsInChildren(Type type, bool includeInactive)
+        // The active ones only (a prefab asset's own active flags count there).
+        internal List<Component> GetComponentsInChildren(Type type)
         {
             List<Component> found = new List<Component>();
-            Collect(type, includeInactive, found);
+            Collect(type, found);
             return found;
         }
 
-        void Collect(Type type, bool includeInactive, List<Component> found)
+        void Collect(Type type, List<Component> found)
         {
-            if (!includeInactive && !activeInHierarchy && !template)
-            {
-                return;
-            }
-            if (!includeInactive && template && !activeSelfValue)
+            if (!activeSelfValue || (!template && !activeInHierarchy))
             {
                 return;
             }
@@ -244,7 +220,7 @@ namespace UnityEngine
             }
             foreach (Transform child in transformValue.children)
             {
-                child.go.Collect(type, includeInactive, found);
+                child.go.Collect(type, found);
             }
         }
 

@@ -1,21 +1,9 @@
 // Stand-in for the Unity engine (UnityEngine.Input and Touch: the phone's touch screen; nothing is pressed except during the host's Tap), written from this project's callers.
 namespace UnityEngine
 {
-    public enum TouchPhase
-    {
-        Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
-    }
-
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public TouchPhase phase;
     }
 
     public static class Input
@@ -80,7 +68,6 @@ namespace UnityEngine
         {
             Touch t = new Touch();
             t.position = mousePosition;
-            t.phase = Releasing ? TouchPhase.Ended : TouchPhase.Began;
             return t;
         }
     }

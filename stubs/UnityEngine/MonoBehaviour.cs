@@ -9,9 +9,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal const int Awake = 0, OnEnable = 1, Start = 2, Update = 3, LateUpdate = 4, OnDisable = 5, OnDestroy = 6,
-            OnApplicationPause = 7, OnApplicationQuit = 8, OnApplicationFocus = 9;
+            OnApplicationPause = 7, OnApplicationQuit = 8;
         static readonly string[] messageNames = { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "OnDisable", "OnDestroy",
-            "OnApplicationPause", "OnApplicationQuit", "OnApplicationFocus" };
+            "OnApplicationPause", "OnApplicationQuit" };
         static readonly Dictionary<Type, MethodInfo[]> messageCache = new Dictionary<Type, MethodInfo[]>();
 
         internal bool awoken, isOn, started;
@@ -30,7 +30,7 @@ namespace UnityEngine
                         foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
                             if (m.Name == messageNames[i] && !m.IsAbstract && !m.ContainsGenericParameters
-                                && m.GetParameters().Length == (i == OnApplicationPause || i == OnApplicationFocus ? 1 : 0))
+                                && m.GetParameters().Length == (i == OnApplicationPause ? 1 : 0))
                             {
                                 found[i] = m;
                                 break;
@@ -41,11 +41,6 @@ namespace UnityEngine
                 messageCache[type] = found;
             }
             return found;
-        }
-
-        internal bool Has(int message)
-        {
-            return Messages(GetType())[message] != null;
         }
 
         internal void Send(int message, params object[] args)

@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Object: names, Unity's null rules, Instantiate, Destroy, DontDestroyOnLoad), written from this project's callers.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -10,7 +8,6 @@ namespace UnityEngine
     {
         static int nextId;
         internal bool destroyed;
-        internal double destroyAt = -1;
         readonly int instanceId = ++nextId;
         string objectName = "";
 
@@ -45,6 +42,7 @@ namespace UnityEngine
             return ReferenceEquals(o, null) || o.destroyed;
         }
 
+        // Unity's null rules: a destroyed object equals null and is false.
         public static bool operator ==(Object a, Object b)
         {
             bool an = IsNull(a), bn = IsNull(b);
@@ -65,21 +63,12 @@ namespace UnityEngine
             return !IsNull(o);
         }
 
+        // Destroyed at the end of the frame.
         public static void Destroy(Object obj)
-        {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
         {
             if (IsNull(obj))
             {
                 return;
-            }
-            double at = Time.timeValue + t;
-            if (obj.destroyAt < 0 || at < obj.destroyAt)
-            {
-                obj.destroyAt = at;
             }
             EngineLoop.pendingDestroy.Add(obj);
         }
@@ -106,59 +95,36 @@ namespace UnityEngine
             }
             if (go != null)
             {
-                go.transform.root.gameObject.dontDestroyOnLoad = true;
+                Transform root = go.transform;
+                while (root.parentValue != null)
+                {
+                    root = root.parentValue;
+                }
+                root.go.dontDestroyOnLoad = true;
             }
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Clone(original, null, false, false, Vector3.zero, Quaternion.identity);
+            return (T)Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Clone(original, parent, false, false, Vector3.zero, Quaternion.identity);
+            return (T)Clone(original, parent);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Clone(original, parent, worldPositionStays, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Clone(original, null, false, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Clone(original, parent, false, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Clone(original, null, false, false, Vector3.zero, Quaternion.identity);
-        }
-
-        static Object Clone(Object original, Transform parent, bool worldPositionStays, bool placed, Vector3 position, Quaternion rotation)
+        // Copies the whole hierarchy with its components: what Unity serializes is copied, references inside the copy point to the copies; then Awake/OnEnable as the copy goes live.
+        static Object Clone(Object original, Transform parent)
         {
             if (IsNull(original))
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             GameObject source = original as GameObject;
-            if (source == null && original is Component comp)
-            {
-                source = comp.gameObject;
-            }
             if (source == null)
             {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.destroyed = false;
-                copy.destroyAt = -1;
-                typeof(Object).GetField("instanceId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, ++nextId);
-                copy.name = original.name + "(Clone)";
-                return copy;
+                source = ((Component)original).gameObject;
             }
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject clone = source.CopyTree(map);
@@ -170,20 +136,7 @@ namespace UnityEngine
                     Serialization.CopyFields(from, (Component)pair.Value, map);
                 }
             }
-            Transform t = clone.transform;
-            Vector3 worldPos = source.transform.position;
-            Quaternion worldRot = source.transform.rotation;
-            t.Attach(parent);
-            if (placed)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            else if (worldPositionStays && parent != null)
-            {
-                t.position = worldPos;
-                t.rotation = worldRot;
-            }
+            clone.transform.Attach(parent);
             clone.GoLive();
             return map[original];
         }

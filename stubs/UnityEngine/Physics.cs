@@ -1,34 +1,22 @@
-// Stand-in for the Unity engine (UnityEngine.Physics, Ray, RaycastHit, LayerMask, Collider: no physics engine; a ray hits only what the host's Input.Tap holds a finger on), written from this project's callers.
+// Stand-in for the Unity engine (UnityEngine.Physics, Ray, RaycastHit, LayerMask, Collider, BoxCollider: no physics engine; a ray hits only what the host's Input.Tap holds a finger on), written from this project's callers.
 namespace UnityEngine
 {
     public struct Ray
     {
-        Vector3 originValue;
-        Vector3 directionValue;
+        internal Vector3 origin;
+        internal Vector3 direction;
 
         public Ray(Vector3 origin, Vector3 direction)
         {
-            originValue = origin;
-            directionValue = direction.normalized;
+            this.origin = origin;
+            this.direction = direction.normalized;
         }
-
-        public Vector3 origin
-        {
-            get { return originValue; }
-        }
-
-        public Vector3 direction
-        {
-            get { return directionValue; }
-        }
-
     }
 
     public struct RaycastHit
     {
         internal Collider colliderValue;
         internal Vector3 pointValue;
-        internal float distanceValue;
 
         public Collider collider
         {
@@ -44,7 +32,6 @@ namespace UnityEngine
         {
             get { return pointValue; }
         }
-
     }
 
     public struct LayerMask
@@ -62,7 +49,6 @@ namespace UnityEngine
             m.mask = intVal;
             return m;
         }
-
     }
 
     public static class Physics
@@ -82,12 +68,11 @@ namespace UnityEngine
             }
             hitInfo.colliderValue = c;
             hitInfo.pointValue = target.transform.position;
-            hitInfo.distanceValue = Vector3.Distance(ray.origin, hitInfo.pointValue);
             return true;
         }
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool enabled = true;
     }

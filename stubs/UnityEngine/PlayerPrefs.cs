@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine.PlayerPrefs: every key kept in one JSON file in Folder), written from this project's callers.
-using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -38,7 +37,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Save()
+        static void Write()
         {
             Directory.CreateDirectory(folder);
             File.WriteAllText(FilePath, Keys.ToString(Formatting.Indented));
@@ -47,20 +46,13 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             Keys[key] = new JValue(value);
-            Save();
-        }
-
-        static JToken Get(string key, JTokenType type)
-        {
-            JToken t = Keys[key];
-            return t != null && t.Type == type ? t : null;
+            Write();
         }
 
         public static string GetString(string key, string defaultValue)
         {
-            JToken t = Get(key, JTokenType.String);
-            return t == null ? defaultValue : (string)t;
+            JToken t = Keys[key];
+            return t != null && t.Type == JTokenType.String ? (string)t : defaultValue;
         }
-
     }
 }

@@ -19,12 +19,12 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public static Quaternion identity
+        internal static Quaternion identity
         {
             get { return new Quaternion(0f, 0f, 0f, 1f); }
         }
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             axis = axis.normalized;
             double half = angle * Mathf.Deg2Rad * 0.5;
@@ -32,7 +32,7 @@ namespace UnityEngine
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
         }
 
-        public static Quaternion Euler(float x, float y, float z)
+        static Quaternion Euler(float x, float y, float z)
         {
             return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         }
@@ -69,10 +69,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
             }
-            set
-            {
-                this = Euler(value);
-            }
         }
 
         static float Wrap(float angle)
@@ -85,18 +81,18 @@ namespace UnityEngine
             return angle >= 359.9999f ? 0f : angle;
         }
 
-        public static Quaternion Normalize(Quaternion q)
+        static Quaternion Normalize(Quaternion q)
         {
             float m = (float)Math.Sqrt(Dot(q, q));
             return m < 1E-06f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
 
-        public static float Dot(Quaternion a, Quaternion b)
+        static float Dot(Quaternion a, Quaternion b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
         }
 
-        public static Quaternion Inverse(Quaternion q)
+        internal static Quaternion Inverse(Quaternion q)
         {
             float n = Dot(q, q);
             return n < 1E-12f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
@@ -107,7 +103,7 @@ namespace UnityEngine
             return LookRotation(forward, Vector3.up);
         }
 
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
             Vector3 f = forward.normalized;
             if (f == Vector3.zero)
@@ -159,7 +155,7 @@ namespace UnityEngine
             return SlerpUnclamped(a, b, Mathf.Clamp01(t));
         }
 
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+        static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
         {
             float d = Dot(a, b);
             if (d < 0f)

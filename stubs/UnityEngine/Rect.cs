@@ -23,6 +23,5 @@ namespace UnityEngine
         {
             get { return new Vector2(width, height); }
         }
-
     }
 }

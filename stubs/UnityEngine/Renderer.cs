@@ -1,27 +1,8 @@
-// Stand-in for the Unity engine (UnityEngine.Renderer, MeshRenderer: nothing is drawn; materials are kept), written from this project's callers.
+// Stand-in for the Unity engine (UnityEngine.MeshRenderer: nothing is drawn; the material set is kept), written from this project's callers.
 namespace UnityEngine
 {
-    public class Renderer : Component
+    public class MeshRenderer : Component
     {
-        public bool enabled = true;
-        Material materialValue;
-
-        public Material material
-        {
-            get
-            {
-                if (materialValue == null)
-                {
-                    materialValue = new Material();
-                }
-                return materialValue;
-            }
-            set { materialValue = value; }
-        }
-
-    }
-
-    public class MeshRenderer : Renderer
-    {
+        public Material material;
     }
 }

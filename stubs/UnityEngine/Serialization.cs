@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             if (from is Behaviour b)
             {
-                ((Behaviour)to).enabled = b.enabled;
+                ((Behaviour)to).enabledValue = b.enabledValue;
             }
             CopyObject(from, to, map, 0);
         }

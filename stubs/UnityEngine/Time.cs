@@ -10,10 +10,25 @@ namespace UnityEngine
         static float scale = 1f;
         static int frames;
 
-        public static float time { get { return (float)timeValue; } }
-        public static float deltaTime { get { return deltaValue; } }
-        public static float unscaledDeltaTime { get { return unscaledDeltaValue; } }
-        public static int frameCount { get { return frames; } }
+        public static float time
+        {
+            get { return (float)timeValue; }
+        }
+
+        public static float deltaTime
+        {
+            get { return deltaValue; }
+        }
+
+        public static float unscaledDeltaTime
+        {
+            get { return unscaledDeltaValue; }
+        }
+
+        internal static int frameCount
+        {
+            get { return frames; }
+        }
 
         public static float timeScale
         {

@@ -122,19 +122,6 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.parentValue != null)
-                {
-                    t = t.parentValue;
-                }
-                return t;
-            }
-        }
-
         public int childCount
         {
             get { return children.Count; }
@@ -179,13 +166,7 @@ namespace UnityEngine
             return t;
         }
 
-        public int GetSiblingIndex()
-        {
-            List<Transform> list = Siblings;
-            return list == null ? 0 : list.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
+        void SetSiblingIndex(int index)
         {
             List<Transform> list = Siblings;
             if (list == null)
@@ -248,7 +229,7 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return parentValue == null ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue); }
         }
@@ -256,10 +237,9 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
         }
 
-        public Vector3 TransformPoint(Vector3 point)
+        internal Vector3 TransformPoint(Vector3 point)
         {
             Vector3 v = localRotationValue * Vector3.Scale(localScaleValue, point) + localPositionValue;
             return parentValue == null ? v : parentValue.TransformPoint(v);
@@ -274,36 +254,18 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation)
         {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
+            Translate(translation.x, translation.y, translation.z, Space.Self);
         }
 
         public void Translate(float x, float y, float z, Space relativeTo)
         {
-            Translate(new Vector3(x, y, z), relativeTo);
+            Vector3 v = new Vector3(x, y, z);
+            position += relativeTo == Space.Self ? rotation * v : v;
         }
 
         public void Rotate(Vector3 eulers)
         {
-            Rotate(eulers, Space.Self);
+            localRotationValue = localRotationValue * Quaternion.Euler(eulers);
         }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotationValue = localRotationValue * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
-        }
-
     }
 }
