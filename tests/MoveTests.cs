@@ -148,5 +148,27 @@ namespace Tests
             Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
             Assert.Equal(new List<string> { "begin " + centre, "end " + centre }, calls);
         }
+
+        // CameraCtrl's drag and zoom: a tap is no drag, so the camera is neither moved nor zoomed; while canMove is off nothing is read.
+        [Fact]
+        public void ATapDoesNotDragTheCamera()
+        {
+            MainCameraController cameraCtrl = new GameObject("CameraCtrl").AddComponent<MainCameraController>();
+            List<string> calls = new List<string>();
+            cameraCtrl.Init(() => calls.Add("begin"), () => calls.Add("end"), dir => calls.Add("drag"), speed => calls.Add("move"), dis => calls.Add("scale"));
+
+            EngineLoop.Run(1f);
+            Assert.Empty(calls);
+
+            Input.Tap(new GameObject("Market"));
+            EngineLoop.Run(1f);
+            Assert.Equal(new List<string> { "begin", "end" }, calls);
+            Assert.Equal(Vector3.zero, cameraCtrl.Speed);
+
+            cameraCtrl.canMove = false;
+            Input.Tap(new GameObject("Rest"));
+            EngineLoop.Run(1f);
+            Assert.Equal(2, calls.Count);
+        }
     }
 }

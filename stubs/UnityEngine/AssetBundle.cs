@@ -94,7 +94,11 @@ namespace UnityEngine
                 foreach (string line in File.ReadAllLines(file))
                 {
                     string childPath = line.Trim();
-                    if (childPath.Length > 0)
+                    if (childPath.StartsWith("-"))
+                    {
+                        prefab.transform.Find(childPath.Substring(1)).gameObject.SetActive(false);
+                    }
+                    else if (childPath.Length > 0)
                     {
                         prefab.transform.Find(childPath);
                     }

@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
     [Serializable]
-    public struct Color : IEquatable<Color>
+    public struct Color
     {
         public float r;
         public float g;
@@ -64,14 +64,9 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public bool Equals(Color other)
-        {
-            return r == other.r && g == other.g && b == other.b && a == other.a;
-        }
-
         public override bool Equals(object other)
         {
-            return other is Color c && Equals(c);
+            return other is Color o && r == o.r && g == o.g && b == o.b && a == o.a;
         }
 
         public override int GetHashCode()

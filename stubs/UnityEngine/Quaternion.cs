@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
     [Serializable]
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
         public float x;
         public float y;
@@ -200,14 +200,9 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public bool Equals(Quaternion other)
-        {
-            return x == other.x && y == other.y && z == other.z && w == other.w;
-        }
-
         public override bool Equals(object other)
         {
-            return other is Quaternion q && Equals(q);
+            return other is Quaternion o && x == o.x && y == o.y && z == o.z && w == o.w;
         }
 
         public override int GetHashCode()

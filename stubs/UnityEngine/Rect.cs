@@ -18,10 +18,5 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-
-        public Vector2 size
-        {
-            get { return new Vector2(width, height); }
-        }
     }
 }

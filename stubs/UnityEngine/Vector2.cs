@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
     [Serializable]
-    public struct Vector2 : IEquatable<Vector2>
+    public struct Vector2
     {
         public float x;
         public float y;
@@ -76,14 +76,9 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public bool Equals(Vector2 other)
-        {
-            return x == other.x && y == other.y;
-        }
-
         public override bool Equals(object other)
         {
-            return other is Vector2 v && Equals(v);
+            return other is Vector2 o && x == o.x && y == o.y;
         }
 
         public override int GetHashCode()

@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
     [Serializable]
-    public struct Vector3 : IEquatable<Vector3>
+    public struct Vector3
     {
         public float x;
         public float y;
@@ -186,14 +186,9 @@ namespace UnityEngine
             return new Vector3(v.x, v.y, 0f);
         }
 
-        public bool Equals(Vector3 other)
-        {
-            return x == other.x && y == other.y && z == other.z;
-        }
-
         public override bool Equals(object other)
         {
-            return other is Vector3 v && Equals(v);
+            return other is Vector3 o && x == o.x && y == o.y && z == o.z;
         }
 
         public override int GetHashCode()
