@@ -98,10 +98,20 @@ public class GameHost
         return true;
     }
 
+    // The live Canvas: the launch scene's, and after a scene load the loaded scene's, found as the game finds it.
+    private Transform CanvasTransform()
+    {
+        if (!Canvas)
+        {
+            Canvas = GameObject.Find("Canvas");
+        }
+        return Canvas.transform;
+    }
+
     // The active UI object at PATH under the Canvas (its own children only: nothing is made by looking).
     public GameObject FindUI(string path)
     {
-        Transform t = Canvas.transform;
+        Transform t = CanvasTransform();
         foreach (string part in path.Split('/'))
         {
             Transform next = null;
@@ -224,7 +234,7 @@ public class GameHost
     public List<string> ScreenLines()
     {
         List<string> lines = new List<string>();
-        AddLines(Canvas.transform, "", lines);
+        AddLines(CanvasTransform(), "", lines);
         return lines;
     }
 

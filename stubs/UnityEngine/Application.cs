@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         public static void Quit()
         {
-            EngineLoop.Broadcast(MonoBehaviour.OnApplicationQuit);
+            EngineLoop.Broadcast(Message.OnApplicationQuit);
         }
     }
 }

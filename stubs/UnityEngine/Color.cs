@@ -45,7 +45,7 @@ namespace UnityEngine
 
         public static Color yellow
         {
-            get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); }
+            get { return new Color(1f, 0.92f, 0.016f, 1f); }
         }
 
         public static Color gray
@@ -56,7 +56,7 @@ namespace UnityEngine
         public static bool operator ==(Color a, Color b)
         {
             float dr = a.r - b.r, dg = a.g - b.g, db = a.b - b.b, da = a.a - b.a;
-            return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
+            return dr * dr + dg * dg + db * db + da * da < 1e-5f * 1e-5f;
         }
 
         public static bool operator !=(Color a, Color b)

@@ -42,7 +42,7 @@ namespace UnityEngine
         {
             done = true;
             stack.Clear();
-            owner.coroutines.Remove(this);
+            owner.ownCoroutines.Remove(this);
         }
 
         internal bool WaitsForEndOfFrame

@@ -25,25 +25,25 @@ namespace UnityEngine
             MonoBehaviour[] live = behaviours.ToArray();
             foreach (MonoBehaviour b in live)
             {
-                if (!b.started && b.isOn && !b.destroyed)
+                if (!b.startSent && b.enableSent && !b.destroyed)
                 {
-                    b.started = true;
-                    b.Send(MonoBehaviour.Start);
+                    b.startSent = true;
+                    b.Send(Message.Start);
                 }
             }
             foreach (MonoBehaviour b in live)
             {
-                if (b.started && b.isOn && !b.destroyed)
+                if (b.startSent && b.enableSent && !b.destroyed)
                 {
-                    b.Send(MonoBehaviour.Update);
+                    b.Send(Message.Update);
                 }
             }
             RunCoroutines(false);
             foreach (MonoBehaviour b in live)
             {
-                if (b.started && b.isOn && !b.destroyed)
+                if (b.startSent && b.enableSent && !b.destroyed)
                 {
-                    b.Send(MonoBehaviour.LateUpdate);
+                    b.Send(Message.LateUpdate);
                 }
             }
             RunCoroutines(true);
@@ -61,14 +61,14 @@ namespace UnityEngine
 
         public static void Pause(bool paused)
         {
-            Broadcast(MonoBehaviour.OnApplicationPause, paused);
+            Broadcast(Message.OnApplicationPause, paused);
         }
 
-        internal static void Broadcast(int message, params object[] args)
+        internal static void Broadcast(Message message, params object[] args)
         {
             foreach (MonoBehaviour b in behaviours.ToArray())
             {
-                if (!b.destroyed && b.awoken)
+                if (!b.destroyed && b.awakeSent)
                 {
                     b.Send(message, args);
                 }

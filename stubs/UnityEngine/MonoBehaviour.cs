@@ -6,31 +6,40 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+    internal enum Message
+    {
+        Awake,
+        OnEnable,
+        Start,
+        Update,
+        LateUpdate,
+        OnDisable,
+        OnDestroy,
+        OnApplicationPause,
+        OnApplicationQuit
+    }
+
     public class MonoBehaviour : Behaviour
     {
-        internal const int Awake = 0, OnEnable = 1, Start = 2, Update = 3, LateUpdate = 4, OnDisable = 5, OnDestroy = 6,
-            OnApplicationPause = 7, OnApplicationQuit = 8;
-        static readonly string[] messageNames = { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "OnDisable", "OnDestroy",
-            "OnApplicationPause", "OnApplicationQuit" };
         static readonly Dictionary<Type, MethodInfo[]> messageCache = new Dictionary<Type, MethodInfo[]>();
 
-        internal bool awoken, isOn, started;
-        internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal bool awakeSent, enableSent, startSent;
+        internal readonly List<Coroutine> ownCoroutines = new List<Coroutine>();
 
         static MethodInfo[] Messages(Type type)
         {
             MethodInfo[] found;
             if (!messageCache.TryGetValue(type, out found))
             {
-                found = new MethodInfo[messageNames.Length];
-                for (int i = 0; i < messageNames.Length; i++)
+                found = new MethodInfo[(int)Message.OnApplicationQuit + 1];
+                for (int i = 0; i < found.Length; i++)
                 {
                     for (Type t = type; t != null && t != typeof(MonoBehaviour) && found[i] == null; t = t.BaseType)
                     {
                         foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
-                            if (m.Name == messageNames[i] && !m.IsAbstract && !m.ContainsGenericParameters
-                                && m.GetParameters().Length == (i == OnApplicationPause ? 1 : 0))
+                            if (m.Name == ((Message)i).ToString() && !m.IsAbstract && !m.ContainsGenericParameters
+                                && m.GetParameters().Length == (i == (int)Message.OnApplicationPause ? 1 : 0))
                             {
                                 found[i] = m;
                                 break;
@@ -43,9 +52,9 @@ namespace UnityEngine
             return found;
         }
 
-        internal void Send(int message, params object[] args)
+        internal void Send(Message message, params object[] args)
         {
-            MethodInfo m = Messages(GetType())[message];
+            MethodInfo m = Messages(GetType())[(int)message];
             if (m == null)
             {
                 return;
@@ -71,10 +80,10 @@ namespace UnityEngine
                 return;
             }
             bool active = go.activeInHierarchy;
-            if (active && !awoken)
+            if (active && !awakeSent)
             {
-                awoken = true;
-                Send(Awake);
+                awakeSent = true;
+                Send(Message.Awake);
                 if (destroyed)
                 {
                     return;
@@ -82,15 +91,15 @@ namespace UnityEngine
                 active = go.activeInHierarchy;
             }
             bool should = active && enabled;
-            if (should && !isOn)
+            if (should && !enableSent)
             {
-                isOn = true;
-                Send(OnEnable);
+                enableSent = true;
+                Send(Message.OnEnable);
             }
-            else if (!should && isOn)
+            else if (!should && enableSent)
             {
-                isOn = false;
-                Send(OnDisable);
+                enableSent = false;
+                Send(Message.OnDisable);
             }
             if (!go.activeInHierarchy)
             {
@@ -100,14 +109,14 @@ namespace UnityEngine
 
         internal void Shutdown()
         {
-            if (isOn)
+            if (enableSent)
             {
-                isOn = false;
-                Send(OnDisable);
+                enableSent = false;
+                Send(Message.OnDisable);
             }
-            if (awoken)
+            if (awakeSent)
             {
-                Send(OnDestroy);
+                Send(Message.OnDestroy);
             }
             StopAllCoroutines();
         }
@@ -120,11 +129,11 @@ namespace UnityEngine
             }
             if (!go.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be startSent because the the game object '" + name + "' is inactive!");
                 return null;
             }
             Coroutine c = new Coroutine(this, routine);
-            coroutines.Add(c);
+            ownCoroutines.Add(c);
             EngineLoop.coroutines.Add(c);
             c.Advance();
             return c;
@@ -140,7 +149,7 @@ namespace UnityEngine
 
         public void StopAllCoroutines()
         {
-            foreach (Coroutine c in coroutines.ToArray())
+            foreach (Coroutine c in ownCoroutines.ToArray())
             {
                 c.Stop();
             }

@@ -36,7 +36,7 @@ namespace UnityEngine
                 bool engine = IsEngineType(t);
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || f.IsLiteral)
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
                     {
                         continue;
                     }
@@ -55,7 +55,7 @@ namespace UnityEngine
 
         static object CopyValue(object value, Type declared, Dictionary<Object, Object> map, int depth)
         {
-            if (typeof(Delegate).IsAssignableFrom(declared) || (declared.Namespace == "UnityEngine.Events"))
+            if (typeof(Delegate).IsAssignableFrom(declared) || declared.Namespace == "UnityEngine.Events")
             {
                 return Skip;
             }
@@ -85,10 +85,11 @@ namespace UnityEngine
                 for (int i = 0; i < source.Length; i++)
                 {
                     object item = CopyValue(source.GetValue(i), element, map, depth + 1);
-                    if (!ReferenceEquals(item, Skip))
+                    if (ReferenceEquals(item, Skip))
                     {
-                        copy.SetValue(item, i);
+                        return Skip;
                     }
+                    copy.SetValue(item, i);
                 }
                 return copy;
             }
@@ -99,7 +100,11 @@ namespace UnityEngine
                 foreach (object item in (IList)value)
                 {
                     object c = CopyValue(item, element, map, depth + 1);
-                    copy.Add(ReferenceEquals(c, Skip) ? null : c);
+                    if (ReferenceEquals(c, Skip))
+                    {
+                        return Skip;
+                    }
+                    copy.Add(c);
                 }
                 return copy;
             }

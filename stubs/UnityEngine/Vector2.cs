@@ -68,7 +68,7 @@ namespace UnityEngine
         public static bool operator ==(Vector2 a, Vector2 b)
         {
             Vector2 d = a - b;
-            return d.x * d.x + d.y * d.y < 9.99999944E-11f;
+            return d.x * d.x + d.y * d.y < 1e-5f * 1e-5f;
         }
 
         public static bool operator !=(Vector2 a, Vector2 b)

@@ -105,35 +105,16 @@ namespace UnityEngine
             return current + d / dist * maxDistanceDelta;
         }
 
+        // A critically damped spring towards target that settles in about smoothTime: the exact solution over one frame, x(t) = (x0 + (v0 + w x0) t) e^(-w t) with w = 2 / smoothTime.
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
         {
-            return SmoothDamp(current, target, ref currentVelocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
-        }
-
-        // Critically damped spring per axis (the usual closed-form approximation), with the overall step limited by maxSpeed.
-        static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-        {
-            smoothTime = Math.Max(0.0001f, smoothTime);
-            float omega = 2f / smoothTime;
-            float x = omega * deltaTime;
-            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-            Vector3 change = current - target;
-            Vector3 originalTo = target;
-            float maxChange = maxSpeed * smoothTime;
-            if (change.sqrMagnitude > maxChange * maxChange)
-            {
-                change = change.normalized * maxChange;
-            }
-            target = current - change;
-            Vector3 temp = (currentVelocity + omega * change) * deltaTime;
-            currentVelocity = (currentVelocity - omega * temp) * exp;
-            Vector3 output = target + (change + temp) * exp;
-            if (Dot(originalTo - current, output - originalTo) > 0f)
-            {
-                output = originalTo;
-                currentVelocity = deltaTime > 0f ? (output - originalTo) / deltaTime : zero;
-            }
-            return output;
+            float w = 2f / Math.Max(0.0001f, smoothTime);
+            float t = Time.deltaTime;
+            float decay = (float)Math.Exp(-w * t);
+            Vector3 offset = current - target;
+            Vector3 k = currentVelocity + w * offset;
+            currentVelocity = (currentVelocity - w * t * k) * decay;
+            return target + (offset + k * t) * decay;
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b)
@@ -168,7 +149,7 @@ namespace UnityEngine
 
         public static bool operator ==(Vector3 a, Vector3 b)
         {
-            return (a - b).sqrMagnitude < 9.99999944E-11f;
+            return (a - b).sqrMagnitude < 1e-5f * 1e-5f;
         }
 
         public static bool operator !=(Vector3 a, Vector3 b)
