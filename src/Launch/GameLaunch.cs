@@ -54,7 +54,7 @@ public class GameLaunch : MonoBehaviour
         { 10000, 0.2f },
         { 100000, 0.5f },
     };
-    public List<float> yearRotio = new List<float>() { 0f, 0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1f };
+    public List<float> yearRotio = new List<float>() { 0.45f, 0.5f, 0.55f, 0.6f, 0.65f, 0.7f, 0.75f, 0.8f, 0.85f, 0.9f, 0.95f };
     public List<float> faultRatio = new List<float>() { 1f, 0.9f, 0.8f, 0.7f };
     public float[] character = new float[] { 0.1f, 0.3f, 0.6f, 0.8f, 0.9f };
     public float[,] basePrice = new float[,] { { 0.8f, 0.9f }, { 0.9f, 1f }, { 1f, 1.1f }, { 1.1f, 1.2f }, { 1.2f, 1.3f }, { 1.3f, 1.4f } };

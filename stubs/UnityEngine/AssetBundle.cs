@@ -93,18 +93,60 @@ namespace UnityEngine
             {
                 foreach (string line in File.ReadAllLines(file))
                 {
-                    string childPath = line.Trim();
+                    string[] parts = line.Split('|');
+                    string childPath = parts[0].Trim();
+                    Transform child = null;
                     if (childPath.StartsWith("-"))
                     {
-                        prefab.transform.Find(childPath.Substring(1)).gameObject.SetActive(false);
+                        child = prefab.transform.Find(childPath.Substring(1));
+                        child.gameObject.SetActive(false);
                     }
                     else if (childPath.Length > 0)
                     {
-                        prefab.transform.Find(childPath);
+                        child = prefab.transform.Find(childPath);
+                    }
+                    if (child != null)
+                    {
+                        for (int i = 1; i < parts.Length; i++)
+                        {
+                            SetSceneData(child, parts[i].Trim());
+                        }
                     }
                 }
             }
             return prefab;
+        }
+
+        // A scene prefab's line may add, after '|', what the scene holds for the code: "position X Y Z" (local), "scale X Y Z", "tag NAME", "collider" (a BoxCollider), "trigger" (a trigger BoxCollider).
+        static void SetSceneData(Transform t, string data)
+        {
+            string[] words = data.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return;
+            }
+            switch (words[0])
+            {
+                case "position":
+                    t.localPosition = ReadVector(words);
+                    break;
+                case "scale":
+                    t.localScale = ReadVector(words);
+                    break;
+                case "tag":
+                    t.gameObject.tag = words[1];
+                    break;
+                case "collider":
+                case "trigger":
+                    t.gameObject.AddComponent<BoxCollider>().isTrigger = words[0] == "trigger";
+                    break;
+            }
+        }
+
+        static Vector3 ReadVector(string[] words)
+        {
+            System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+            return new Vector3(float.Parse(words[1], inv), float.Parse(words[2], inv), float.Parse(words[3], inv));
         }
     }
 

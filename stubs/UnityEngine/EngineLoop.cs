@@ -31,6 +31,7 @@ namespace UnityEngine
                     b.Send(Message.Start);
                 }
             }
+            Physics.Simulate();
             foreach (MonoBehaviour b in live)
             {
                 if (b.startSent && b.enableSent && !b.destroyed)
@@ -86,6 +87,7 @@ namespace UnityEngine
             coroutines.Clear();
             pendingDestroy.Clear();
             frameStart.Clear();
+            Physics.Clear();
             GameObject.ClearPlaceholders();
             AssetBundle.UnloadAllAssetBundles(true);
             Input.Clear();

@@ -184,7 +184,8 @@ namespace UnityEngine
             {
                 return (T)(object)c;
             }
-            return default(T);
+            // an asset-made object holds what the missing art would: a missing T is added to the object itself, as GetComponent does
+            return GetComponent<T>();
         }
 
         public T[] GetComponentsInChildren<T>()

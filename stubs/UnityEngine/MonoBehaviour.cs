@@ -16,7 +16,9 @@ namespace UnityEngine
         OnDisable,
         OnDestroy,
         OnApplicationPause,
-        OnApplicationQuit
+        OnApplicationQuit,
+        OnTriggerEnter,
+        OnTriggerExit
     }
 
     public class MonoBehaviour : Behaviour
@@ -31,7 +33,7 @@ namespace UnityEngine
             MethodInfo[] found;
             if (!messageCache.TryGetValue(type, out found))
             {
-                found = new MethodInfo[(int)Message.OnApplicationQuit + 1];
+                found = new MethodInfo[(int)Message.OnTriggerExit + 1];
                 for (int i = 0; i < found.Length; i++)
                 {
                     for (Type t = type; t != null && t != typeof(MonoBehaviour) && found[i] == null; t = t.BaseType)
@@ -39,7 +41,7 @@ namespace UnityEngine
                         foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
                             if (m.Name == ((Message)i).ToString() && !m.IsAbstract && !m.ContainsGenericParameters
-                                && m.GetParameters().Length == (i == (int)Message.OnApplicationPause ? 1 : 0))
+                                && m.GetParameters().Length == (i == (int)Message.OnApplicationPause || i >= (int)Message.OnTriggerEnter ? 1 : 0))
                             {
                                 found[i] = m;
                                 break;

@@ -28,6 +28,25 @@ namespace HotFix_Project
             part3Text.text = GameUtils.NumToStr(GameDataMgr.Instance.carPart3);
         }
 
+        protected override void AddEvent()
+        {
+            base.AddEvent();
+            EventMgr.Instance.AddListener("UPDATE_CAR_PARTS", OnUpdateCarParts);
+        }
+
+        public override void OnDestroy()
+        {
+            base.OnDestroy();
+            EventMgr.Instance.RemoveListener("UPDATE_CAR_PARTS", OnUpdateCarParts);
+        }
+
+        private void OnUpdateCarParts(string evt, object obj)
+        {
+            part1Text.text = GameUtils.NumToStr(GameDataMgr.Instance.carPart1);
+            part2Text.text = GameUtils.NumToStr(GameDataMgr.Instance.carPart2);
+            part3Text.text = GameUtils.NumToStr(GameDataMgr.Instance.carPart3);
+        }
+
         public override void ShowUI()
         {
             base.ShowUI();

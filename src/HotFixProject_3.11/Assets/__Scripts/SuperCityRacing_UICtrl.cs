@@ -28,6 +28,7 @@ namespace HotFix_Project
             base.AddEvent();
             closeBtn.onClick.AddListener(M_Close);
             startBtn.onClick.AddListener(OnStartGame);
+            EventMgr.Instance.AddListener("CHOOSE_RACING_CAR", OnChooseCar);
         }
 
         protected override void RemoveEvent()
@@ -35,6 +36,7 @@ namespace HotFix_Project
             base.RemoveEvent();
             closeBtn.onClick.RemoveAllListeners();
             startBtn.onClick.RemoveAllListeners();
+            EventMgr.Instance.RemoveListener("CHOOSE_RACING_CAR", OnChooseCar);
         }
 
         protected override void M_Close()
@@ -57,8 +59,7 @@ namespace HotFix_Project
         {
             SuperCityRacingData data = GameDataMgr.Instance.superCityRacingData;
             bool isEnd = !data.isWin || data.winer != null;
-            unuseBtnGo.SetActive(isEnd);
-            startBtn.gameObject.SetActive(!isEnd);
+            UpdateStartGame(isEnd);
             if (data.isWin && data.winer != null)
             {
                 List<RacingAwardData> awards = new List<RacingAwardData>()
@@ -85,6 +86,23 @@ namespace HotFix_Project
                     NextCity(data);
                 }, LanMgr.Instance.GetStr("抱歉"));
             }
+        }
+
+        private void UpdateStartGame(bool isEnd)
+        {
+            bool canStart = !isEnd && GameDataMgr.Instance.superCityRacingData.player.carIndex != -1;
+            unuseBtnGo.SetActive(!canStart);
+            startBtn.gameObject.SetActive(canStart);
+        }
+
+        private void OnChooseCar(string evt, object obj)
+        {
+            SuperCityRacingData data = GameDataMgr.Instance.superCityRacingData;
+            data.OnSelectCar((int)obj);
+            data.SetTeamerCar();
+            GameDataMgr.Instance.SaveCityRacingData();
+            carInfoComponent.Init(data.player.carIndex);
+            UpdateStartGame(false);
         }
 
         private void NextCity(SuperCityRacingData data)

@@ -137,6 +137,7 @@ namespace HotFix_Project
             moneyIcon.SetActive(GameUtils.Compare(GameDataMgr.Instance.playerData.autoPartsMarketData.money, new List<int> { 1 }));
             nowTime = 0f;
             getMoneyTime = 10f;
+            ILRuntimeWrapper.Instance.DoCoroutine(CarToMarket());
         }
     }
 }

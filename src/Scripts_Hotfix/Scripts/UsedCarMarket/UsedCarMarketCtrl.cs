@@ -21,6 +21,7 @@ namespace HotFix_Project
             buildCollider = gameObject.GetComponent<BoxCollider>();
             pos = transform.Find("Pos");
             EventMgr.Instance.AddListener("CHANGE_CHAT", OnChangeChat);
+            EventMgr.Instance.AddListener("SELLED_CARS", OnSelledCar);
 
             isUnlock = GameDataMgr.Instance.playerData.usedCarMarketData.isUnlock;
 
@@ -62,6 +63,7 @@ namespace HotFix_Project
         {
             base.OnDestroy();
             EventMgr.Instance.RemoveListener("CHANGE_CHAT", OnChangeChat);
+            EventMgr.Instance.RemoveListener("SELLED_CARS", OnSelledCar);
             chatBtn.onClick.RemoveAllListeners();
         }
 

@@ -10,6 +10,7 @@ namespace HotFix_Project
         private void Awake()
         {
             pedestrianNames = new string[] { "Female01", "Passerby01", "Passerby02" };
+            CreatePedestrian();
         }
 
         private void CreatePedestrian()

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using HotFix_Project;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // The used-car market: a car bought on the buying page goes into stock, a buyer comes for it after a while, the sale pays and shows in the records.
+    [Collection("Game")]
+    public class UsedCarMarketTests : IDisposable
+    {
+        private const string Main = "UIContent/AutomarketMainUI/Content/Scroll View/Viewport/Content/";
+        private const string Items = "UIContent/AutomarketUI/Content/Scroll View/Viewport/Content/";
+
+        private readonly string folder;
+        private readonly string oldFolder;
+        private readonly GameHost host;
+
+        public UsedCarMarketTests()
+        {
+            oldFolder = PlayerPrefs.Folder;
+            folder = Path.Combine(Path.GetTempPath(), "UsedCarMarketTests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+
+            // a player past every guide, with the used-car market built and the popularity it needs
+            PlayerPrefs.Folder = folder;
+            PlayerPrefs.SetString("PLAYER_DATA", "{\"guideData\":{\"isStart\":true,\"isUnlockPaint\":true,\"isWorker\":true,\"isAD\":true,"
+                + "\"isPassengerFlow\":true,\"isMarket\":true,\"isRacing\":true,\"isGasStation\":true,\"isUnlockUsedCarMarket\":true,"
+                + "\"isFirstRacing\":true,\"isPlayRacing\":true,\"isUsedCarMarket\":true,\"isFirstGroupMatch\":true},"
+                + "\"usedCarMarketData\":{\"levelIndex\":0,\"money\":[0],\"isUnlock\":true}}");
+            PlayerPrefs.SetString("PlayerResData", "{\"money\":[0,0,1],\"popularity\":200}");
+            //what the start guide leaves in the workshop: the first repair station and its first two items
+            PlayerPrefs.SetString("WorkshopData", "{\"unlockCarRepairIndex\":1,\"repairItemUnlockIndex\":[0,1],"
+                + "\"repairItems\":[{\"index\":0,\"level\":1},{\"index\":1,\"level\":1}]}");
+
+            host = new GameHost(TextWriter.Null);
+            host.Start(folder, false);
+            Assert.True(host.RunUntilHome());
+            host.Wait(1f);
+        }
+
+        public void Dispose()
+        {
+            host.Quit();
+            EngineLoop.Reset();
+            PlayerPrefs.Folder = oldFolder;
+            Directory.Delete(folder, true);
+        }
+
+        private void OpenPage(string page)
+        {
+            host.Tap("UsedCarMarket");
+            host.Wait(1f);
+            Assert.True(host.Click(Main + page));
+            host.Wait(1f);
+        }
+
+        private void ClosePage()
+        {
+            Assert.True(host.Click("UIContent/AutomarketUI/Content/CloseButton"));
+            host.Wait(1f);
+            Assert.True(host.Click("UIContent/AutomarketMainUI/Content/CloseButton"));
+            host.Wait(1f);
+        }
+
+        // The first car on offer is bought through its order tips.
+        private UsedCarItemData BuyFirstCar()
+        {
+            UsedCarItemData offer = GameDataMgr.Instance.automarketData.buyItemDatas[0];
+            UsedCarItemData bought = new UsedCarItemData();
+            bought.CopyData(offer);
+            Assert.True(host.Click(Items + "BuyItem(Clone)/Buy/Button"));
+            host.Wait(0.5f);
+            Assert.True(host.Click("UIContent/BuyOrderTipsUI/Content/BuyButton"));
+            host.Wait(1f);
+            return bought;
+        }
+
+        [Fact]
+        public void BuyingACarTakesItsPriceAndPutsItInStock()
+        {
+            OpenPage("Buy");
+            List<int> before = GameDataMgr.Instance.myMoney;
+            UsedCarItemData offer = GameDataMgr.Instance.automarketData.buyItemDatas[0];
+            Assert.Equal(UsedCarItemData.STATE.FULL, offer.state);
+            Assert.Equal(GameUtils.NumToStr(offer.buyMoney), host.FindUI(Items + "BuyItem(Clone)/Buy/Button/NeedText").GetComponent<UnityEngine.UI.Text>().text);
+
+            UsedCarItemData bought = BuyFirstCar();
+
+            Assert.Equal(GameUtils.Sub(before, GameUtils.NumToList(bought.buyMoney)), GameDataMgr.Instance.myMoney);
+            UsedCarItemData stock = GameDataMgr.Instance.automarketData.sellItemDatas[0];
+            Assert.Equal(UsedCarItemData.STATE.FULL, stock.state);
+            Assert.Equal(bought.carIndex, stock.carIndex);
+            Assert.Equal(bought.buyMoney, stock.buyMoney);
+            Assert.Equal(1, GameDataMgr.Instance.automarketData.todayBuyNum);
+            Assert.Equal("1", host.FindUI("UIContent/AutomarketUI/Content/Top/Info/BuyNum/Text").GetComponent<UnityEngine.UI.Text>().text);
+
+            //the car is on the selling page at its price
+            ClosePage();
+            OpenPage("Sell");
+            Assert.Equal(GameUtils.NumToStr(bought.sellMoney), host.FindUI(Items + "SellItem(Clone)/Sell/SellPrice/Text").GetComponent<UnityEngine.UI.Text>().text);
+        }
+
+        [Fact]
+        public void CarForSaleIsSoldWhenABuyerComesAndTheRecordShowsIt()
+        {
+            OpenPage("Buy");
+            UsedCarItemData bought = BuyFirstCar();
+            ClosePage();
+
+            //a buyer comes after the buyers' time
+            Assert.False(GameDataMgr.Instance.automarketData.IsChat());
+            host.Wait(31f);
+            Assert.True(GameDataMgr.Instance.automarketData.sellItemDatas[0].isChat);
+
+            OpenPage("Sell");
+            List<int> before = GameDataMgr.Instance.myMoney;
+            Assert.True(host.Click(Items + "SellItem(Clone)/Sell/SaleButton"));
+            string scroll = "UIContent/TransactionProcessUI/Content/Scroll View/Viewport/Content/";
+            for (int i = 0; i < 60 && host.FindUI(scroll + "OrderDetails(Clone)") == null; i++)
+            {
+                host.Wait(1f);
+                //the buyer takes the price asked, or makes an offer that the player takes
+                if (host.FindUI(scroll + "CheckSell(Clone)/OkButton") != null)
+                {
+                    host.Click(scroll + "CheckSell(Clone)/OkButton");
+                }
+                else if (host.FindUI(scroll + "SelectTransaction(Clone)/SellButton") != null)
+                {
+                    host.Click(scroll + "SelectTransaction(Clone)/SellButton");
+                }
+            }
+            Assert.NotNull(host.FindUI(scroll + "OrderDetails(Clone)"));
+
+            List<UsedCarItemData> records = GameDataMgr.Instance.automarketData.records;
+            Assert.Single(records);
+            long sale = records[0].currSellMoney;
+            Assert.InRange(sale, (long)(bought.sellMoney * 0.8f), bought.sellMoney);
+            //the sale pays its price and 2% of it for each car in the handbook
+            int shown = GameDataMgr.Instance.playerData.autoguideDatas.FindAll(d => d.isShow).Count;
+            Assert.Equal(GameUtils.Add(before, GameUtils.NumToList(sale + (long)(sale * shown * 0.02f))), GameDataMgr.Instance.myMoney);
+            Assert.Equal(UsedCarItemData.STATE.EMPTY, GameDataMgr.Instance.automarketData.sellItemDatas[0].state);
+
+            Assert.True(host.Click(scroll + "OrderDetails(Clone)/CloseButton"));
+            host.Wait(1f);
+            ClosePage();
+
+            //the record shows what was paid and what it sold for
+            OpenPage("Record");
+            string record = Items + "RecordItem(Clone)/";
+            Assert.Equal(GameUtils.NumToStr(bought.buyMoney), host.FindUI(record + "BuyPrice/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(GameUtils.NumToStr(sale), host.FindUI(record + "SalePrice/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("1", host.FindUI("UIContent/AutomarketUI/Content/Top/Info/BuyNum/Text").GetComponent<UnityEngine.UI.Text>().text);
+        }
+
+        [Fact]
+        public void TooLittleMoneyRefusesThePurchase()
+        {
+            GameDataMgr.Instance.myMoney = new List<int>() { 1 };
+            OpenPage("Buy");
+
+            Assert.True(host.Click(Items + "BuyItem(Clone)/Buy/Button"));
+            host.Wait(0.2f);
+
+            Assert.Equal(LanMgr.Instance.GetStr("4000000002"), host.FindUI("TipsUI/Content/content_Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Null(host.FindUI("UIContent/BuyOrderTipsUI"));
+            Assert.Equal(new List<int>() { 1 }, GameDataMgr.Instance.myMoney);
+            Assert.Equal(UsedCarItemData.STATE.EMPTY, GameDataMgr.Instance.automarketData.sellItemDatas[0].state);
+        }
+    }
+}
