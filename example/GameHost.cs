@@ -112,13 +112,17 @@ public class GameHost
     public GameObject FindUI(string path)
     {
         Transform t = CanvasTransform();
-        foreach (string part in path.Split('/'))
+        foreach (string step in path.Split('/'))
         {
+            // NAME#N: the Nth (from 0) active child of that name, for the copies of a list item
+            string[] parts = step.Split('#');
+            string part = parts[0];
+            int skip = parts.Length > 1 ? int.Parse(parts[1]) : 0;
             Transform next = null;
             for (int i = 0; i < t.childCount; i++)
             {
                 Transform child = t.GetChild(i);
-                if (child != null && child.name == part && child.gameObject.activeInHierarchy)
+                if (child != null && child.name == part && child.gameObject.activeInHierarchy && skip-- == 0)
                 {
                     next = child;
                     break;
@@ -240,6 +244,7 @@ public class GameHost
 
     private static void AddLines(Transform t, string path, List<string> lines)
     {
+        Dictionary<string, int> seen = new Dictionary<string, int>();
         for (int i = 0; i < t.childCount; i++)
         {
             Transform child = t.GetChild(i);
@@ -247,7 +252,10 @@ public class GameHost
             {
                 continue;
             }
-            string childPath = path + child.name;
+            int n;
+            seen.TryGetValue(child.name, out n);
+            seen[child.name] = n + 1;
+            string childPath = path + child.name + (n > 0 ? "#" + n : "");
             Text text = Get<Text>(child.gameObject);
             lines.Add(text != null ? childPath + ": " + text.text : childPath);
             AddLines(child, childPath + "/", lines);

@@ -78,35 +78,79 @@ namespace Tests
             return z > 180 ? z - 360 : z;
         }
 
-        // Frames until the gear button is up and the pointer has come down to the angle, then a press of the gear button.
-        private void ShiftAt(float angle)
+        // The perfect window of the player's car, as the race UI sets it from the car's control and state.
+        private static void PerfectWindow(int carIndex, out float from, out float to)
         {
-            for (int i = 0; i < 600; i++)
-            {
-                GameObject button = host.FindUI(Action + "ChangeGear_Button");
-                if (button != null && Pointer() <= angle)
-                {
-                    Assert.True(host.Click(Action + "ChangeGear_Button"));
-                    EngineLoop.Step();
-                    return;
-                }
-                EngineLoop.Step();
-            }
-            Assert.Fail("the gear button did not come up");
+            float value = new RacingCarData(carIndex).qte * GameDataMgr.Instance.playerData.carLevelUpDatas[carIndex].stateValue / 100f;
+            from = -65.43f - value * 0.06f;
+            to = -65.42f + value * 0.06f;
         }
 
-        // The start: the race UI comes up once the cars are at the line, then the countdown; the race runs with a shift at each gear, the result comes up.
-        private void RunRace(float shiftAngle)
+        // The start: the race UI comes up once the cars are at the line; during the countdown a finger holds the gear button
+        // to rev and lets go to drop back, keeping the needle in the perfect window till the go.
+        private void Launch(int carIndex)
         {
             for (int i = 0; i < 600 && host.FindUI(Action + "Code_Table") == null; i++)
             {
                 EngineLoop.Step();
             }
-            Assert.NotNull(host.FindUI(Action + "Code_Table"));
-            host.Wait(3.5f);
+            GameObject button = host.FindUI(Action + "ChangeGear_Button");
+            Assert.NotNull(button);
+            ILRIPointerTigger finger = button.GetComponent<ILRIPointerTigger>();
+            float from, to;
+            PerfectWindow(carIndex, out from, out to);
+            float oldFrame = EngineLoop.FrameTime;
+            EngineLoop.FrameTime = 1f / 60f;
+            int count = shifts.Count;
+            bool down = false;
+            for (int i = 0; i < 600 && shifts.Count == count; i++)
+            {
+                bool hold = Pointer() > (from + to) / 2 + 0.3f;
+                if (hold != down)
+                {
+                    if (hold)
+                    {
+                        finger.OnPointerDown(new UnityEngine.EventSystems.PointerEventData(null));
+                    }
+                    else
+                    {
+                        finger.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(null));
+                    }
+                    down = hold;
+                }
+                EngineLoop.Step();
+            }
+            EngineLoop.FrameTime = oldFrame;
+            if (down)
+            {
+                finger.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(null));
+            }
+            Assert.Equal(count + 1, shifts.Count);
+        }
+
+        // Frames until the gear button is up and the needle has come down to the angle, then a press of the gear button.
+        private void ShiftAt(float angle)
+        {
+            int count = shifts.Count;
+            for (int i = 0; i < 600 && shifts.Count == count; i++)
+            {
+                if (host.FindUI(Action + "ChangeGear_Button") != null && Pointer() <= angle)
+                {
+                    Assert.True(host.Click(Action + "ChangeGear_Button"));
+                }
+                EngineLoop.Step();
+            }
+            Assert.Equal(count + 1, shifts.Count);
+        }
+
+        // The race run to its end: a perfect shift at each gear (or none), till the result comes up.
+        private void RunToResult(int carIndex, bool shift)
+        {
+            float from, to;
+            PerfectWindow(carIndex, out from, out to);
             for (int i = 0; i < 3000 && host.FindUI("UIContent/RacingResultUI") == null; i++)
             {
-                if (host.FindUI(Action + "ChangeGear_Button") != null && Pointer() <= shiftAngle)
+                if (shift && host.FindUI(Action + "ChangeGear_Button") != null && Pointer() <= to - 0.5f)
                 {
                     Assert.True(host.Click(Action + "ChangeGear_Button"));
                 }
@@ -115,8 +159,40 @@ namespace Tests
             Assert.NotNull(host.FindUI("UIContent/RacingResultUI"));
         }
 
+        private void WinRace(int carIndex)
+        {
+            Launch(carIndex);
+            RunToResult(carIndex, true);
+            Assert.NotNull(host.FindUI(Result + "Win"));
+        }
+
+        // The result's continue: the honor, then the reward cards: one turned, its rewards taken; back to the race's own UI.
+        private void TakeCardReward()
+        {
+            Assert.True(host.Click(Result + "Win/Button"));
+            host.Wait(1f);
+            Assert.True(host.Click("UIContent/ChooseRewardUI/Content/Cards/Card01/Card/Card_Back"));
+            host.Wait(1f);
+            Assert.True(host.Click("UIContent/ChooseRewardUI/Content/Bottom/GetButton"));
+            host.Wait(3f);
+            Assert.Null(host.FindUI("UIContent/ChooseRewardUI"));
+        }
+
+        private static long Rewards()
+        {
+            GameDataMgr mgr = GameDataMgr.Instance;
+            return GameUtils.ListToNum(mgr.myMoney) + mgr.carPart1 + mgr.carPart2 + mgr.carPart3;
+        }
+
+        private string Saved(string key)
+        {
+            host.Pause(true);
+            host.Pause(false);
+            return PlayerPrefs.GetString(key, "");
+        }
+
         [Fact]
-        public void GroupRoundWonPaysHonorAndCardsAndScoresThePlayer()
+        public void GroupRoundWonPaysHonorAndACardAndScoresThePlayer()
         {
             GameDataMgr.Instance.challengeRacingData.winCount = 15;
             EnterRacing();
@@ -125,21 +201,23 @@ namespace Tests
             Assert.NotNull(host.FindUI("UIContent/GroupMatchUI"));
             ChooseCar("GroupMatchUI");
             Assert.Equal(0, GameDataMgr.Instance.groupMatchData.player.carIndex);
+            int state = GameDataMgr.Instance.playerData.carLevelUpDatas[0].stateValue;
+            long rewards = Rewards();
+
             Assert.True(host.Click("UIContent/GroupMatchUI/Content/Start/Button"));
-            StringWriter err = new StringWriter();
-            Console.SetError(err);
-            RunRace(-66f);
-            File.WriteAllLines("/tmp/race17/screen.txt", host.ScreenLines());
-            Assert.True(host.Click(Result + "Win/Button"));
-            host.Wait(1f);
-            File.WriteAllLines("/tmp/race17/screen2.txt", host.ScreenLines());
-            Assert.True(host.Click("UIContent/ChooseRewardUI/Content/Cards/Card01/Card/Card_Back"));
-            host.Wait(1f);
-            File.WriteAllLines("/tmp/race17/screen3.txt", host.ScreenLines());
-            Assert.True(host.Click("UIContent/ChooseRewardUI/Content/Bottom/GetButton"));
-            host.Wait(3f);
-            File.WriteAllLines("/tmp/race17/screen4.txt", host.ScreenLines());
-            File.WriteAllText("/tmp/race17/err.txt", err.ToString());
+            WinRace(0);
+            Assert.Equal("+10", host.FindUI(Result + "Win/Honor/Text").GetComponent<Text>().text);
+            TakeCardReward();
+
+            GroupMatchData group = GameDataMgr.Instance.groupMatchData;
+            Assert.NotNull(host.FindUI("UIContent/GroupMatchUI/Content/Start/Button"));
+            Assert.Equal(10L, GameDataMgr.Instance.honor);
+            Assert.True(Rewards() > rewards);
+            Assert.Equal(1, group.player.score);
+            Assert.Equal(2, group.currentOpponent);
+            Assert.Equal(state - GameDataMgr.Instance.carHandbookConfigs[0].StateValue, GameDataMgr.Instance.playerData.carLevelUpDatas[0].stateValue);
+            Assert.Contains("\"currentOpponent\":2", Saved("GroupMatchData"));
+            Assert.Contains("\"honor\":10", Saved("PlayerResData"));
         }
     }
 }
