@@ -126,6 +126,7 @@ namespace Tests
                 finger.OnPointerUp(new UnityEngine.EventSystems.PointerEventData(null));
             }
             Assert.Equal(count + 1, shifts.Count);
+            Assert.Equal(QTEType.Perfect, shifts[count]);
         }
 
         // Frames until the gear button is up and the needle has come down to the angle, then a press of the gear button.
