@@ -42,6 +42,8 @@ namespace Tests
             host = new GameHost(TextWriter.Null);
             host.Start(folder);
             Assert.True(host.RunUntilHome());
+            //the first car upgraded to the top in the garage
+            GameDataMgr.Instance.playerData.carLevelUpDatas[0].itemLevelIndex = new List<int>() { 29, 59, 89 };
             EventMgr.Instance.AddListener("RACE_HANDLE", (evt, obj) => shifts.Add((QTEType)(int)obj));
         }
 
@@ -204,6 +206,7 @@ namespace Tests
             Assert.Equal(0, GameDataMgr.Instance.groupMatchData.player.carIndex);
             int state = GameDataMgr.Instance.playerData.carLevelUpDatas[0].stateValue;
             long rewards = Rewards();
+            long daily = GameDataMgr.Instance.playerData.dailyData.dailyCurrent["1"].currentNum;
 
             Assert.True(host.Click("UIContent/GroupMatchUI/Content/Start/Button"));
             WinRace(0);
@@ -217,8 +220,196 @@ namespace Tests
             Assert.Equal(1, group.player.score);
             Assert.Equal(2, group.currentOpponent);
             Assert.Equal(state - GameDataMgr.Instance.carHandbookConfigs[0].StateValue, GameDataMgr.Instance.playerData.carLevelUpDatas[0].stateValue);
+            Assert.Equal(daily + 1, GameDataMgr.Instance.playerData.dailyData.dailyCurrent["1"].currentNum);
             Assert.Contains("\"currentOpponent\":2", Saved("GroupMatchData"));
             Assert.Contains("\"honor\":10", Saved("PlayerResData"));
+        }
+
+        // A gear shift judged by the needle when the button is pressed: early (above the Nice line) is bad, in the window perfect, late (below Just) bad;
+        // the judgement sets how fast the next gear comes up: the needle sweeps back to the button soonest after a perfect one.
+        [Fact]
+        public void GearShiftIsJudgedByTheNeedle()
+        {
+            GameDataMgr.Instance.challengeRacingData.winCount = 15;
+            EnterRacing();
+            Assert.True(host.Click(Select + "Championships"));
+            host.Wait(0.5f);
+            ChooseCar("GroupMatchUI");
+            Assert.True(host.Click("UIContent/GroupMatchUI/Content/Start/Button"));
+            Launch(0);
+            float from, to;
+            PerfectWindow(0, out from, out to);
+
+            float[] angles = { -20f, to - 0.5f, -100f };
+            QTEType[] judged = { QTEType.BadOne, QTEType.Perfect, QTEType.Bad };
+            string[] shown = { "2010202006", "2010202009", "2010202006" };
+            float[] sweep = new float[3];
+            for (int i = 0; i < 3; i++)
+            {
+                ShiftAt(angles[i]);
+                Assert.Equal(judged[i], shifts[shifts.Count - 1]);
+                Assert.Equal(shown[i], host.FindUI(Action + "DynamicFont_Shift(Clone)/Text").GetComponent<Text>().text);
+                float shiftTime = Time.time;
+                while (host.FindUI(Action + "ChangeGear_Button") == null)
+                {
+                    EngineLoop.Step();
+                }
+                sweep[i] = Time.time - shiftTime;
+            }
+            Assert.True(sweep[1] < sweep[0] && sweep[1] < sweep[2], string.Join(" ", sweep));
+        }
+
+        // A lost group round: the opponent scores, the player does not, the next opponent is up, the table re-ranked by score.
+        [Fact]
+        public void LostGroupRoundScoresTheOpponentAndRanksThePlayerDown()
+        {
+            GameDataMgr.Instance.challengeRacingData.winCount = 15;
+            EnterRacing();
+            Assert.True(host.Click(Select + "Championships"));
+            host.Wait(0.5f);
+            ChooseCar("GroupMatchUI");
+            GroupMatchData group = GameDataMgr.Instance.groupMatchData;
+            Teamer opponent = group.opponent;
+            Assert.True(host.Click("UIContent/GroupMatchUI/Content/Start/Button"));
+            RunToResult(0, false);
+            Assert.NotNull(host.FindUI(Result + "Fail"));
+            Assert.Null(host.FindUI(Result + "Win"));
+            Assert.True(host.Click(Result + "Fail/Button"));
+            host.Wait(3f);
+
+            Assert.NotNull(host.FindUI("UIContent/GroupMatchUI"));
+            Assert.Equal(1, opponent.score);
+            Assert.Equal(0, group.player.score);
+            Assert.Equal(2, group.currentOpponent);
+            Assert.Equal(1, GameDataMgr.Instance.playerData.racingFailNum);
+            int rank = group.player.ranking;
+            Assert.Equal(group.groupA.IndexOf(group.player) + 1, rank);
+            Assert.True(rank > 4);
+            string row = "UIContent/GroupMatchUI/Content/Group/Viewport/Content/GroupA/Teamers/Teamer" + rank + "/";
+            Assert.Equal(rank.ToString(), host.FindUI(row + "RankingText").GetComponent<Text>().text);
+            Assert.Equal("0", host.FindUI(row + "ScoreText").GetComponent<Text>().text);
+            Assert.Null(host.FindUI(row + "NameText"));
+            Assert.Contains("\"currentOpponent\":2", Saved("GroupMatchData"));
+        }
+
+        // The group's end (top four) opens the knockout; its four rounds won one by one, then the champion's rewards.
+        [Fact]
+        public void KnockoutWonRoundByRoundPaysTheChampionsRewards()
+        {
+            GameDataMgr mgr = GameDataMgr.Instance;
+            mgr.challengeRacingData.winCount = 15;
+            mgr.playerData.isUnlockGroupRacing = true;
+            mgr.groupMatchData.InitTeamers();
+            mgr.groupMatchData.player.carIndex = 0;
+            mgr.groupMatchData.SetTeamerCar();
+            mgr.groupMatchData.currentOpponent = 8;
+            mgr.groupMatchData.player.score = 7;
+            mgr.groupMatchData.player.ranking = 1;
+            EnterRacing();
+            Assert.True(host.Click(Select + "Championships"));
+            host.Wait(0.5f);
+            Assert.True(host.Click("UIContent/TipsUI/Content/Button"));
+            host.Wait(0.5f);
+            Assert.Equal(RacingType.KNOCKOUT, mgr.playerData.currentRacing);
+            Assert.NotNull(host.FindUI("UIContent/RacingMatchUI"));
+
+            PlayerRacingState[] states = { PlayerRacingState.RACING_8_4, PlayerRacingState.RACING_8_4, PlayerRacingState.RACING_8_4, PlayerRacingState.RACING_3_4 };
+            int[] teams = { 4, 2, 1, 1 };
+            for (int round = 0; round < 4; round++)
+            {
+                Assert.True(host.Click("UIContent/RacingMatchUI/Content/Start/Button"));
+                WinRace(0);
+                TakeCardReward();
+                Assert.Equal(states[round], mgr.knockoutData.playerRacingState);
+                Assert.True(mgr.knockoutData.isWin);
+                if (round < 3)
+                {
+                    List<RacingTeamData> next = round == 0 ? mgr.knockoutData.racing4 : round == 1 ? mgr.knockoutData.racing2 : mgr.knockoutData.racing1;
+                    Assert.Equal(teams[round], next.Count);
+                    Assert.Contains(next, t => t.isPlayer > -1 && t.teamers[t.isPlayer].headIndex == 0);
+                }
+            }
+            Assert.Equal(0, mgr.knockoutData.winer.headIndex);
+
+            //the champion: the congratulations with money, parts and honor
+            Assert.NotNull(host.FindUI("UIContent/CongratulationsUI"));
+            long money = GameUtils.ListToNum(mgr.myMoney);
+            long part1 = mgr.carPart1;
+            long honor = mgr.honor;
+            Assert.Equal(GameUtils.NumToStr(mgr.popularity * 6), host.FindUI("UIContent/CongratulationsUI/Content/Award/Award/Award1/Text").GetComponent<Text>().text);
+            host.Wait(1.5f);
+            Assert.True(host.Click("UIContent/CongratulationsUI/Content/Award/Button"));
+            host.Wait(2f);
+            Assert.Equal(money + mgr.popularity * 6, GameUtils.ListToNum(mgr.myMoney));
+            Assert.Equal(part1 + 100, mgr.carPart1);
+            Assert.Equal(honor + 150, mgr.honor);
+            Assert.Equal(RacingType.SUPER_CITY_RACING, mgr.playerData.currentRacing);
+            Assert.Equal(8, mgr.superCityRacingData.racing8.Count);
+            Assert.NotNull(host.FindUI(Garage));
+        }
+
+        // The city race: the map, the car chosen, the first round won: the player goes on to the next round, the city's achievement counts it.
+        [Fact]
+        public void CityRaceWonMovesThePlayerOnInTheCity()
+        {
+            GameDataMgr mgr = GameDataMgr.Instance;
+            mgr.challengeRacingData.winCount = 15;
+            mgr.playerData.isUnlockGroupRacing = true;
+            mgr.playerData.currentRacing = RacingType.SUPER_CITY_RACING;
+            mgr.superCityRacingData.InitTeamers();
+            long achievement = mgr.playerData.achievementDatas["2"].currentNum;
+            EnterRacing();
+            Assert.True(host.Click(Select + "Worldcup"));
+            host.Wait(0.5f);
+            Assert.True(host.Click("UIContent/CityRacingMapUI/Content/StartButton"));
+            host.Wait(0.5f);
+            Assert.Null(host.FindUI("UIContent/RacingMatchUI/Content/Start/Button"));
+            ChooseCar("RacingMatchUI");
+            Assert.Equal(0, mgr.superCityRacingData.player.carIndex);
+            long rewards = Rewards();
+
+            Assert.True(host.Click("UIContent/RacingMatchUI/Content/Start/Button"));
+            WinRace(0);
+            TakeCardReward();
+
+            Assert.NotNull(host.FindUI("UIContent/RacingMatchUI/Content/Start/Button"));
+            Assert.Equal(PlayerRacingState.RACING_8_4, mgr.superCityRacingData.playerRacingState);
+            Assert.Equal(4, mgr.superCityRacingData.racing4.Count);
+            Assert.Contains(mgr.superCityRacingData.racing4, t => t.isPlayer > -1 && t.teamers[t.isPlayer].headIndex == 0);
+            Assert.Equal(10L, mgr.honor);
+            Assert.True(Rewards() > rewards);
+            Assert.Equal(achievement + 1, mgr.playerData.achievementDatas["2"].currentNum);
+            Assert.Contains("\"playerRacingState\":" + (int)PlayerRacingState.RACING_8_4, Saved("SuperCityRacingData "));
+        }
+
+        // The challenge: its entry fee paid, the race won: three times the fee, a win counted towards the championship, back to the choice of races.
+        [Fact]
+        public void ChallengeWonPaysThreeTimesTheFeeAndCountsTheWin()
+        {
+            GameDataMgr mgr = GameDataMgr.Instance;
+            mgr.myMoney = GameUtils.NumToList(10000);
+            EnterRacing();
+            Assert.True(host.Click(Select + "Challenge"));
+            host.Wait(0.5f);
+            Assert.NotNull(host.FindUI("UIContent/ChallengeRacingUI"));
+            ChooseCar("ChallengeRacingUI");
+            long fee = mgr.challengeRacingData.ChallengeEntryMoney();
+            long challengeWins = mgr.playerData.missionData.missionCurrent["65"].currentNum;
+            Assert.Equal(GameUtils.NumToStr(fee), host.FindUI("UIContent/ChallengeRacingUI/Content/Start/Button/count").GetComponent<Text>().text);
+
+            Assert.True(host.Click("UIContent/ChallengeRacingUI/Content/Start/Button"));
+            Assert.Equal(10000 - fee, GameUtils.ListToNum(mgr.myMoney));
+            WinRace(0);
+            Assert.Equal("+" + GameUtils.NumToStr(fee * 3), host.FindUI(Result + "Win/Honor/Text").GetComponent<Text>().text);
+            Assert.True(host.Click(Result + "Win/Button"));
+            host.Wait(3f);
+
+            Assert.NotNull(host.FindUI("UIContent/SelectRacingUI"));
+            Assert.Equal(10000 + fee * 2, GameUtils.ListToNum(mgr.myMoney));
+            Assert.Equal(1, mgr.challengeRacingData.winCount);
+            Assert.Equal(challengeWins + 1, mgr.playerData.missionData.missionCurrent["65"].currentNum);
+            Assert.False(mgr.playerData.isChallengeRacing);
+            Assert.Contains("\"winCount\":1", Saved("ChallengeRacingData"));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using HotFix_Project;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -65,6 +66,11 @@ namespace Tests
             host.Wait(1f);
         }
 
+        private string TextAt(string path)
+        {
+            return host.FindUI(path).GetComponent<Text>().text;
+        }
+
         // The first car on offer is bought through its order tips.
         private UsedCarItemData BuyFirstCar()
         {
@@ -85,7 +91,7 @@ namespace Tests
             List<int> before = GameDataMgr.Instance.myMoney;
             UsedCarItemData offer = GameDataMgr.Instance.automarketData.buyItemDatas[0];
             Assert.Equal(UsedCarItemData.STATE.FULL, offer.state);
-            Assert.Equal(GameUtils.NumToStr(offer.buyMoney), host.FindUI(Items + "BuyItem(Clone)/Buy/Button/NeedText").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(GameUtils.NumToStr(offer.buyMoney), TextAt(Items + "BuyItem(Clone)/Buy/Button/NeedText"));
 
             UsedCarItemData bought = BuyFirstCar();
 
@@ -95,12 +101,12 @@ namespace Tests
             Assert.Equal(bought.carIndex, stock.carIndex);
             Assert.Equal(bought.buyMoney, stock.buyMoney);
             Assert.Equal(1, GameDataMgr.Instance.automarketData.todayBuyNum);
-            Assert.Equal("1", host.FindUI("UIContent/AutomarketUI/Content/Top/Info/BuyNum/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("1", TextAt("UIContent/AutomarketUI/Content/Top/Info/BuyNum/Text"));
 
             //the car is on the selling page at its price
             ClosePage();
             OpenPage("Sell");
-            Assert.Equal(GameUtils.NumToStr(bought.sellMoney), host.FindUI(Items + "SellItem(Clone)/Sell/SellPrice/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(GameUtils.NumToStr(bought.sellMoney), TextAt(Items + "SellItem(Clone)/Sell/SellPrice/Text"));
         }
 
         [Fact]
@@ -150,9 +156,9 @@ namespace Tests
             //the record shows what was paid and what it sold for
             OpenPage("Record");
             string record = Items + "RecordItem(Clone)/";
-            Assert.Equal(GameUtils.NumToStr(bought.buyMoney), host.FindUI(record + "BuyPrice/Text").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.Equal(GameUtils.NumToStr(sale), host.FindUI(record + "SalePrice/Text").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.Equal("1", host.FindUI("UIContent/AutomarketUI/Content/Top/Info/BuyNum/Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(GameUtils.NumToStr(bought.buyMoney), TextAt(record + "BuyPrice/Text"));
+            Assert.Equal(GameUtils.NumToStr(sale), TextAt(record + "SalePrice/Text"));
+            Assert.Equal("1", TextAt("UIContent/AutomarketUI/Content/Top/Info/BuyNum/Text"));
         }
 
         [Fact]
@@ -164,7 +170,7 @@ namespace Tests
             Assert.True(host.Click(Items + "BuyItem(Clone)/Buy/Button"));
             host.Wait(0.2f);
 
-            Assert.Equal(LanMgr.Instance.GetStr("4000000002"), host.FindUI("TipsUI/Content/content_Text").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(LanMgr.Instance.GetStr("4000000002"), TextAt("TipsUI/Content/content_Text"));
             Assert.Null(host.FindUI("UIContent/BuyOrderTipsUI"));
             Assert.Equal(new List<int>() { 1 }, GameDataMgr.Instance.myMoney);
             Assert.Equal(UsedCarItemData.STATE.EMPTY, GameDataMgr.Instance.automarketData.sellItemDatas[0].state);
