@@ -15,6 +15,8 @@ namespace UnityEngine
     {
         internal Transform parentValue;
         internal readonly List<Transform> children = new List<Transform>();
+        // made by a Find after the asset was loaded: it stands in for art that is reached by name, and a look-up does not change what is counted
+        internal bool lookedUp;
         Vector3 localPositionValue;
         Quaternion localRotationValue = Quaternion.identity;
         Vector3 localScaleValue = Vector3.one;
@@ -28,6 +30,7 @@ namespace UnityEngine
             localPositionValue = from.localPositionValue;
             localRotationValue = from.localRotationValue;
             localScaleValue = from.localScaleValue;
+            lookedUp = from.lookedUp;
         }
 
         internal List<Transform> Siblings
@@ -104,6 +107,7 @@ namespace UnityEngine
             Vector3 scale = lossyScale;
             bool wasActive = go.activeInHierarchy;
             Attach(p);
+            lookedUp = false;
             if (worldPositionStays)
             {
                 position = pos;
@@ -122,19 +126,24 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
+        List<Transform> Counted
+        {
+            get { return children.FindAll(c => !c.lookedUp); }
+        }
+
         public int childCount
         {
-            get { return children.Count; }
+            get { return Counted.Count; }
         }
 
         public Transform GetChild(int index)
         {
-            return children[index];
+            return Counted[index];
         }
 
         public IEnumerator GetEnumerator()
         {
-            return children.ToArray().GetEnumerator();
+            return Counted.ToArray().GetEnumerator();
         }
 
         public Transform Find(string path)
@@ -159,6 +168,7 @@ namespace UnityEngine
                     }
                     GameObject made = new GameObject(part, t is RectTransform, t.go.template, true);
                     made.transformValue.Attach(t);
+                    made.transformValue.lookedUp = !t.go.template;
                     next = made.transformValue;
                 }
                 t = next;
