@@ -13,10 +13,12 @@ namespace Tests
     public class UpgradeTests : IDisposable
     {
         private readonly string folder;
+        private readonly string oldFolder;
         private readonly GameHost host;
 
         public UpgradeTests()
         {
+            oldFolder = PlayerPrefs.Folder;
             folder = Path.Combine(Path.GetTempPath(), "UpgradeTests_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
 
@@ -32,6 +34,7 @@ namespace Tests
         public void Dispose()
         {
             EngineLoop.Reset();
+            PlayerPrefs.Folder = oldFolder;
             Directory.Delete(folder, true);
         }
 
@@ -73,34 +76,65 @@ namespace Tests
             Assert.Contains("UIContent/WorkshopUI/Content/Shop/Worker/WorkerName/SetText: " + LanMgr.Instance.GetStr(data.workerConfigs[data.WorkerIndex(SERVICE_TYPE.REPAIR, 1)].Name), host.ScreenLines());
         }
 
-        [Fact]
-        public void ItemLevelUpTakesItsPriceAndPaysByTheNewLevel()
+        // The repair station's item N (the Nth card of its list): its info panel, its level-up button.
+        private void LevelUpRepairItem(int n)
         {
             GameDataMgr data = GameDataMgr.Instance;
-            RepairConfig config = data.repairConfigs[0];
-            Assert.Equal(1, data.workshopData.repairItems[0].level);
-            Assert.Equal(config.GetMoeny, data.ItemGetMoney(SERVICE_TYPE.REPAIR, 0));
-            data.myMoney = GameUtils.NumToList(50000);
-            data.popularity = config.UpNeedPopularityTwo;
+            RepairConfig config = data.repairConfigs[n];
+            Assert.Equal(1, data.workshopData.repairItems[n].level);
+            Assert.Equal(config.GetMoeny, data.ItemGetMoney(SERVICE_TYPE.REPAIR, n));
 
-            host.Tap("repair_1");
-            host.Wait(1f);
-            host.Click("UIContent/WorkshopUI/Content/Skill/Scroll View/Viewport/Content/SkillItemContent(Clone)/SkillItem(Clone)");
+            host.Click("UIContent/WorkshopUI/Content/Skill/Scroll View/Viewport/Content/SkillItemContent(Clone)" + (n > 0 ? "#" + n : "") + "/SkillItem(Clone)");
             string info = "UIContent/WorkshopUI/Content/ItemInfo/Content/";
             Assert.Contains(info + "LvUp/Need/MoneyText: " + GameUtils.StrToStr(config.UpNeedMoneyTwo), host.ScreenLines());
 
             List<int> before = data.myMoney;
             host.Click(info + "LvUp/Need/Button");
             Assert.Equal(GameUtils.Sub(before, GameUtils.StrToList(config.UpNeedMoneyTwo)), data.myMoney);
-            Assert.Equal(2, data.workshopData.repairItems[0].level);
-            Assert.Equal(2, SavedWorkshop().repairItems[0].level);
-            Assert.Equal(config.GetMoenyTwo, data.ItemGetMoney(SERVICE_TYPE.REPAIR, 0));
+            Assert.Equal(2, data.workshopData.repairItems[n].level);
+            Assert.Equal(2, SavedWorkshop().repairItems[n].level);
+            Assert.Equal(config.GetMoenyTwo, data.ItemGetMoney(SERVICE_TYPE.REPAIR, n));
 
             host.Wait(1f);
             List<string> screen = host.ScreenLines();
             Assert.Contains(info + "Base/IconBG/LvText/Text: 2", screen);
             Assert.Contains(info + "LvUp/Need/MoneyText: " + GameUtils.StrToStr(config.UpNeedMoneyThree), screen);
             Assert.Equal(GameUtils.ListToStr(data.myMoney), MoneyOnScreen());
+            host.Click(info + "Base/CloseButton");
+            host.Wait(1f);
+        }
+
+        [Fact]
+        public void ItemLevelUpTakesItsPriceAndTheNextServicePaysByTheNewLevel()
+        {
+            GameDataMgr data = GameDataMgr.Instance;
+            data.myMoney = GameUtils.NumToList(50000);
+            data.popularity = Math.Max(data.repairConfigs[0].UpNeedPopularityTwo, data.repairConfigs[1].UpNeedPopularityTwo);
+
+            //the start guide unlocked the repair station's first two items: both to level 2
+            host.Tap("repair_1");
+            host.Wait(1f);
+            LevelUpRepairItem(0);
+            LevelUpRepairItem(1);
+
+            //the next repair service pays by the new level: the item's level-2 money with the worker's skill bonus, and its level-2 popularity
+            float skillRatio = float.Parse(data.workersSkillLevelConfigs[data.workshopData.workerDatas[data.WorkerIndex(SERVICE_TYPE.REPAIR, 0)].skillIndex].MoneyPromotionRatio);
+            long money = GameUtils.ListToNum(data.myMoney);
+            long popularity = data.popularity;
+            float start = Time.time;
+            while (GameUtils.ListToNum(data.myMoney) == money && Time.time - start < 120f)
+            {
+                EngineLoop.Step();
+            }
+            long paid = GameUtils.ListToNum(data.myMoney) - money;
+            long gained = data.popularity - popularity;
+            bool matched = false;
+            for (int item = 0; item < 2; item++)
+            {
+                RepairConfig config = data.repairConfigs[item];
+                matched |= paid == Mathf.CeilToInt(config.GetMoenyTwo * (1 + skillRatio)) && gained == config.GetPopularityTwo;
+            }
+            Assert.True(matched, "paid " + paid + ", popularity +" + gained);
         }
 
         [Fact]

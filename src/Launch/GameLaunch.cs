@@ -22,7 +22,7 @@ public class GameLaunch : MonoBehaviour
     [Header("Unlock")]
     public List<long> unlockStopNeedMoney = new List<long>() { 0, 0, 1000, 3000, 8000, 20000, 50000 };
     public List<long> unlockRepairNeedMoney = new List<long>() { 0, 5000, 20000, 60000, 150000, 400000 };
-    public List<long> unlockWashNeedMoney = new List<long>() { 2000, 10000 };
+    public List<long> unlockWashNeedMoney = new List<long>() { 2000, 10000, 30000 };
     public List<long> unlockPaintNeedMoney = new List<long>() { 20000, 60000, 150000 };
     public List<long> unlockPerformanceNeedMoney = new List<long>() { 50000, 150000, 400000 };
     public List<long> unlockCheckoutNeedMoney = new List<long>() { 0, 10000, 50000 };

@@ -151,17 +151,13 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
-        public Vector3 size = Vector3.one;
-
+        // a unit box (Unity's default size) at the object, scaled with it
         void WorldBox(out Vector3 min, out Vector3 max)
         {
-            Vector3 scale = transform.lossyScale;
-            Vector3 c = transform.position + Vector3.Scale(center, scale);
-            Vector3 half = Vector3.Scale(size, scale) * 0.5f;
+            Vector3 half = transform.lossyScale * 0.5f;
             half = new Vector3(Mathf.Abs(half.x), Mathf.Abs(half.y), Mathf.Abs(half.z));
-            min = c - half;
-            max = c + half;
+            min = transform.position - half;
+            max = transform.position + half;
         }
 
         internal override bool Overlaps(Collider other)
