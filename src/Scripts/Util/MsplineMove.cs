@@ -119,33 +119,42 @@ namespace HotFix_Project
                 pauseTime = 0;
             }
 
-            float dis = speed * Time.deltaTime;
-            while (currIndex < wayPoints.Count)
+            if (!MoveAlong(transform, wayPoints, ref currIndex, speed * Time.deltaTime))
             {
-                Vector3 target = wayPoints[currIndex];
-                Vector3 dir = target - transform.position;
-                dir.y = 0;
-                if (dir != Vector3.zero)
-                {
-                    transform.rotation = Quaternion.LookRotation(dir);
-                }
-
-                float len = (target - transform.position).magnitude;
-                if (len > dis)
-                {
-                    transform.position = Vector3.MoveTowards(transform.position, target, dis);
-                    return;
-                }
-
-                transform.position = target;
-                dis -= len;
-                currIndex++;
+                return;
             }
 
             isMove = false;
             Action call = callAction;
             callAction = null;
             call?.Invoke();
+        }
+
+        // moves ts by dis along the points from index on, facing the way it goes; true once the last point is reached
+        public static bool MoveAlong(Transform ts, List<Vector3> points, ref int index, float dis)
+        {
+            while (index < points.Count)
+            {
+                Vector3 target = points[index];
+                Vector3 dir = target - ts.position;
+                dir.y = 0;
+                if (dir != Vector3.zero)
+                {
+                    ts.rotation = Quaternion.LookRotation(dir);
+                }
+
+                float len = (target - ts.position).magnitude;
+                if (len > dis)
+                {
+                    ts.position = Vector3.MoveTowards(ts.position, target, dis);
+                    return false;
+                }
+
+                ts.position = target;
+                dis -= len;
+                index++;
+            }
+            return true;
         }
     }
 }

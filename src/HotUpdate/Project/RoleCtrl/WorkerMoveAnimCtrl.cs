@@ -84,27 +84,9 @@ namespace HotFix_Project
                 PlayMove();
             }
 
-            float dis = moveSpeed * Time.deltaTime;
-            while (currIndex < pathList.Count)
+            if (!MsplineMove.MoveAlong(transform, pathList, ref currIndex, moveSpeed * Time.deltaTime))
             {
-                Vector3 target = pathList[currIndex];
-                Vector3 dir = target - transform.position;
-                dir.y = 0;
-                if (dir != Vector3.zero)
-                {
-                    transform.rotation = Quaternion.LookRotation(dir);
-                }
-
-                float len = (target - transform.position).magnitude;
-                if (len > dis)
-                {
-                    transform.position = Vector3.MoveTowards(transform.position, target, dis);
-                    return;
-                }
-
-                transform.position = target;
-                dis -= len;
-                currIndex++;
+                return;
             }
 
             isMove = false;
