@@ -122,7 +122,12 @@ namespace Tests
             Assert.True(GameDataMgr.Instance.automarketData.sellItemDatas[0].isChat);
 
             OpenPage("Sell");
-            List<int> before = GameDataMgr.Instance.myMoney;
+            //the money just before and just after the sale's payment (cars served meanwhile pay too)
+            List<int> last = GameDataMgr.Instance.myMoney, previous = null, before = null, after = null;
+            Action<string, object> onMoney = (evt, obj) => { previous = last; last = GameDataMgr.Instance.myMoney; };
+            Action<string, object> onSold = (evt, obj) => { before = previous; after = last; };
+            EventMgr.Instance.AddListener("UPDATE_MONEY", onMoney);
+            EventMgr.Instance.AddListener("ADD_SELLED_CAR", onSold);
             Assert.True(host.Click(Items + "SellItem(Clone)/Sell/SaleButton"));
             string scroll = "UIContent/TransactionProcessUI/Content/Scroll View/Viewport/Content/";
             for (int i = 0; i < 60 && host.FindUI(scroll + "OrderDetails(Clone)") == null; i++)
@@ -139,6 +144,8 @@ namespace Tests
                 }
             }
             Assert.NotNull(host.FindUI(scroll + "OrderDetails(Clone)"));
+            EventMgr.Instance.RemoveListener("UPDATE_MONEY", onMoney);
+            EventMgr.Instance.RemoveListener("ADD_SELLED_CAR", onSold);
 
             List<UsedCarItemData> records = GameDataMgr.Instance.automarketData.records;
             Assert.Single(records);
@@ -146,7 +153,7 @@ namespace Tests
             Assert.InRange(sale, (long)(bought.sellMoney * 0.8f), bought.sellMoney);
             //the sale pays its price and 2% of it for each car in the handbook
             int shown = GameDataMgr.Instance.playerData.autoguideDatas.FindAll(d => d.isShow).Count;
-            Assert.Equal(GameUtils.Add(before, GameUtils.NumToList(sale + (long)(sale * shown * 0.02f))), GameDataMgr.Instance.myMoney);
+            Assert.Equal(GameUtils.Add(before, GameUtils.NumToList(sale + (long)(sale * shown * 0.02f))), after);
             Assert.Equal(UsedCarItemData.STATE.EMPTY, GameDataMgr.Instance.automarketData.sellItemDatas[0].state);
 
             Assert.True(host.Click(scroll + "OrderDetails(Clone)/CloseButton"));
