@@ -68,7 +68,8 @@ namespace HotFix_Project
                     new RacingAwardData(AWARD_TYPE.PART_1, 150L),
                     new RacingAwardData(AWARD_TYPE.PART_2, 150L),
                     new RacingAwardData(AWARD_TYPE.PART_3, 150L),
-                    new RacingAwardData(AWARD_TYPE.HONOR, 200L)
+                    new RacingAwardData(AWARD_TYPE.HONOR, 200L),
+                    new RacingAwardData(AWARD_TYPE.TROPHY, 3L * (data.cityIndex + 1))
                 };
                 UIMgr.Instance.ShowUIViewNew("CongratulationsUI", null).AddComponent<Congratulations_UICtrl>()
                 .Init(awards, RacingType.SUPER_CITY_RACING, () =>
