@@ -64,7 +64,7 @@ namespace Tests
             Assert.False(mgr.playerData.guideData.isStart);
             Assert.Equal(GameUtils.NumToList(GameLaunch.Instance.money), mgr.myMoney);
             Assert.Equal(0L, mgr.playerData.missionData.missionCurrent["4"].currentNum);
-            Assert.Equal(0, mgr.workshopData.unlockCarWashIndex);
+            Assert.Equal(1, mgr.workshopData.unlockCarWashIndex);
             Assert.Equal(7, mgr.playerData.spaceParking.stop.Count);
             Assert.Equal(17, mgr.workshopData.workerDatas.Count);
             Assert.Equal(mgr.washConfigs.Count, mgr.workshopData.washItems.Count);
@@ -74,7 +74,7 @@ namespace Tests
             mgr.playerData.guideData.isStart = true;
             mgr.myMoney = GameUtils.Add(mgr.myMoney, new List<int>() { 456, 123 });
             mgr.AddMission("4", 2500);
-            mgr.workshopData.unlockCarWashIndex = 1;
+            mgr.workshopData.unlockCarWashIndex = 2;
             mgr.workshopData.washItemUnlockIndex.Add(1);
             mgr.workshopData.washItems[1].level = 1;
             mgr.diamond = 35;
@@ -97,7 +97,7 @@ namespace Tests
             Assert.Equal(money, loaded.myMoney);
             Assert.Equal(35L, loaded.diamond);
             Assert.Equal(2500L, loaded.playerData.missionData.missionCurrent["4"].currentNum);
-            Assert.Equal(1, loaded.workshopData.unlockCarWashIndex);
+            Assert.Equal(2, loaded.workshopData.unlockCarWashIndex);
             Assert.Contains(1, loaded.workshopData.washItemUnlockIndex);
             Assert.Equal(1, loaded.workshopData.washItems[1].level);
         }

@@ -26,7 +26,7 @@ public class WorkshopData
     {
         unlockCarStopIndex = 2;
         unlockCarRepairIndex = 0;
-        unlockCarWashIndex = 0;
+        unlockCarWashIndex = 1;
         unlockCarPaintIndex = 0;
         unlockCarPerformanceIndex = 0;
 
