@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using HotFix_Project;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -39,6 +40,7 @@ public class GameHost
     {
         AssetBundle.UnloadAllAssetBundles(true);
         EngineLoop.Reset();
+        ForgetInstances();
         AssetBundle.AssetsFolder = FindAssetsFolder();
         PlayerPrefs.Folder = saveFolder ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
 
@@ -70,6 +72,25 @@ public class GameHost
         Launch.isDebug = isDebug;
         Launch.loadingUI = loadingGo.AddComponent<LoadingUI>();
         EngineLoop.Step();
+    }
+
+    // A new start is a new process: the game's singletons (a static field of its own class) begin empty again.
+    private static void ForgetInstances()
+    {
+        foreach (Type type in typeof(GameLaunch).Assembly.GetTypes())
+        {
+            if (type.IsGenericTypeDefinition)
+            {
+                continue;
+            }
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (field.FieldType == type && !field.IsInitOnly && !field.IsLiteral)
+                {
+                    field.SetValue(null, null);
+                }
+            }
+        }
     }
 
     public void Wait(float seconds)
@@ -283,10 +304,11 @@ public class GameHost
         EngineLoop.Pause(paused);
     }
 
-    // The app is closed: the engine's application-quit life cycle (ILRuntimeWrapper saves as the pause does).
+    // The app is closed: the engine's application-quit life cycle (ILRuntimeWrapper saves as the pause does), then the scene goes.
     public void Quit()
     {
         Application.Quit();
+        EngineLoop.Reset();
     }
 
     // One command line; false after quit.

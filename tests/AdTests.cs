@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using HotFix_Project;
 using LitJson;
 using UnityEngine;
@@ -30,7 +29,6 @@ namespace Tests
         public void Dispose()
         {
             EngineLoop.Reset();
-            typeof(GameDataMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             PlayerPrefs.Folder = oldFolder;
             Directory.Delete(folder, true);
         }
@@ -47,7 +45,6 @@ namespace Tests
             PlayerPrefs.Folder = folder;
             PlayerPrefs.SetString("PLAYER_DATA", JsonMapper.ToJson(data));
 
-            typeof(GameDataMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             host = new GameHost(TextWriter.Null);
             host.Start(folder, isDebug);
             Assert.True(host.RunUntilHome());

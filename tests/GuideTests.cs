@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using HotFix_Project;
 using LitJson;
@@ -32,14 +31,12 @@ namespace Tests
         public void Dispose()
         {
             EngineLoop.Reset();
-            typeof(GameDataMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             PlayerPrefs.Folder = oldFolder;
             Directory.Delete(folder, true);
         }
 
         private void StartGame()
         {
-            typeof(GameDataMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             host = new GameHost(TextWriter.Null);
             host.Start(folder);
             Assert.True(host.RunUntilHome());

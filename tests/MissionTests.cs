@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using HotFix_Project;
 using LitJson;
 using UnityEngine;
@@ -33,14 +32,8 @@ namespace Tests
         public void Dispose()
         {
             EngineLoop.Reset();
-            SetGameDataMgr(null);
             PlayerPrefs.Folder = oldFolder;
             Directory.Delete(folder, true);
-        }
-
-        private static void SetGameDataMgr(GameDataMgr mgr)
-        {
-            typeof(GameDataMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, mgr);
         }
 
         // A player past the start guide who closed the app just now, got today's login reward, has 10000 money and one repair station with two services.
@@ -72,7 +65,6 @@ namespace Tests
         // The app starts on the save in the folder and runs until the home screen and its start-up screens are up.
         private void StartGame()
         {
-            SetGameDataMgr(null);
             host = new GameHost(TextWriter.Null);
             host.Start(folder);
             Assert.True(host.RunUntilHome());

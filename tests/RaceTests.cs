@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using HotFix_Project;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,8 +26,6 @@ namespace Tests
 
         public RaceTests()
         {
-            typeof(GameDataMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(EventMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             EngineLoop.Reset();
             oldFolder = PlayerPrefs.Folder;
             folder = Path.Combine(Path.GetTempPath(), "RaceTests_" + Guid.NewGuid().ToString("N"));

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using HotFix_Project;
 using UnityEngine;
 using Xunit;
@@ -21,8 +20,6 @@ namespace Tests
 
         public RacingGarageTests()
         {
-            typeof(GameDataMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(EventMgr).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             EngineLoop.Reset();
             oldFolder = PlayerPrefs.Folder;
             folder = Path.Combine(Path.GetTempPath(), "RacingGarageTests_" + Guid.NewGuid().ToString("N"));
