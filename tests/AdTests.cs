@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using HotFix_Project;
 using LitJson;
 using UnityEngine;
@@ -10,42 +9,15 @@ namespace Tests
 {
     // Ads and boosts from the home screen (AD_Popup_UICtrl over ADMgr and the ad stand-in), and the debug panel (InputUI_UICtrl).
     [Collection("Game")]
-    public class AdTests : IDisposable
+    public class AdTests : GameTest
     {
         private const string Home = "HomeUIContent/HomeUI(Clone)";
         private const string Popup = "UIContent/AD_PopupUI";
 
-        private readonly string folder;
-        private readonly string oldFolder;
-        private GameHost host;
-
-        public AdTests()
-        {
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "AdTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
-        }
-
         // A player past the guides (the ad guide too), who closed the app just now and got today's login reward.
         private void StartGame(bool isDebug = false)
         {
-            PlayerData data = new PlayerData();
-            data.guideData.ExitGuide();
-            data.lastOffTime = DateTime.Now;
-            data.loginData = new LoginData();
-            data.loginData.loginDay = 1;
-            data.loginData.lastTime = DateTime.Now;
-            PlayerPrefs.Folder = folder;
-            PlayerPrefs.SetString("PLAYER_DATA", JsonMapper.ToJson(data));
-
-            host = new GameHost(TextWriter.Null);
+            PlayerPrefs.SetString("PLAYER_DATA", JsonMapper.ToJson(PlayedSave()));
             host.Start(folder, isDebug);
             Assert.True(host.RunUntilHome());
             host.Wait(2f);

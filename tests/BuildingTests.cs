@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using HotFix_Project;
 using UnityEngine;
 using Xunit;
@@ -9,36 +7,14 @@ namespace Tests
 {
     // Passenger flow and the special buildings (rest area, gas station; the auto-parts market follows the gas station's rules).
     [Collection("Game")]
-    public class BuildingTests : IDisposable
+    public class BuildingTests : GameTest
     {
         private const string Profit = "UIContent/ProfitUI/Content/";
-
-        private readonly string folder;
-        private readonly string oldFolder;
-        private readonly GameHost host;
-
-        public BuildingTests()
-        {
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "BuildingTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            host = new GameHost(TextWriter.Null);
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
-        }
 
         // A player past the start guide and the buildings' guides, with the money and popularity a tester sets in the debug panel.
         private GameDataMgr StartGame(long money, long popularity)
         {
-            PlayerPrefs.Folder = folder;
-            PlayerPrefs.SetString("PLAYER_DATA", "{\"guideData\":{\"isStart\":true,\"isUnlockPaint\":true,\"isWorker\":true,\"isAD\":true,"
-                + "\"isPassengerFlow\":true,\"isMarket\":true,\"isRacing\":true,\"isGasStation\":true,\"isUnlockUsedCarMarket\":true,"
-                + "\"isFirstRacing\":true,\"isPlayRacing\":true,\"isUsedCarMarket\":true,\"isFirstGroupMatch\":true}}");
+            PlayerPrefs.SetString("PLAYER_DATA", "{" + PastGuides + "}");
             host.Start(folder);
             Assert.True(host.RunUntilHome());
             host.Wait(1f);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Threading;
 using HotFix_Project;
 using LitJson;
@@ -11,33 +10,15 @@ namespace Tests
 {
     // The guides (GuideMgr over GuideCtrl): a new player's start guide, and a later guide that starts when its condition is met.
     [Collection("Game")]
-    public class GuideTests : IDisposable
+    public class GuideTests : GameTest
     {
         private const string Guide = "UIGuildContent/GuideCtrl(Clone)";
         private const string Home = "HomeUIContent/HomeUI(Clone)";
 
-        private readonly string folder;
-        private readonly string oldFolder;
-        private GameHost host;
         private DateTime lastDialogClick;
-
-        public GuideTests()
-        {
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "GuideTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
-        }
 
         private void StartGame()
         {
-            host = new GameHost(TextWriter.Null);
             host.Start(folder);
             Assert.True(host.RunUntilHome());
         }
@@ -110,14 +91,8 @@ namespace Tests
         public void AdGuideStartsWhenPopularityReachesItsMarkAndGivesTheFirstBoost()
         {
             //a player past the other guides, who has not had the ad guide yet
-            PlayerData data = new PlayerData();
-            data.guideData.ExitGuide();
+            PlayerData data = PlayedSave();
             data.guideData.isAD = false;
-            data.lastOffTime = DateTime.Now;
-            data.loginData = new LoginData();
-            data.loginData.loginDay = 1;
-            data.loginData.lastTime = DateTime.Now;
-            PlayerPrefs.Folder = folder;
             PlayerPrefs.SetString("PLAYER_DATA", JsonMapper.ToJson(data));
             StartGame();
             host.Wait(2f);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using HotFix_Project;
 using LitJson;
 using UnityEngine;
@@ -12,45 +11,15 @@ namespace Tests
 {
     // Missions and dailies (home Left/Mission), the login reward and the offline earnings, played from saves past the start guide.
     [Collection("Game")]
-    public class MissionTests : IDisposable
+    public class MissionTests : GameTest
     {
         private const string Offline = "OffLineContent/OfflineUI";
         private const string Login = "UIContent/LoginUI";
         private const string MissionUI = "UIContent/MissionUI";
 
-        private readonly string folder;
-        private readonly string oldFolder;
-        private GameHost host;
-
-        public MissionTests()
-        {
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "MissionTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
-        }
-
-        // A player past the start guide who closed the app just now, got today's login reward, has 10000 money and one repair station with two services.
-        private static PlayerData PlayedSave()
-        {
-            PlayerData data = new PlayerData();
-            data.guideData.ExitGuide();
-            data.lastOffTime = DateTime.Now;
-            data.loginData = new LoginData();
-            data.loginData.loginDay = 1;
-            data.loginData.lastTime = DateTime.Now;
-            return data;
-        }
-
+        // The save of a player (PlayedSave) with 10000 money and one repair station with two services.
         private void WriteSave(PlayerData data)
         {
-            PlayerPrefs.Folder = folder;
             PlayerPrefs.SetString("PLAYER_DATA", JsonMapper.ToJson(data));
             PlayerRes res = new PlayerRes();
             res.money = GameUtils.NumToList(10000);
@@ -65,7 +34,6 @@ namespace Tests
         // The app starts on the save in the folder and runs until the home screen and its start-up screens are up.
         private void StartGame()
         {
-            host = new GameHost(TextWriter.Null);
             host.Start(folder);
             Assert.True(host.RunUntilHome());
             host.Wait(2f);

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using HotFix_Project;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +9,7 @@ namespace Tests
     // The races: from the garage's go button, the championship (group rounds, then the knockout), the city race and the challenge;
     // a race run on the player loop with the gear button, its result and its rewards.
     [Collection("Game")]
-    public class RaceTests : IDisposable
+    public class RaceTests : GameTest
     {
         private const string RacingButton = "HomeUIContent/HomeUI(Clone)/Left/RacingButton";
         private const string Garage = "UIContent/RacingMainUI";
@@ -19,24 +17,12 @@ namespace Tests
         private const string Action = "UIContent/RacingActionUI/";
         private const string Result = "UIContent/RacingResultUI/Content/";
 
-        private readonly string folder;
-        private readonly string oldFolder;
-        private readonly GameHost host;
         private readonly List<QTEType> shifts = new List<QTEType>();
 
         public RaceTests()
         {
-            EngineLoop.Reset();
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "RaceTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-
             //a save past the guides (the race guides too: they are the guides job's)
-            PlayerPrefs.Folder = folder;
-            PlayerPrefs.SetString("PLAYER_DATA", "{\"guideData\":{\"isStart\":true,\"isUnlockPaint\":true,\"isWorker\":true,\"isAD\":true,\"isPassengerFlow\":true,\"isMarket\":true,"
-                + "\"isRacing\":true,\"isGasStation\":true,\"isUnlockUsedCarMarket\":true,\"isFirstRacing\":true,\"isPlayRacing\":true,\"isUsedCarMarket\":true,\"isFirstGroupMatch\":true}}");
-
-            host = new GameHost(TextWriter.Null);
+            PlayerPrefs.SetString("PLAYER_DATA", "{" + PastGuides + "}");
             host.Start(folder);
             Assert.True(host.RunUntilHome());
             //the first car upgraded to the top in the garage
@@ -44,12 +30,10 @@ namespace Tests
             EventMgr.Instance.AddListener("RACE_HANDLE", (evt, obj) => shifts.Add((QTEType)(int)obj));
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             host.Quit();
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
+            base.Dispose();
         }
 
         private void EnterRacing()

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using HotFix_Project;
 using UnityEngine;
 using Xunit;
@@ -8,39 +6,25 @@ namespace Tests
 {
     // The racing job's way in: home's racing button, the garage (RacingMainUI) with a car's upgrades and repair, and the way back to the workshop.
     [Collection("Game")]
-    public class RacingGarageTests : IDisposable
+    public class RacingGarageTests : GameTest
     {
         private const string RacingButton = "HomeUIContent/HomeUI(Clone)/Left/RacingButton";
         private const string Garage = "UIContent/RacingMainUI";
         private const string CarInfo = "UIContent/RacingMainUI/Content/CarInfo/";
 
-        private readonly string folder;
-        private readonly string oldFolder;
-        private readonly GameHost host;
-
         public RacingGarageTests()
         {
-            EngineLoop.Reset();
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "RacingGarageTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-
             //a save past the start guide, as its exit button leaves it
-            PlayerPrefs.Folder = folder;
             PlayerPrefs.SetString("PLAYER_DATA", "{\"guideData\":{\"isStart\":true,\"isUnlockPaint\":true,\"isWorker\":true,\"isAD\":true,\"isPassengerFlow\":true,"
                 + "\"isRacing\":true,\"isGasStation\":true,\"isUnlockUsedCarMarket\":true,\"isFirstRacing\":true,\"isPlayRacing\":true,\"isUsedCarMarket\":true}}");
-
-            host = new GameHost(TextWriter.Null);
             host.Start(folder);
             Assert.True(host.RunUntilHome());
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             host.Quit();
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
+            base.Dispose();
         }
 
         private long RacingPopularity

@@ -1,7 +1,5 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using LitJson;
 using UnityEngine;
@@ -11,29 +9,19 @@ namespace Tests
 {
     // The save job: GameDataMgr keeps the game in PlayerPrefs (PLAYER_DATA, PlayerResData, WorkshopData ...) and reads it back at the next start.
     [Collection("Game")]
-    public class SaveTests : IDisposable
+    public class SaveTests : GameTest
     {
-        private readonly string folder;
-        private readonly string oldFolder;
-
         public SaveTests()
         {
             EngineLoop.Reset();
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "SaveTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            PlayerPrefs.Folder = folder;
-
             //the launch scene's GameLaunch with its settings (new player's money ...); no frame is run, so the game itself does not start
             new GameObject("GameLaunch").AddComponent<GameLaunch>();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             SetGameDataMgr(null);
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
+            base.Dispose();
         }
 
         private static void SetGameDataMgr(GameDataMgr mgr)
@@ -45,7 +33,6 @@ namespace Tests
         private GameDataMgr StartGame()
         {
             SetGameDataMgr(null);
-            PlayerPrefs.Folder = folder;
             GameDataMgr mgr = GameDataMgr.Instance;
             IEnumerator loading = (IEnumerator)typeof(GameDataMgr).GetMethod("IE_LoadConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mgr, null);
             while (loading.MoveNext())

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using HotFix_Project;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -11,37 +10,17 @@ namespace Tests
 {
     // The car handbook, the diamond shop, the treasure hunt and the lucky wheel, opened from their home buttons.
     [Collection("Game")]
-    public class ShopTests : IDisposable
+    public class ShopTests : GameTest
     {
         private const string Home = "HomeUIContent/HomeUI(Clone)/";
         private const string Hunt = "UIContent/TreasureHuntUI/Content/";
         private const string Wheel = "UIContent/LuckyTurntableUI/Content/";
 
-        private readonly string folder;
-        private readonly GameHost host;
-
-        public ShopTests()
-        {
-            folder = Path.Combine(Path.GetTempPath(), "ShopTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            host = new GameHost(TextWriter.Null);
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Reset();
-            Directory.Delete(folder, true);
-        }
-
         // A player past the start guide (where the first three cars of the handbook were seen) and the other guides,
         // with the diamonds and popularity a tester sets in the debug panel.
         private GameDataMgr StartGame(long diamond, long popularity)
         {
-            PlayerPrefs.Folder = folder;
-            PlayerPrefs.SetString("PLAYER_DATA", "{\"guideData\":{\"isStart\":true,\"isUnlockPaint\":true,\"isWorker\":true,\"isAD\":true,"
-                + "\"isPassengerFlow\":true,\"isMarket\":true,\"isRacing\":true,\"isGasStation\":true,\"isUnlockUsedCarMarket\":true,"
-                + "\"isFirstRacing\":true,\"isPlayRacing\":true,\"isUsedCarMarket\":true,\"isFirstGroupMatch\":true},"
-                + "\"autoguideDatas\":[{\"index\":0,\"isShow\":true},{\"index\":1,\"isShow\":true},{\"index\":2,\"isShow\":true}]}");
+            PlayerPrefs.SetString("PLAYER_DATA", "{" + PastGuides + ",\"autoguideDatas\":[{\"index\":0,\"isShow\":true},{\"index\":1,\"isShow\":true},{\"index\":2,\"isShow\":true}]}");
             host.Start(folder);
             Assert.True(host.RunUntilHome());
             host.Wait(1f);

@@ -1,33 +1,12 @@
-using System;
-using System.IO;
 using HotFix_Project;
-using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
     // The start: the host starts the game as the Unity player does (GameLaunch -> Main.Init) up to the first screen a player sees.
     [Collection("Game")]
-    public class StartTests : IDisposable
+    public class StartTests : GameTest
     {
-        private readonly string folder;
-        private readonly string oldFolder;
-        private readonly GameHost host = new GameHost(TextWriter.Null);
-
-        public StartTests()
-        {
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "StartTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
-        }
-
         [Fact]
         public void NewPlayerSeesTheStartGuideAndASaveAfterItOpensOnTheHomeScreenWithItsMoney()
         {

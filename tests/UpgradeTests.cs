@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using HotFix_Project;
 using LitJson;
 using UnityEngine;
@@ -10,32 +9,16 @@ namespace Tests
 {
     // Unlocking and levelling up the workshop: the scene's lock sign (UnlockSpace_UICtrl) and the station's workshop screen (WorkShop_UICtrl, SkillItemInfo_UICtrl).
     [Collection("Game")]
-    public class UpgradeTests : IDisposable
+    public class UpgradeTests : GameTest
     {
-        private readonly string folder;
-        private readonly string oldFolder;
-        private readonly GameHost host;
-
         public UpgradeTests()
         {
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "UpgradeTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-
             //a new player, past the start guide by the guide's own exit button (debug build), as a tester would
-            host = new GameHost(TextWriter.Null);
             host.Start(folder, true);
             Assert.True(host.RunUntilHome());
             host.Wait(5f);
             Assert.True(host.Click("UIGuildContent/GuideCtrl(Clone)/ExitGuide_Button"));
             host.Wait(2f);
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
         }
 
         private static WorkshopData SavedWorkshop()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using HotFix_Project;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,44 +9,29 @@ namespace Tests
 {
     // The used-car market: a car bought on the buying page goes into stock, a buyer comes for it after a while, the sale pays and shows in the records.
     [Collection("Game")]
-    public class UsedCarMarketTests : IDisposable
+    public class UsedCarMarketTests : GameTest
     {
         private const string Main = "UIContent/AutomarketMainUI/Content/Scroll View/Viewport/Content/";
         private const string Items = "UIContent/AutomarketUI/Content/Scroll View/Viewport/Content/";
 
-        private readonly string folder;
-        private readonly string oldFolder;
-        private readonly GameHost host;
-
         public UsedCarMarketTests()
         {
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "UsedCarMarketTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-
             // a player past every guide, with the used-car market built and the popularity it needs
-            PlayerPrefs.Folder = folder;
-            PlayerPrefs.SetString("PLAYER_DATA", "{\"guideData\":{\"isStart\":true,\"isUnlockPaint\":true,\"isWorker\":true,\"isAD\":true,"
-                + "\"isPassengerFlow\":true,\"isMarket\":true,\"isRacing\":true,\"isGasStation\":true,\"isUnlockUsedCarMarket\":true,"
-                + "\"isFirstRacing\":true,\"isPlayRacing\":true,\"isUsedCarMarket\":true,\"isFirstGroupMatch\":true},"
-                + "\"usedCarMarketData\":{\"levelIndex\":0,\"money\":[0],\"isUnlock\":true}}");
+            PlayerPrefs.SetString("PLAYER_DATA", "{" + PastGuides + ",\"usedCarMarketData\":{\"levelIndex\":0,\"money\":[0],\"isUnlock\":true}}");
             PlayerPrefs.SetString("PlayerResData", "{\"money\":[0,0,1],\"popularity\":200}");
             //what the start guide leaves in the workshop: the first repair station and its first two items
             PlayerPrefs.SetString("WorkshopData", "{\"unlockCarRepairIndex\":1,\"repairItemUnlockIndex\":[0,1],"
                 + "\"repairItems\":[{\"index\":0,\"level\":1},{\"index\":1,\"level\":1}]}");
 
-            host = new GameHost(TextWriter.Null);
             host.Start(folder, false);
             Assert.True(host.RunUntilHome());
             host.Wait(1f);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             host.Quit();
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
+            base.Dispose();
         }
 
         private void OpenPage(string page)

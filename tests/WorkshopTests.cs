@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using HotFix_Project;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,25 +7,8 @@ namespace Tests
 {
     // The workshop job: from the home screen cars come on their own, park, are test-driven, serviced, and each service pays its money and popularity.
     [Collection("Game")]
-    public class WorkshopTests : IDisposable
+    public class WorkshopTests : GameTest
     {
-        private readonly string folder;
-        private readonly string oldFolder;
-
-        public WorkshopTests()
-        {
-            oldFolder = PlayerPrefs.Folder;
-            folder = Path.Combine(Path.GetTempPath(), "WorkshopTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            EngineLoop.Reset();
-            PlayerPrefs.Folder = oldFolder;
-            Directory.Delete(folder, true);
-        }
-
         private static string TopText(GameHost host, string frame)
         {
             return host.FindUI("TopContent/UITop(Clone)/Content/" + frame + "/Text").GetComponent<Text>().text;
@@ -36,7 +17,6 @@ namespace Tests
         [Fact]
         public void CarsAreServedAndEachServicePaysItsMoneyAndPopularity()
         {
-            GameHost host = new GameHost(TextWriter.Null);
             host.Start(folder, true);
             Assert.True(host.RunUntilHome());
             host.Wait(1);
