@@ -3,8 +3,8 @@ using System.Collections;
 
 namespace HotFix_Project
 {
-	public class AutomarketBuy_UICtrl : AutomarketUI_Base
-	{
+    public class AutomarketBuy_UICtrl : AutomarketUI_Base
+    {
         private BuyOrderTips_UICtrl buyTips;
 
         public override void Awake()
