@@ -16,10 +16,7 @@ public class ADManager
         }
     }
 
-    Action onAdLoaded;
-    Action onAdFailedToLoad;
     Action onAdOpening;
-    Action onAdFailedToShow;
     Action onUserEarnedReward;
     Action onAdClosed;
     Action onAdNotLoad;
@@ -27,10 +24,7 @@ public class ADManager
 
     public void Init(Action onAdLoaded, Action onAdFailedToLoad, Action onAdOpening, Action onAdFailedToShow, Action onUserEarnedReward, Action onAdClosed, Action onAdNotLoad)
     {
-        this.onAdLoaded = onAdLoaded;
-        this.onAdFailedToLoad = onAdFailedToLoad;
         this.onAdOpening = onAdOpening;
-        this.onAdFailedToShow = onAdFailedToShow;
         this.onUserEarnedReward = onUserEarnedReward;
         this.onAdClosed = onAdClosed;
         this.onAdNotLoad = onAdNotLoad;

@@ -1,62 +1,17 @@
-// Stand-in for DOTween (DG.Tweening.Ease, LoopType, RotateMode), written from this project's callers (DoTweenCtrl and its callers).
+// Stand-in for DOTween (DG.Tweening.Ease), written from this project's callers (DoTweenCtrl and its callers).
 using System;
 
 namespace DG.Tweening
 {
     public enum Ease
     {
-        Unset,
         Linear,
-        InSine,
-        OutSine,
-        InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
-        InCubic,
-        OutCubic,
-        InOutCubic,
-        InQuart,
-        OutQuart,
-        InOutQuart,
-        InQuint,
-        OutQuint,
-        InOutQuint,
-        InExpo,
-        OutExpo,
-        InOutExpo,
-        InCirc,
-        OutCirc,
-        InOutCirc,
-        InElastic,
-        OutElastic,
-        InOutElastic,
-        InBack,
-        OutBack,
-        InOutBack,
-        InBounce,
-        OutBounce,
-        InOutBounce
-    }
-
-    public enum LoopType
-    {
-        Restart,
-        Yoyo,
-        Incremental
-    }
-
-    public enum RotateMode
-    {
-        Fast,
-        FastBeyond360
+        OutCubic
     }
 
     internal static class EaseFunctions
     {
-        const double PI = Math.PI;
-        const double Back = 1.70158;
-
         // t from 0 to 1; gives the eased fraction
         public static float Evaluate(Ease ease, float time)
         {
@@ -64,91 +19,14 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return (float)t;
-                case Ease.InSine: return (float)(1 - Math.Cos(t * PI / 2));
-                case Ease.OutSine: return (float)Math.Sin(t * PI / 2);
-                case Ease.InOutSine: return (float)(-(Math.Cos(PI * t) - 1) / 2);
-                case Ease.InQuad: return (float)In(t, 2);
-                case Ease.InOutQuad: return (float)InOut(t, 2);
-                case Ease.InCubic: return (float)In(t, 3);
                 case Ease.OutCubic: return (float)Out(t, 3);
-                case Ease.InOutCubic: return (float)InOut(t, 3);
-                case Ease.InQuart: return (float)In(t, 4);
-                case Ease.OutQuart: return (float)Out(t, 4);
-                case Ease.InOutQuart: return (float)InOut(t, 4);
-                case Ease.InQuint: return (float)In(t, 5);
-                case Ease.OutQuint: return (float)Out(t, 5);
-                case Ease.InOutQuint: return (float)InOut(t, 5);
-                case Ease.InExpo: return t == 0 ? 0 : (float)Math.Pow(2, 10 * t - 10);
-                case Ease.OutExpo: return t == 1 ? 1 : (float)(1 - Math.Pow(2, -10 * t));
-                case Ease.InOutExpo:
-                    if (t == 0 || t == 1) return (float)t;
-                    return (float)(t < 0.5 ? Math.Pow(2, 20 * t - 10) / 2 : (2 - Math.Pow(2, -20 * t + 10)) / 2);
-                case Ease.InCirc: return (float)(1 - Math.Sqrt(1 - t * t));
-                case Ease.OutCirc: return (float)Math.Sqrt(1 - (t - 1) * (t - 1));
-                case Ease.InOutCirc:
-                    return (float)(t < 0.5 ? (1 - Math.Sqrt(1 - 4 * t * t)) / 2 : (Math.Sqrt(1 - Math.Pow(-2 * t + 2, 2)) + 1) / 2);
-                case Ease.InElastic:
-                    if (t == 0 || t == 1) return (float)t;
-                    return (float)(-Math.Pow(2, 10 * t - 10) * Math.Sin((t * 10 - 10.75) * (2 * PI / 3)));
-                case Ease.OutElastic:
-                    if (t == 0 || t == 1) return (float)t;
-                    return (float)(Math.Pow(2, -10 * t) * Math.Sin((t * 10 - 0.75) * (2 * PI / 3)) + 1);
-                case Ease.InOutElastic:
-                    if (t == 0 || t == 1) return (float)t;
-                    return (float)(t < 0.5
-                        ? -(Math.Pow(2, 20 * t - 10) * Math.Sin((20 * t - 11.125) * (2 * PI / 4.5))) / 2
-                        : Math.Pow(2, -20 * t + 10) * Math.Sin((20 * t - 11.125) * (2 * PI / 4.5)) / 2 + 1);
-                case Ease.InBack: return (float)((Back + 1) * t * t * t - Back * t * t);
-                case Ease.OutBack: return (float)(1 + (Back + 1) * Math.Pow(t - 1, 3) + Back * Math.Pow(t - 1, 2));
-                case Ease.InOutBack:
-                    {
-                        double c = Back * 1.525;
-                        return (float)(t < 0.5
-                            ? Math.Pow(2 * t, 2) * ((c + 1) * 2 * t - c) / 2
-                            : (Math.Pow(2 * t - 2, 2) * ((c + 1) * (t * 2 - 2) + c) + 2) / 2);
-                    }
-                case Ease.InBounce: return (float)(1 - OutBounce(1 - t));
-                case Ease.OutBounce: return (float)OutBounce(t);
-                case Ease.InOutBounce: return (float)(t < 0.5 ? (1 - OutBounce(1 - 2 * t)) / 2 : (1 + OutBounce(2 * t - 1)) / 2);
                 default: return (float)Out(t, 2);
             }
-        }
-
-        static double In(double t, int power)
-        {
-            return Math.Pow(t, power);
         }
 
         static double Out(double t, int power)
         {
             return 1 - Math.Pow(1 - t, power);
-        }
-
-        static double InOut(double t, int power)
-        {
-            return t < 0.5 ? Math.Pow(2, power - 1) * Math.Pow(t, power) : 1 - Math.Pow(-2 * t + 2, power) / 2;
-        }
-
-        static double OutBounce(double t)
-        {
-            const double n = 7.5625;
-            const double d = 2.75;
-            if (t < 1 / d)
-            {
-                return n * t * t;
-            }
-            if (t < 2 / d)
-            {
-                t -= 1.5 / d;
-                return n * t * t + 0.75;
-            }
-            if (t < 2.5 / d)
-            {
-                t -= 2.25 / d;
-                return n * t * t + 0.9375;
-            }
-            t -= 2.625 / d;
-            return n * t * t + 0.984375;
         }
     }
 }

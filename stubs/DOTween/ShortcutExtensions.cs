@@ -8,55 +8,25 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return new ValueTweener<Vector3>(target, () => target.position, v => target.position = v, endValue, duration, Lerp.Vector3Snapped(snapping));
+            return new ValueTweener<Vector3>(target, () => target.position, v => target.position = v, endValue, duration, Lerp.Vector3);
         }
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return new ValueTweener<Vector3>(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, Lerp.Vector3Snapped(snapping));
+            return new ValueTweener<Vector3>(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, Lerp.Vector3);
         }
 
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration)
         {
-            return new ValueTweener<Vector3>(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration, Lerp.Euler(mode));
+            return new ValueTweener<Vector3>(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration, Lerp.Euler);
         }
 
-        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        public static Tweener DOShakeRotation(this Transform target, float duration, Vector3 strength)
         {
-            return new ValueTweener<Vector3>(target, () => target.localEulerAngles, v => target.localEulerAngles = v, endValue, duration, Lerp.Euler(mode));
-        }
-
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
-        {
-            return new ValueTweener<Vector3>(target, () => target.localScale, v => target.localScale = v, endValue, duration, Lerp.Vector3);
-        }
-
-        public static Tweener DOScale(this Transform target, float endValue, float duration)
-        {
-            return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
-        }
-
-        public static Tweener DOShakeRotation(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool fadeOut = true)
-        {
-            Tweener t = new ValueTweener<Vector3>(target, () => target.localEulerAngles, v => target.localEulerAngles = v, Vector3.zero, duration, Lerp.Shake(duration, strength, vibrato, randomness, fadeOut));
+            Tweener t = new ValueTweener<Vector3>(target, () => target.localEulerAngles, v => target.localEulerAngles = v, Vector3.zero, duration, Lerp.Shake(duration, strength));
             return t.SetEase(Ease.Linear);
-        }
-
-        public static Tweener DOShakeRotation(this Transform target, float duration, float strength = 90, int vibrato = 10, float randomness = 90, bool fadeOut = true)
-        {
-            return target.DOShakeRotation(duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
-        }
-
-        public static Tweener DOShakeRotation(this Camera target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool fadeOut = true)
-        {
-            return target.transform.DOShakeRotation(duration, strength, vibrato, randomness, fadeOut).SetTarget(target);
-        }
-
-        public static Tweener DOShakeRotation(this Camera target, float duration, float strength = 90, int vibrato = 10, float randomness = 90, bool fadeOut = true)
-        {
-            return target.DOShakeRotation(duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
         }
 
         public static Tweener DOFieldOfView(this Camera target, float endValue, float duration)
@@ -84,20 +54,15 @@ namespace DG.Tweening
             return new ValueTweener<Color>(target, () => target.color, v => target.color = v, endValue, duration, Lerp.Color);
         }
 
-        public static Tweener DOFillAmount(this Image target, float endValue, float duration)
+        // the new text shows character by character; rich text tags are kept whole
+        public static Tweener DOText(this Text target, string endValue, float duration)
         {
-            return new ValueTweener<float>(target, () => target.fillAmount, v => target.fillAmount = v, endValue, duration, Lerp.Float);
+            return new ValueTweener<string>(target, () => target.text, v => target.text = v, endValue ?? "", duration, Lerp.Text);
         }
 
-        // the new text shows character by character; with rich text its tags are kept whole
-        public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled = true)
+        public static int DOKill(this Component target)
         {
-            return new ValueTweener<string>(target, () => target.text, v => target.text = v, endValue ?? "", duration, Lerp.Text(richTextEnabled));
-        }
-
-        public static int DOKill(this Component target, bool complete = false)
-        {
-            return DOTween.Kill(target, complete);
+            return DOTween.Kill(target);
         }
     }
 
@@ -110,16 +75,6 @@ namespace DG.Tweening
             return a + (b - a) * f;
         }
 
-        public static int Int(int a, int b, float f)
-        {
-            return (int)Math.Round(a + (b - a) * (double)f);
-        }
-
-        public static Vector2 Vector2(Vector2 a, Vector2 b, float f)
-        {
-            return new Vector2(Float(a.x, b.x, f), Float(a.y, b.y, f));
-        }
-
         public static Vector3 Vector3(Vector3 a, Vector3 b, float f)
         {
             return new Vector3(Float(a.x, b.x, f), Float(a.y, b.y, f), Float(a.z, b.z, f));
@@ -130,30 +85,11 @@ namespace DG.Tweening
             return new Color(Float(a.r, b.r, f), Float(a.g, b.g, f), Float(a.b, b.b, f), Float(a.a, b.a, f));
         }
 
-        public static Func<Vector3, Vector3, float, Vector3> Vector3Snapped(bool snapping)
+        // each angle turns the short way round
+        public static Vector3 Euler(Vector3 a, Vector3 b, float f)
         {
-            if (!snapping)
-            {
-                return Vector3;
-            }
-            return (a, b, f) =>
-            {
-                Vector3 v = Vector3(a, b, f);
-                return new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z));
-            };
-        }
-
-        // Fast: each angle turns the short way round; FastBeyond360: the whole difference
-        public static Func<Vector3, Vector3, float, Vector3> Euler(RotateMode mode)
-        {
-            return (a, b, f) =>
-            {
-                if (mode == RotateMode.Fast)
-                {
-                    b = new Vector3(a.x + DeltaAngle(a.x, b.x), a.y + DeltaAngle(a.y, b.y), a.z + DeltaAngle(a.z, b.z));
-                }
-                return Vector3(a, b, f);
-            };
+            b = new Vector3(a.x + DeltaAngle(a.x, b.x), a.y + DeltaAngle(a.y, b.y), a.z + DeltaAngle(a.z, b.z));
+            return Vector3(a, b, f);
         }
 
         static float DeltaAngle(float from, float to)
@@ -170,17 +106,16 @@ namespace DG.Tweening
             return d;
         }
 
-        // the start value plus shakes that swing to alternate sides, about vibrato a second, and die away at the end
-        public static Func<Vector3, Vector3, float, Vector3> Shake(float duration, Vector3 strength, int vibrato, float randomness, bool fadeOut)
+        // the start value plus shakes that swing to alternate sides, 10 a second (randomness 90), and die away at the end
+        public static Func<Vector3, Vector3, float, Vector3> Shake(float duration, Vector3 strength)
         {
-            int count = Math.Max(2, (int)Math.Round(vibrato * duration));
+            int count = Math.Max(2, (int)Math.Round(10 * duration));
             Vector3[] points = new Vector3[count + 1];
-            float spread = Math.Min(Math.Max(randomness, 0f), 180f) / 180f;
             for (int i = 1; i < count; i++)
             {
                 float side = i % 2 == 0 ? -1f : 1f;
-                float fade = fadeOut ? 1f - (float)i / count : 1f;
-                points[i] = new Vector3(strength.x * Swing(side, spread) * fade, strength.y * Swing(side, spread) * fade, strength.z * Swing(side, spread) * fade);
+                float fade = 1f - (float)i / count;
+                points[i] = new Vector3(strength.x * Swing(side) * fade, strength.y * Swing(side) * fade, strength.z * Swing(side) * fade);
             }
             points[0] = new Vector3(0, 0, 0);
             points[count] = new Vector3(0, 0, 0);
@@ -193,46 +128,44 @@ namespace DG.Tweening
             };
         }
 
-        static float Swing(float side, float spread)
+        // randomness 90 of 180: the swing is between half and all of the strength
+        static float Swing(float side)
         {
-            return side * (1f - spread * (float)random.NextDouble());
+            return side * (1f - 0.5f * (float)random.NextDouble());
         }
 
-        public static Func<string, string, float, string> Text(bool richText)
+        public static string Text(string a, string b, float f)
         {
-            return (a, b, f) =>
+            int visible = 0;
+            for (int i = 0; i < b.Length; i++)
             {
-                int visible = 0;
-                for (int i = 0; i < b.Length; i++)
+                if (b[i] == '<' && b.IndexOf('>', i) > 0)
                 {
-                    if (richText && b[i] == '<' && b.IndexOf('>', i) > 0)
-                    {
-                        i = b.IndexOf('>', i);
-                    }
-                    else
-                    {
-                        visible++;
-                    }
+                    i = b.IndexOf('>', i);
                 }
-                int shown = (int)Math.Round(visible * Math.Min(Math.Max(f, 0f), 1f));
-                StringBuilder sb = new StringBuilder();
-                int count = 0;
-                for (int i = 0; i < b.Length; i++)
+                else
                 {
-                    if (richText && b[i] == '<' && b.IndexOf('>', i) > 0)
-                    {
-                        int close = b.IndexOf('>', i);
-                        sb.Append(b, i, close - i + 1);
-                        i = close;
-                    }
-                    else if (count < shown)
-                    {
-                        sb.Append(b[i]);
-                        count++;
-                    }
+                    visible++;
                 }
-                return sb.ToString();
-            };
+            }
+            int shown = (int)Math.Round(visible * Math.Min(Math.Max(f, 0f), 1f));
+            StringBuilder sb = new StringBuilder();
+            int count = 0;
+            for (int i = 0; i < b.Length; i++)
+            {
+                if (b[i] == '<' && b.IndexOf('>', i) > 0)
+                {
+                    int close = b.IndexOf('>', i);
+                    sb.Append(b, i, close - i + 1);
+                    i = close;
+                }
+                else if (count < shown)
+                {
+                    sb.Append(b[i]);
+                    count++;
+                }
+            }
+            return sb.ToString();
         }
     }
 }

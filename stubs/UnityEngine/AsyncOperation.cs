@@ -50,7 +50,6 @@ namespace UnityEngine
 
         public bool allowSceneActivation
         {
-            get { return allow; }
             set { allow = value; }
         }
     }

@@ -52,7 +52,6 @@ namespace UnityEngine
 
         public string tag
         {
-            get { return tagValue; }
             set { tagValue = value; }
         }
 

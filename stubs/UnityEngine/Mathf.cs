@@ -14,11 +14,6 @@ namespace UnityEngine
             return Math.Abs(f);
         }
 
-        public static int Abs(int value)
-        {
-            return Math.Abs(value);
-        }
-
         internal static float Tan(float f)
         {
             return (float)Math.Tan(f);
@@ -39,22 +34,12 @@ namespace UnityEngine
             return (int)Math.Ceiling(f);
         }
 
-        public static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
         public static int Min(int a, int b)
         {
             return a < b ? a : b;
         }
 
         public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static int Max(int a, int b)
         {
             return a > b ? a : b;
         }

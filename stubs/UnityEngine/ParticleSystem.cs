@@ -1,45 +1,30 @@
-// Stand-in for the Unity engine (UnityEngine.ParticleSystem: no particles; its play state and emission switch are kept), written from this project's callers.
+// Stand-in for the Unity engine (UnityEngine.ParticleSystem: no particles; a system plays and nothing stops it), written from this project's callers.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        bool playing = true;
-        bool emitting = true;
-
+        // nothing reads the emission switch back
         public struct EmissionModule
         {
-            internal ParticleSystem system;
-
             public bool enabled
             {
-                get { return system.emitting; }
-                set { system.emitting = value; }
+                set { }
             }
         }
 
         public EmissionModule emission
         {
-            get
-            {
-                EmissionModule m = new EmissionModule();
-                m.system = this;
-                return m;
-            }
+            get { return new EmissionModule(); }
         }
 
+        // nothing stops a system here, so it is always playing
         public bool isPlaying
         {
-            get { return playing; }
+            get { return true; }
         }
 
         public void Play()
         {
-            playing = true;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
     }
 }

@@ -20,11 +20,6 @@ namespace UnityEngine
         internal Collider colliderValue;
         internal Vector3 pointValue;
 
-        public Collider collider
-        {
-            get { return colliderValue; }
-        }
-
         public Transform transform
         {
             get { return colliderValue == null ? null : colliderValue.transform; }

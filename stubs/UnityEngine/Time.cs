@@ -7,7 +7,6 @@ namespace UnityEngine
         internal static double unscaledTimeValue;
         static float deltaValue;
         static float unscaledDeltaValue;
-        static float scale = 1f;
         static int frames;
 
         public static float time
@@ -30,17 +29,11 @@ namespace UnityEngine
             get { return frames; }
         }
 
-        public static float timeScale
-        {
-            get { return scale; }
-            set { scale = value; }
-        }
-
         internal static void Advance(float frameTime)
         {
             frames++;
             unscaledDeltaValue = frameTime;
-            deltaValue = frameTime * scale;
+            deltaValue = frameTime;
             unscaledTimeValue += frameTime;
             timeValue += deltaValue;
         }
@@ -51,7 +44,6 @@ namespace UnityEngine
             unscaledTimeValue = 0;
             deltaValue = 0f;
             unscaledDeltaValue = 0f;
-            scale = 1f;
             frames = 0;
         }
     }

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public enum Space
     {
-        World,
         Self
     }
 
@@ -92,7 +91,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentValue; }
-            set { SetParent(value, true); }
         }
 
         public void SetParent(Transform p)
@@ -205,7 +203,6 @@ namespace UnityEngine
 
         public Quaternion localRotation
         {
-            get { return localRotationValue; }
             set { localRotationValue = value; }
         }
 
@@ -269,8 +266,7 @@ namespace UnityEngine
 
         public void Translate(float x, float y, float z, Space relativeTo)
         {
-            Vector3 v = new Vector3(x, y, z);
-            position += relativeTo == Space.Self ? rotation * v : v;
+            position += rotation * new Vector3(x, y, z);
         }
 
         public void Rotate(Vector3 eulers)

@@ -3,12 +3,10 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public EventSystem eventSystem;
         public Vector2 position;
 
         public PointerEventData(EventSystem eventSystem)
         {
-            this.eventSystem = eventSystem;
         }
     }
 }

@@ -13,11 +13,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        protected void Remove(Delegate call)
-        {
-            listeners.RemoveAll(l => l.Equals(call));
-        }
-
         protected Delegate[] Calls()
         {
             return listeners.ToArray();
@@ -36,11 +31,6 @@ namespace UnityEngine.Events
             Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            Remove(call);
-        }
-
         public void Invoke()
         {
             foreach (Delegate call in Calls())
@@ -55,11 +45,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            Remove(call);
         }
 
         public void Invoke(T0 arg0)

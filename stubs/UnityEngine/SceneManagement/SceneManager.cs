@@ -3,11 +3,6 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName)
-        {
-            LoadSceneAsync(sceneName);
-        }
-
         // On the next frame (once allowSceneActivation) every root object not marked DontDestroyOnLoad goes.
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {

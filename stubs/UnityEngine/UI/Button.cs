@@ -11,12 +11,11 @@ namespace UnityEngine.UI
         public UnityEvent onClick
         {
             get { return m_OnClick ?? (m_OnClick = new UnityEvent()); }
-            set { m_OnClick = value; }
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (!IsActive() || !IsInteractable())
+            if (!IsActive())
             {
                 return;
             }

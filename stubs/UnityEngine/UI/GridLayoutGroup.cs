@@ -5,12 +5,10 @@ namespace UnityEngine.UI
 {
     public class GridLayoutGroup : UIBehaviour
     {
-        [SerializeField] private Vector2 m_Spacing = Vector2.zero;
-
+        // nothing sets the spacing: Unity's default
         public Vector2 spacing
         {
-            get { return m_Spacing; }
-            set { m_Spacing = value; }
+            get { return Vector2.zero; }
         }
     }
 }

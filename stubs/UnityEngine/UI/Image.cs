@@ -9,7 +9,6 @@ namespace UnityEngine.UI
 
         public Sprite sprite
         {
-            get { return m_Sprite; }
             set { m_Sprite = value; }
         }
 

@@ -12,18 +12,15 @@ namespace UnityEngine.UI
         public UnityEvent<string> onValueChanged
         {
             get { return m_OnValueChanged ?? (m_OnValueChanged = new UnityEvent<string>()); }
-            set { m_OnValueChanged = value; }
         }
 
         public UnityEvent<string> onEndEdit
         {
             get { return m_OnEndEdit ?? (m_OnEndEdit = new UnityEvent<string>()); }
-            set { m_OnEndEdit = value; }
         }
 
         public string text
         {
-            get { return m_Text; }
             set
             {
                 string v = value ?? "";

@@ -14,7 +14,6 @@ namespace UnityEngine.UI
         public UnityEvent<Vector2> onValueChanged
         {
             get { return m_OnValueChanged ?? (m_OnValueChanged = new UnityEvent<Vector2>()); }
-            set { m_OnValueChanged = value; }
         }
 
         // The prefabs carry no references: the wiring is that of a Scroll View (Viewport/Content).
@@ -29,7 +28,6 @@ namespace UnityEngine.UI
                 }
                 return m_Content;
             }
-            set { m_Content = value; }
         }
 
         public RectTransform viewport
@@ -43,13 +41,11 @@ namespace UnityEngine.UI
                 }
                 return m_Viewport;
             }
-            set { m_Viewport = value; }
         }
 
         // 1 is the top, 0 the bottom; the content moves up by the part of its height that does not fit in the viewport.
         public float verticalNormalizedPosition
         {
-            get { return m_VerticalNormalizedPosition; }
             set
             {
                 float v = Mathf.Clamp01(value);

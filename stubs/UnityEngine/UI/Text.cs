@@ -8,7 +8,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] private string m_Text = "";
         [SerializeField] private int m_FontSize = 14;
-        [SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
 
         public virtual string text
         {
@@ -16,16 +15,10 @@ namespace UnityEngine.UI
             set { m_Text = value ?? ""; }
         }
 
-        public int fontSize
-        {
-            get { return m_FontSize; }
-            set { m_FontSize = value; }
-        }
-
+        // no text drawing here: nothing reads the alignment back
         public TextAnchor alignment
         {
-            get { return m_Alignment; }
-            set { m_Alignment = value; }
+            set { }
         }
 
         // No font here: a wide (CJK) glyph is fontSize wide, any other half that; lines wrap at the rect's width.

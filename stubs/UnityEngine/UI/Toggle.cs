@@ -12,7 +12,6 @@ namespace UnityEngine.UI
         public UnityEvent<bool> onValueChanged
         {
             get { return m_OnValueChanged ?? (m_OnValueChanged = new UnityEvent<bool>()); }
-            set { m_OnValueChanged = value; }
         }
 
         public bool isOn
@@ -31,7 +30,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (!IsActive() || !IsInteractable())
+            if (!IsActive())
             {
                 return;
             }
