@@ -15,9 +15,9 @@ namespace Tests
         private const string Popup = "UIContent/AD_PopupUI";
 
         // A player past the guides (the ad guide too), who closed the app just now and got today's login reward.
-        private void StartGame(bool isDebug = false)
+        private void StartGame(bool isDebug = false, PlayerData data = null)
         {
-            PlayerPrefs.SetString("PLAYER_DATA", JsonMapper.ToJson(PlayedSave()));
+            PlayerPrefs.SetString("PLAYER_DATA", JsonMapper.ToJson(data ?? PlayedSave()));
             host.Start(folder, isDebug);
             Assert.True(host.RunUntilHome());
             host.Wait(2f);
@@ -90,6 +90,23 @@ namespace Tests
             //at the end of its time the boost is off and its timer gone
             host.Wait(seconds);
             Assert.False(BoostOn(index));
+            Assert.Null(host.FindUI(timer));
+        }
+
+        [Fact]
+        public void ABoostRunningAtQuitCountsDownFromItsTimeLeftOnTheNextStartAndEnds()
+        {
+            PlayerData data = PlayedSave();
+            data.adTeamTime = DateTime.Now.AddSeconds(30);
+            StartGame(false, data);
+
+            string timer = Home + "/Top/AD_TimeContent/AD_Time01";
+            Assert.True(GameMgr.Instance.isAdTeam);
+            TimeSpan left = TimeSpan.ParseExact(Text(timer + "/Text"), @"mm\:ss", null);
+            Assert.InRange(left.TotalSeconds, 24, 30);
+
+            host.Wait(30f);
+            Assert.False(GameMgr.Instance.isAdTeam);
             Assert.Null(host.FindUI(timer));
         }
 

@@ -271,7 +271,7 @@ namespace HotFix_Project
                 _isAdDoubleCheckout = true;
                 GameUtils.DelayCall(() =>
                 {
-                    EventMgr.Instance.DispatchEvent("DOUBLECHECKOUT", span.TotalSeconds);
+                    EventMgr.Instance.DispatchEvent("DOUBLECHECKOUT", (int)span.TotalSeconds);
                 });
             }
             else
@@ -288,7 +288,7 @@ namespace HotFix_Project
                 _isAdTestWork = true;
                 GameUtils.DelayCall(() =>
                 {
-                    EventMgr.Instance.DispatchEvent(EventKeyDefine.AD_CHECKOUTSPEED, span.TotalSeconds);
+                    EventMgr.Instance.DispatchEvent(EventKeyDefine.AD_CHECKOUTSPEED, (int)span.TotalSeconds);
                 });
             }
             else
@@ -305,7 +305,7 @@ namespace HotFix_Project
                 _isAdTeam = true;
                 GameUtils.DelayCall(() =>
                 {
-                    EventMgr.Instance.DispatchEvent(EventKeyDefine.AD_TEAM, span.TotalSeconds);
+                    EventMgr.Instance.DispatchEvent(EventKeyDefine.AD_TEAM, (int)span.TotalSeconds);
                 });
             }
             else
