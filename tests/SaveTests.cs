@@ -50,7 +50,7 @@ namespace Tests
             //no save yet: a new game
             Assert.False(mgr.playerData.guideData.isStart);
             Assert.Equal(GameUtils.NumToList(GameLaunch.Instance.money), mgr.myMoney);
-            Assert.Equal(0L, mgr.playerData.missionData.missionCurrent["4"].currentNum);
+            Assert.Equal(0L, mgr.playerData.missionData.missionCurrent["5"].currentNum);
             Assert.Equal(1, mgr.workshopData.unlockCarWashIndex);
             Assert.Equal(7, mgr.playerData.spaceParking.stop.Count);
             Assert.Equal(17, mgr.workshopData.workerDatas.Count);
@@ -60,7 +60,7 @@ namespace Tests
             //played on: the start guide done, money earned, a main mission's progress, the wash station and a wash item unlocked
             mgr.playerData.guideData.isStart = true;
             mgr.myMoney = GameUtils.Add(mgr.myMoney, new List<int>() { 456, 123 });
-            mgr.AddMission("4", 2500);
+            mgr.AddMission("5", 25);
             mgr.workshopData.unlockCarWashIndex = 2;
             mgr.workshopData.washItemUnlockIndex.Add(1);
             mgr.workshopData.washItems[1].level = 1;
@@ -83,7 +83,7 @@ namespace Tests
             Assert.True(loaded.playerData.guideData.isStart);
             Assert.Equal(money, loaded.myMoney);
             Assert.Equal(35L, loaded.diamond);
-            Assert.Equal(2500L, loaded.playerData.missionData.missionCurrent["4"].currentNum);
+            Assert.Equal(25L, loaded.playerData.missionData.missionCurrent["5"].currentNum);
             Assert.Equal(2, loaded.workshopData.unlockCarWashIndex);
             Assert.Contains(1, loaded.workshopData.washItemUnlockIndex);
             Assert.Equal(1, loaded.workshopData.washItems[1].level);

@@ -203,6 +203,15 @@ namespace Tests
             Assert.True(mgr.playerData.autoguideDatas[3].isShow);
             Assert.False(item.Find("Tips").gameObject.activeSelf);
             Assert.Null(host.FindUI(Home + "Right/BooksList/TipsImage"));
+            host.Click("UIContent/AutoGuideUnlockUI/Content/Info/Button");
+            host.Wait(1f);
+
+            //the handbook missions stand at the number of cars shown, one more with the next car seen
+            Assert.Equal(4, mgr.playerData.missionData.missionCurrent["67"].currentNum);
+            mgr.popularity = mgr.autoGuideConfigs[4].NeedPopularity;
+            ClickObject(content.GetChild(4).gameObject);
+            Assert.Equal(5, mgr.playerData.missionData.missionCurrent["67"].currentNum);
+            Assert.Equal(5, mgr.playerData.missionData.missionCurrent["68"].currentNum);
 
             //closed, the handbook puts the new car on show in the rest area's showroom
             host.Click("UIContent/AutoGuideUnlockUI/Content/Info/Button");

@@ -57,6 +57,15 @@ namespace Tests
             Assert.NotEqual(startMoneyText, TopText(host, "TopFrame01"));
             Assert.Equal(GameUtils.ListToStr(mgr.myMoney), TopText(host, "TopFrame01"));
             Assert.Equal(GameUtils.NumToStr(mgr.popularity), TopText(host, "TopFrame02"));
+
+            //what the services paid counts for the "earn N gold" missions, and what is spent (the next repair station) leaves them
+            Assert.Equal(moneyRise, mgr.playerData.missionData.missionCurrent["4"].currentNum);
+            host.Tap("repair_2");
+            Assert.True(host.Click("UIContent/UnlockSpaceUI/Content/UnlockButton"));
+            Assert.Equal(2, mgr.workshopData.unlockCarRepairIndex);
+            long earned = GameUtils.ListToNum(mgr.myMoney) + GameLaunch.Instance.unlockRepairNeedMoney[1] - GameLaunch.Instance.money;
+            Assert.Equal(earned, mgr.playerData.missionData.missionCurrent["4"].currentNum);
+            Assert.Equal(earned, mgr.playerData.missionData.missionCurrent["15"].currentNum);
         }
     }
 }

@@ -39,6 +39,7 @@ public class GameDataMgr
             {
                 value = new List<int>() { 0 };
             }
+            MoneyMission(value);
             playerRes.money = value;
             EventMgr.Instance.DispatchEvent("UPDATE_MONEY", value);
             SavePlayerResData();
@@ -1500,6 +1501,21 @@ public class GameDataMgr
         AddMission("33", tempValue);
         AddMission("47", tempValue);
         AddMission("55", tempValue);
+    }
+
+    public void MoneyMission(List<int> value)
+    {
+        if (playerData.missionData == null || !GameUtils.Compare(value, playerRes.money))//新手引导期间不调用/花钱不接
+        {
+            return;
+        }
+        long tempValue = GameUtils.ListToNum(GameUtils.Sub(value, playerRes.money));
+        AddMission("4", tempValue);
+        AddMission("15", tempValue);
+        AddMission("36", tempValue);
+        AddMission("44", tempValue);
+        AddMission("45", tempValue);
+        AddMission("46", tempValue);
     }
 
     public void HonorMission(long value)

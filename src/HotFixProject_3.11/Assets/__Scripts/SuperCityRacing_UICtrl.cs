@@ -62,6 +62,7 @@ namespace HotFix_Project
             UpdateStartGame(isEnd);
             if (data.isWin && data.winer != null)
             {
+                GameDataMgr.Instance.AddMission((58 + Mathf.Min(data.cityIndex, 4)).ToString());
                 List<RacingAwardData> awards = new List<RacingAwardData>()
                 {
                     new RacingAwardData(AWARD_TYPE.MONEY, GameDataMgr.Instance.popularity * 8L),

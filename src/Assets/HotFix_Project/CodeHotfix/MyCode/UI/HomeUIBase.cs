@@ -152,6 +152,7 @@ namespace HotFix_Project
         public Vector3 MoneyTextAnim(List<int> moneyNum)
         {
 
+            GameDataMgr.Instance.MoneyMission(GameUtils.Add(GameDataMgr.Instance.myMoney, moneyNum));
             GameDataMgr.Instance.playerRes.money = GameUtils.Add(GameDataMgr.Instance.myMoney, moneyNum);
             string textStr = GameUtils.ListToStr(GameDataMgr.Instance.myMoney);
 

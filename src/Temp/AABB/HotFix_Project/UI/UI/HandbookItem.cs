@@ -98,10 +98,10 @@ namespace HotFix_Project
                                 unlockNum++;
                             }
                         }
-                        GameDataMgr.Instance.AddMission( "68", unlockNum );
-                        GameDataMgr.Instance.AddAssistant( "146", unlockNum );
-                        GameDataMgr.Instance.AddMission( "67", unlockNum );
-                        GameDataMgr.Instance.AddAssistant( "145", unlockNum );
+                        GameDataMgr.Instance.AddMission( "68", unlockNum, false );
+                        GameDataMgr.Instance.AddAssistant( "146", unlockNum, false );
+                        GameDataMgr.Instance.AddMission( "67", unlockNum, false );
+                        GameDataMgr.Instance.AddAssistant( "145", unlockNum, false );
                     }
                     else
                     {
