@@ -329,9 +329,10 @@ namespace Tests
             Assert.NotNull(host.FindUI(Garage));
         }
 
-        // The city race: the map, the car chosen, the first round won: the player goes on to the next round, the city's achievement counts it.
+        // The city race: the map, the car chosen, the first round won: the player goes on to the next round, the city's achievement counts it;
+        // its rounds won to the end: the city's congratulations with its six awards and its name, paid once, the city's mission done.
         [Fact]
-        public void CityRaceWonMovesThePlayerOnInTheCity()
+        public void CityRaceWonRoundByRoundPaysTheCitysAwardsAndItsMission()
         {
             GameDataMgr mgr = GameDataMgr.Instance;
             mgr.challengeRacingData.winCount = 15;
@@ -361,6 +362,36 @@ namespace Tests
             Assert.True(Rewards() > rewards);
             Assert.Equal(achievement + 1, mgr.playerData.achievementDatas["2"].currentNum);
             Assert.Contains("\"playerRacingState\":" + (int)PlayerRacingState.RACING_8_4, Saved("SuperCityRacingData "));
+
+            for (int round = 1; round < 4 && host.FindUI("UIContent/CongratulationsUI") == null; round++)
+            {
+                Assert.True(host.Click("UIContent/RacingMatchUI/Content/Start/Button"));
+                WinRace(0);
+                TakeCardReward();
+            }
+            string award = "UIContent/CongratulationsUI/Content/Award/";
+            long[] awards = { mgr.popularity * 8, 150, 150, 150, 200, 3 };
+            for (int i = 0; i < 6; i++)
+            {
+                Assert.Equal(GameUtils.NumToStr(awards[i]), host.FindUI(award + "Award/Award" + (i + 1) + "/Text").GetComponent<Text>().text);
+            }
+            Assert.Equal("2010301002", host.FindUI(award + "Text/CityRacingTextText/Text").GetComponent<Text>().text);
+            Assert.Equal(1, mgr.playerData.missionData.missionCurrent["58"].currentNum);
+            Assert.Equal(0, mgr.playerData.missionData.missionCurrent["59"].currentNum);
+
+            long money = GameUtils.ListToNum(mgr.myMoney);
+            long part1 = mgr.carPart1;
+            long honor = mgr.honor;
+            long trophy = mgr.trophy;
+            host.Wait(1.5f);
+            Assert.True(host.Click(award + "Button"));
+            host.Wait(2f);
+            Assert.Null(host.FindUI("UIContent/CongratulationsUI"));
+            Assert.Equal(money + awards[0], GameUtils.ListToNum(mgr.myMoney));
+            Assert.Equal(part1 + 150, mgr.carPart1);
+            Assert.Equal(honor + 200, mgr.honor);
+            Assert.Equal(trophy + 3, mgr.trophy);
+            Assert.Equal(1, mgr.superCityRacingData.cityIndex);
         }
 
         // The challenge: its entry fee paid, the race won: three times the fee, a win counted towards the championship, back to the choice of races.
