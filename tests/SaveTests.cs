@@ -89,6 +89,37 @@ namespace Tests
             Assert.Equal(1, loaded.workshopData.washItems[1].level);
         }
 
+        private static string[] RacingJson()
+        {
+            GameDataMgr mgr = GameDataMgr.Instance;
+            return new string[] { JsonMapper.ToJson(mgr.groupMatchData), JsonMapper.ToJson(mgr.knockoutData),
+                JsonMapper.ToJson(mgr.superCityRacingData), JsonMapper.ToJson(mgr.challengeRacingData) };
+        }
+
+        // The challenge screen makes its opponent (a Teamer and its TeamerCarData); the app closed there, the next start loads that save
+        // to the home screen with the racing data as saved.
+        [Fact]
+        public void SaveFromTheChallengeScreenStartsAgainWithItsRacingData()
+        {
+            PlayerPrefs.SetString("PLAYER_DATA", "{" + PastGuides + "}");
+            host.Start(folder);
+            Assert.True(host.RunUntilHome());
+            GameDataMgr.Instance.popularity = GameDataMgr.Instance.unlockSpecialNeedPopularity[GUIDE_NEED_POPULARITY.RACING];
+            Assert.True(host.Click("HomeUIContent/HomeUI(Clone)/Left/RacingButton"));
+            host.Wait(6f);
+            Assert.True(host.Click("UIContent/RacingMainUI/Content/GotoRacing/GotoButton"));
+            host.Wait(0.5f);
+            Assert.True(host.Click("UIContent/SelectRacingUI/Content/Scroll View/Viewport/Content/Challenge"));
+            host.Wait(0.5f);
+            Assert.NotNull(GameDataMgr.Instance.challengeRacingData.challengeCarTeamer.carData);
+            string[] racing = RacingJson();
+            host.Quit();
+
+            host.Start(folder);
+            Assert.True(host.RunUntilHome());
+            Assert.Equal(racing, RacingJson());
+        }
+
         [Fact]
         public void OlderSaveWithoutSomePartsLoadsTheirDefaults()
         {

@@ -1,5 +1,8 @@
 // Stand-in for LitJson (LitJson.JsonMapper), written from this project's callers (GameDataMgr's save and load); hands on to Newtonsoft.Json.
+using System;
+using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 
 namespace LitJson
 {
@@ -10,8 +13,23 @@ namespace LitJson
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             MissingMemberHandling = MissingMemberHandling.Ignore,
             DateTimeZoneHandling = DateTimeZoneHandling.RoundtripKind,
-            DateParseHandling = DateParseHandling.None
+            DateParseHandling = DateParseHandling.None,
+            ContractResolver = new Resolver()
         };
+
+        // an object of a type with no parameterless constructor is made without running one, then filled from the json
+        class Resolver : DefaultContractResolver
+        {
+            protected override JsonObjectContract CreateObjectContract(Type objectType)
+            {
+                JsonObjectContract contract = base.CreateObjectContract(objectType);
+                if (contract.DefaultCreator == null && !objectType.IsAbstract && !objectType.IsInterface)
+                {
+                    contract.DefaultCreator = () => RuntimeHelpers.GetUninitializedObject(objectType);
+                }
+                return contract;
+            }
+        }
 
         public static string ToJson(object obj)
         {
