@@ -248,9 +248,18 @@ public class GameHost
         return true;
     }
 
+    // As a finger on the phone: of the scene's objects of that name (shown or hidden), the one with a collider; a name the scene doesn't hold is a blank placeholder.
     public void Tap(string name)
     {
-        Input.Tap(GameObject.Find(name));
+        GameObject target = null;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>(true))
+        {
+            if (t.name == name && (target == null || Get<Collider>(target) == null && Get<Collider>(t.gameObject) != null))
+            {
+                target = t.gameObject;
+            }
+        }
+        Input.Tap(target != null ? target : GameObject.Find(name));
         EngineLoop.Step();
         EngineLoop.Step();
     }

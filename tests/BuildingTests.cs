@@ -97,6 +97,15 @@ namespace Tests
             Assert.Equal(new List<int>() { 0 }, mgr.playerData.gasStationData.money);
         }
 
+        // A locked building's collider is off: a finger on it opens nothing (the gas station's name also stands in the scene without a collider).
+        [Fact]
+        public void ALockedBuildingDoesNotOpenOnATap()
+        {
+            StartGame(1000000, 0);
+            host.Tap("GasStation");
+            Assert.Null(host.FindUI("UIContent/ProfitUI"));
+        }
+
         [Fact]
         public void RestAreaEarnsFromParkedCarsAndPaysIt()
         {

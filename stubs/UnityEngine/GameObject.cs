@@ -224,6 +224,29 @@ namespace UnityEngine
             }
         }
 
+        internal void CollectAll<T>(List<T> found, bool includeInactive) where T : Object
+        {
+            if (destroyed || (!includeInactive && !activeInHierarchy))
+            {
+                return;
+            }
+            if (this is T self)
+            {
+                found.Add(self);
+            }
+            foreach (Component c in components)
+            {
+                if (c is T t && !c.destroyed)
+                {
+                    found.Add(t);
+                }
+            }
+            foreach (Transform child in transformValue.children)
+            {
+                child.go.CollectAll(found, includeInactive);
+            }
+        }
+
         static readonly Dictionary<string, GameObject> placeholders = new Dictionary<string, GameObject>();
 
         public static GameObject Find(string name)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Object: names, Unity's null rules, Instantiate, Destroy, DontDestroyOnLoad), written from this project's callers.
+// Stand-in for the Unity engine (UnityEngine.Object: names, Unity's null rules, Instantiate, Destroy, DontDestroyOnLoad, FindObjectsOfType), written from this project's callers.
 using System;
 using System.Collections.Generic;
 
@@ -102,6 +102,17 @@ namespace UnityEngine
                 }
                 root.go.dontDestroyOnLoad = true;
             }
+        }
+
+        // The scene's live objects of type T (GameObjects or components), the hidden ones too when includeInactive.
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (Transform root in EngineLoop.roots.ToArray())
+            {
+                root.go.CollectAll(found, includeInactive);
+            }
+            return found.ToArray();
         }
 
         public static T Instantiate<T>(T original) where T : Object

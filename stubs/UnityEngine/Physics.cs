@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Physics, Ray, RaycastHit, LayerMask, Collider, BoxCollider: no physics engine; a ray hits only what the host's Input.Tap holds a finger on; trigger colliders report OnTriggerEnter/OnTriggerExit when boxes start/stop overlapping), written from this project's callers.
+// Stand-in for the Unity engine (UnityEngine.Physics, Ray, RaycastHit, LayerMask, Collider, BoxCollider: no physics engine; a ray hits only what the host's Input.Tap holds a finger on, unless it is hidden or its collider is disabled; trigger colliders report OnTriggerEnter/OnTriggerExit when boxes start/stop overlapping), written from this project's callers.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -116,7 +116,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             GameObject target = Input.Tapped;
-            if (target == null)
+            if (target == null || !target.activeInHierarchy)
             {
                 return false;
             }
@@ -124,6 +124,10 @@ namespace UnityEngine
             if (c == null)
             {
                 c = target.AddComponent<BoxCollider>();
+            }
+            if (!c.enabled)
+            {
+                return false;
             }
             hitInfo.colliderValue = c;
             hitInfo.pointValue = target.transform.position;
