@@ -182,6 +182,28 @@ public class GameHost
         return true;
     }
 
+    // A finger held down on the UI object at PATH while the game runs SECONDS, then lifted there.
+    public bool Hold(string path, float seconds)
+    {
+        GameObject go = FindUI(path);
+        if (go == null)
+        {
+            Output.WriteLine("no active UI object at " + path);
+            return false;
+        }
+        PointerEventData eventData = new PointerEventData(EventSystem.current);
+        foreach (IPointerDownHandler h in Handlers<IPointerDownHandler>(go))
+        {
+            Deliver(() => h.OnPointerDown(eventData));
+        }
+        Wait(seconds);
+        foreach (IPointerUpHandler h in Handlers<IPointerUpHandler>(go))
+        {
+            Deliver(() => h.OnPointerUp(eventData));
+        }
+        return true;
+    }
+
     // As the EventSystem does, an exception in a handler is logged and the app goes on.
     private static void Deliver(Action action)
     {
@@ -245,6 +267,19 @@ public class GameHost
             return false;
         }
         Deliver(() => dropdown.value = n);
+        return true;
+    }
+
+    public bool Slide(string path, float value)
+    {
+        GameObject go = FindUI(path);
+        Slider slider = go != null ? Get<Slider>(go) : null;
+        if (slider == null)
+        {
+            Output.WriteLine("no active Slider at " + path);
+            return false;
+        }
+        Deliver(() => slider.value = value);
         return true;
     }
 
@@ -369,6 +404,30 @@ public class GameHost
                 Choose(arg.Substring(0, space), n);
                 break;
             }
+            case "hold":
+            {
+                int space = arg.LastIndexOf(' ');
+                float seconds;
+                if (space < 0 || !float.TryParse(arg.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                {
+                    Output.WriteLine("usage: hold PATH SECONDS");
+                    break;
+                }
+                Hold(arg.Substring(0, space), seconds);
+                break;
+            }
+            case "slide":
+            {
+                int space = arg.LastIndexOf(' ');
+                float value;
+                if (space < 0 || !float.TryParse(arg.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                {
+                    Output.WriteLine("usage: slide PATH VALUE");
+                    break;
+                }
+                Slide(arg.Substring(0, space), value);
+                break;
+            }
             case "tap":
                 Tap(arg);
                 break;
@@ -379,7 +438,7 @@ public class GameHost
                 Quit();
                 return false;
             default:
-                Output.WriteLine("unknown command: " + parts[0] + " (wait SECONDS, click PATH, type PATH TEXT, choose PATH N, tap NAME, show, quit)");
+                Output.WriteLine("unknown command: " + parts[0] + " (wait SECONDS, click PATH, hold PATH SECONDS, type PATH TEXT, choose PATH N, slide PATH VALUE, tap NAME, show, quit)");
                 break;
         }
         return true;
