@@ -160,30 +160,16 @@ public class GameHost
 
     public bool Click(string path)
     {
-        GameObject go = FindUI(path);
-        if (go == null)
-        {
-            Output.WriteLine("no active UI object at " + path);
-            return false;
-        }
-        PointerEventData eventData = new PointerEventData(EventSystem.current);
-        foreach (IPointerDownHandler h in Handlers<IPointerDownHandler>(go))
-        {
-            Deliver(() => h.OnPointerDown(eventData));
-        }
-        foreach (IPointerUpHandler h in Handlers<IPointerUpHandler>(go))
-        {
-            Deliver(() => h.OnPointerUp(eventData));
-        }
-        foreach (IPointerClickHandler h in Handlers<IPointerClickHandler>(go))
-        {
-            Deliver(() => h.OnPointerClick(eventData));
-        }
-        return true;
+        return Press(path, 0f, true);
     }
 
     // A finger held down on the UI object at PATH while the game runs SECONDS, then lifted there.
     public bool Hold(string path, float seconds)
+    {
+        return Press(path, seconds, false);
+    }
+
+    private bool Press(string path, float seconds, bool click)
     {
         GameObject go = FindUI(path);
         if (go == null)
@@ -196,10 +182,20 @@ public class GameHost
         {
             Deliver(() => h.OnPointerDown(eventData));
         }
-        Wait(seconds);
+        if (seconds > 0)
+        {
+            Wait(seconds);
+        }
         foreach (IPointerUpHandler h in Handlers<IPointerUpHandler>(go))
         {
             Deliver(() => h.OnPointerUp(eventData));
+        }
+        if (click)
+        {
+            foreach (IPointerClickHandler h in Handlers<IPointerClickHandler>(go))
+            {
+                Deliver(() => h.OnPointerClick(eventData));
+            }
         }
         return true;
     }
@@ -243,13 +239,23 @@ public class GameHost
         return list;
     }
 
-    public bool Type(string path, string text)
+    // The component T of the active UI object at PATH; null, said on the output, when there is none.
+    private T Control<T>(string path) where T : Component
     {
         GameObject go = FindUI(path);
-        InputField input = go != null ? Get<InputField>(go) : null;
+        T control = go != null ? Get<T>(go) : null;
+        if (control == null)
+        {
+            Output.WriteLine("no active " + typeof(T).Name + " at " + path);
+        }
+        return control;
+    }
+
+    public bool Type(string path, string text)
+    {
+        InputField input = Control<InputField>(path);
         if (input == null)
         {
-            Output.WriteLine("no active InputField at " + path);
             return false;
         }
         Deliver(() => input.text = text);
@@ -259,11 +265,9 @@ public class GameHost
 
     public bool Choose(string path, int n)
     {
-        GameObject go = FindUI(path);
-        Dropdown dropdown = go != null ? Get<Dropdown>(go) : null;
+        Dropdown dropdown = Control<Dropdown>(path);
         if (dropdown == null)
         {
-            Output.WriteLine("no active Dropdown at " + path);
             return false;
         }
         Deliver(() => dropdown.value = n);
@@ -272,11 +276,9 @@ public class GameHost
 
     public bool Slide(string path, float value)
     {
-        GameObject go = FindUI(path);
-        Slider slider = go != null ? Get<Slider>(go) : null;
+        Slider slider = Control<Slider>(path);
         if (slider == null)
         {
-            Output.WriteLine("no active Slider at " + path);
             return false;
         }
         Deliver(() => slider.value = value);
@@ -405,27 +407,23 @@ public class GameHost
                 break;
             }
             case "hold":
-            {
-                int space = arg.LastIndexOf(' ');
-                float seconds;
-                if (space < 0 || !float.TryParse(arg.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-                {
-                    Output.WriteLine("usage: hold PATH SECONDS");
-                    break;
-                }
-                Hold(arg.Substring(0, space), seconds);
-                break;
-            }
             case "slide":
             {
                 int space = arg.LastIndexOf(' ');
                 float value;
                 if (space < 0 || !float.TryParse(arg.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                 {
-                    Output.WriteLine("usage: slide PATH VALUE");
+                    Output.WriteLine("usage: " + parts[0] + (parts[0] == "hold" ? " PATH SECONDS" : " PATH VALUE"));
                     break;
                 }
-                Slide(arg.Substring(0, space), value);
+                if (parts[0] == "hold")
+                {
+                    Hold(arg.Substring(0, space), value);
+                }
+                else
+                {
+                    Slide(arg.Substring(0, space), value);
+                }
                 break;
             }
             case "tap":
