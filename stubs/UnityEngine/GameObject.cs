@@ -230,10 +230,6 @@ namespace UnityEngine
             {
                 return;
             }
-            if (this is T self)
-            {
-                found.Add(self);
-            }
             foreach (Component c in components)
             {
                 if (c is T t && !c.destroyed)

@@ -104,7 +104,7 @@ namespace UnityEngine
             }
         }
 
-        // The scene's live objects of type T (GameObjects or components), the hidden ones too when includeInactive.
+        // The scene's live components of type T, the hidden ones too when includeInactive.
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
         {
             List<T> found = new List<T>();
