@@ -180,10 +180,17 @@ namespace Tests
             Assert.True(car.NeedPopularity > 100);
             Assert.Null(host.FindUI(Home + "Right/BooksList/TipsImage"));
 
+            //switched to the achievements and back before the cars are made, they are made once
             host.Click(Home + "Right/BooksList");
+            host.Click("UIContent/HandbookUI/Content/AchieveBtn/Button");
+            host.Click("UIContent/HandbookUI/Content/CarBtn/Button");
             host.Wait(2f);
             Transform content = host.FindUI("UIContent/HandbookUI/Content/CarScroll/Viewport/Content").transform;
             Assert.Equal(mgr.autoGuideConfigs.Count, content.childCount);
+            host.Click("UIContent/HandbookUI/Content/AchieveBtn/Button");
+            host.Wait(2f);
+            Assert.Equal(mgr.achievementConfigs.Count, host.FindUI("UIContent/HandbookUI/Content/AchieveScroll/Viewport/Content").transform.childCount);
+            host.Click("UIContent/HandbookUI/Content/CarBtn/Button");
             Transform item = content.GetChild(3);
             Assert.True(item.Find("Locked").gameObject.activeSelf);
             Assert.Equal(GameUtils.NumToStr(car.NeedPopularity), item.Find("Locked/NeedText").GetComponent<Text>().text);

@@ -113,6 +113,7 @@ namespace HotFix_Project
             }
             if (childCount < GameDataMgr.Instance.autoGuideConfigs.Count)
             {
+                isCarInit = true;
                 UnitySingleton<ILRuntimeWrapper>.Instance.DoCoroutine(IE_CreateCarItem(childCount));
             }
         }
@@ -122,6 +123,10 @@ namespace HotFix_Project
             GameObject prefab = UnitySingleton<ResMgr>.Instance.GetAssetCache<GameObject>("GUINew/UIItem/HandbookItem.prefab");
             while (count < GameDataMgr.Instance.autoGuideConfigs.Count)
             {
+                while (!carContent.gameObject.activeInHierarchy)
+                {
+                    yield return null;
+                }
                 GameObject go = UnityEngine.Object.Instantiate(prefab, carContent);
                 HandbookItem handbookItem = go.AddComponent<HandbookItem>();
                 handbookItem.Init(HANDBOOK_TYPE.CAR, count);
@@ -158,6 +163,7 @@ namespace HotFix_Project
             }
             if (childCount < GameDataMgr.Instance.achievementConfigs.Count)
             {
+                isAchieveInt = true;
                 UnitySingleton<ILRuntimeWrapper>.Instance.DoCoroutine(IE_CreartAchieve(childCount));
             }
         }
@@ -166,6 +172,10 @@ namespace HotFix_Project
             GameObject prefab = UnitySingleton<ResMgr>.Instance.GetAssetCache<GameObject>("GUINew/UIItem/HandbookItem.prefab");
             while (count < GameDataMgr.Instance.achievementConfigs.Count)
             {
+                while (!achieveContent.gameObject.activeInHierarchy)
+                {
+                    yield return null;
+                }
                 GameObject go = UnityEngine.Object.Instantiate(prefab, achieveContent);
                 HandbookItem handbookItem = go.AddComponent<HandbookItem>();
                 handbookItem.Init(HANDBOOK_TYPE.ACHIEVE, count);
