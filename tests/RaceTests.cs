@@ -407,6 +407,7 @@ namespace Tests
             ChooseCar("ChallengeRacingUI");
             long fee = mgr.challengeRacingData.ChallengeEntryMoney();
             long challengeWins = mgr.playerData.missionData.missionCurrent["65"].currentNum;
+            long raceWins = mgr.playerData.missionData.missionCurrent["34"].currentNum;
             Assert.Equal(GameUtils.NumToStr(fee), host.FindUI("UIContent/ChallengeRacingUI/Content/Start/Button/count").GetComponent<Text>().text);
 
             Assert.True(host.Click("UIContent/ChallengeRacingUI/Content/Start/Button"));
@@ -420,6 +421,7 @@ namespace Tests
             Assert.Equal(10000 + fee * 2, GameUtils.ListToNum(mgr.myMoney));
             Assert.Equal(1, mgr.challengeRacingData.winCount);
             Assert.Equal(challengeWins + 1, mgr.playerData.missionData.missionCurrent["65"].currentNum);
+            Assert.Equal(raceWins + 1, mgr.playerData.missionData.missionCurrent["34"].currentNum);
             Assert.False(mgr.playerData.isChallengeRacing);
             Assert.Contains("\"winCount\":1", Saved("ChallengeRacingData"));
         }

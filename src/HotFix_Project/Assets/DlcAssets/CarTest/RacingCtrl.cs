@@ -472,7 +472,7 @@ namespace HotFix_Project
             }
             GameDataMgr.Instance.AddDaily("1");
 
-            if (iswin)
+            if (iswin && !GameDataMgr.Instance.playerData.isChallengeRacing)
             {
                 GameDataMgr.Instance.AddMission("34", add: true);
                 GameDataMgr.Instance.AddMission("63", add: true);
