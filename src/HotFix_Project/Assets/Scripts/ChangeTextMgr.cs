@@ -244,7 +244,8 @@ namespace HotFix_Project
             {
                 if (mText != null)
                 {
-                    mText.text = targetNum.ToString();
+                    TimeSpan timeSpan = new TimeSpan(0, 0, targetNum);
+                    mText.text = timeSpan.ToString(@"mm\:ss");
                 }
                 currTime = targetNum;
                 startNum = targetNum;
@@ -347,7 +348,8 @@ namespace HotFix_Project
 
         public bool IsInt(string value)
         {
-            return System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?\d*$");
+            int result;
+            return int.TryParse(value, out result);
         }
     }
 
