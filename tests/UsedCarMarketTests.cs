@@ -152,6 +152,24 @@ namespace Tests
             Assert.Equal("1", TextAt("UIContent/AutomarketUI/Content/Top/Info/BuyNum/Text"));
         }
 
+        // The third buying space unlocked with all the money there is: the offer it shows can be bought once the money comes.
+        [Fact]
+        public void AnOfferOnASpaceJustUnlockedCanBeBoughtOnceTheMoneyComes()
+        {
+            GameDataMgr mgr = GameDataMgr.Instance;
+            mgr.popularity = mgr.unlockBuyParkingDatas[2].unlockNeed;
+            mgr.myMoney = GameUtils.NumToList(mgr.unlockBuyParkingDatas[2].needMoney);
+            OpenPage("Buy");
+            Assert.True(host.Click(Items + "BuyItem(Clone)#2/Unlock/Button"));
+            host.Wait(1f);
+            Assert.Equal(UsedCarItemData.STATE.FULL, mgr.automarketData.buyItemDatas[2].state);
+
+            mgr.myMoney = GameUtils.NumToList(mgr.automarketData.buyItemDatas[2].buyMoney);
+            Assert.True(host.Click(Items + "BuyItem(Clone)#2/Buy/Button"));
+            host.Wait(0.5f);
+            Assert.NotNull(host.FindUI("UIContent/BuyOrderTipsUI"));
+        }
+
         [Fact]
         public void TooLittleMoneyRefusesThePurchase()
         {

@@ -446,7 +446,6 @@ namespace HotFix_Project
                 return;
             }
 
-            EventMgr.Instance.RemoveListener("UPDATE_MONEY", OnUpdateMoney);
             EventMgr.Instance.RemoveListener("UPDATE_POPULARITY", OnUpdatePopularity);
             unlockBtn.onClick.RemoveAllListeners();
 
