@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -423,7 +424,7 @@ namespace HotFix_Project
                 string add = GameDataMgr.Instance.workersSkillLevelConfigs[GameDataMgr.Instance. 
                     workshopData.workerDatas[workerIndex].skillIndex].MoneyPromotionRatio;
 
-                moneyPerSec = (int) ((GetMoney / ItemCount) * (1 + float.Parse(add)));
+                moneyPerSec = (int) ((GetMoney / ItemCount) * (1 + float.Parse(add, CultureInfo.InvariantCulture)));
             }
 
             revenueText.text = String.Format(LanMgr.Instance.GetStr("1090101009") + ":" + LanMgr.Instance.GetStr("1090101007"), GameUtils.NumToStr(moneyPerSec));
@@ -458,7 +459,7 @@ namespace HotFix_Project
             workerProgressText.text = $"{total}/{stage * 10}";
             workerFillAmount = total / (stage * 10f);
             workerTimer = 0;
-            workerGetText.text = $"-{(float.Parse(GameDataMgr.Instance.workerLevelUpConfigs[lv].Reducetime) * (1 + DiamondEfficiency()) * 100).ToString("0.00")}%";
+            workerGetText.text = $"-{(float.Parse(GameDataMgr.Instance.workerLevelUpConfigs[lv].Reducetime, CultureInfo.InvariantCulture) * (1 + DiamondEfficiency()) * 100).ToString("0.00")}%";
             if (lv < 149)
             {
                 if (!workerLevelUpBtn.gameObject.activeSelf)
@@ -720,7 +721,7 @@ namespace HotFix_Project
             int stage = GameDataMgr.Instance.workersSkillLevelConfigs[lv].Stage;
 
             skillExplainText.text = LanMgr.Instance.GetStr(GameDataMgr.Instance.workersSkillLevelConfigs[lv].Des);
-            skillGetText.text = $"+{(float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[lv].MoneyPromotionRatio) * 100).ToString("0.00")}%";
+            skillGetText.text = $"+{(float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[lv].MoneyPromotionRatio, CultureInfo.InvariantCulture) * 100).ToString("0.00")}%";
             skillStageText.text = stage.ToString();
             skillProgressText.text = $"{total}/{stage * 10}";
             skillFillAmount = total / (stage * 10f);
