@@ -240,6 +240,8 @@ namespace HotFix_Project
             if (index > 0)
                 name = name.Substring(index + 1);
             Transform mainUI = canvas.transform.Find(name);
+            if (mainUI == null && UIContent != null)
+                mainUI = UIContent.transform.Find(name);
             if (mainUI)
             {
                 GameObject.DestroyImmediate(mainUI.gameObject);
