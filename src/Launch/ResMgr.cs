@@ -6,15 +6,22 @@ public class ResMgr : UnitySingleton<ResMgr>
 {
     private Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
     private Dictionary<string, Object> assetCache = new Dictionary<string, Object>();
+    private HashSet<string> loadingBundles = new HashSet<string>();
 
     public IEnumerator IE_LoadAssetBundleAsync(string bundleName)
     {
+        while (loadingBundles.Contains(bundleName))
+        {
+            yield return null;
+        }
         if (bundles.ContainsKey(bundleName))
         {
             yield break;
         }
+        loadingBundles.Add(bundleName);
         AssetBundleCreateRequest request = AssetBundle.LoadFromFileAsync(bundleName);
         yield return request;
+        loadingBundles.Remove(bundleName);
         bundles[bundleName] = request.assetBundle;
     }
 
