@@ -160,7 +160,7 @@ namespace HotFix_Project
                 yield return new WaitForEndOfFrame();
             }
             op.allowSceneActivation = true;
-            yield return new WaitForEndOfFrame();
+            yield return op;
             EnterGameScene();
 
         }
@@ -209,7 +209,7 @@ namespace HotFix_Project
                 yield return new WaitForEndOfFrame();
             }
             op.allowSceneActivation = true;
-            yield return new WaitForEndOfFrame();
+            yield return op;
             EnterRacingScene();
         }
 
