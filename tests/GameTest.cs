@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -15,6 +16,7 @@ namespace Tests
         protected readonly string folder;
         protected readonly GameHost host = new GameHost(TextWriter.Null);
         private readonly string oldFolder = PlayerPrefs.Folder;
+        private readonly CultureInfo oldCulture = CultureInfo.CurrentCulture;
 
         protected GameTest()
         {
@@ -27,6 +29,7 @@ namespace Tests
         {
             EngineLoop.Reset();
             PlayerPrefs.Folder = oldFolder;
+            CultureInfo.CurrentCulture = oldCulture;
             Directory.Delete(folder, true);
         }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using HotFix_Project;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,9 +15,13 @@ namespace Tests
             return host.FindUI("TopContent/UITop(Clone)/Content/" + frame + "/Text").GetComponent<Text>().text;
         }
 
-        [Fact]
-        public void CarsAreServedAndEachServicePaysItsMoneyAndPopularity()
+        // also on a phone whose language writes decimals with a comma, while the tables write them with a dot
+        [Theory]
+        [InlineData("")]
+        [InlineData("de-DE")]
+        public void CarsAreServedAndEachServicePaysItsMoneyAndPopularity(string culture)
         {
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
             host.Start(folder, true);
             Assert.True(host.RunUntilHome());
             host.Wait(1);
@@ -35,7 +40,7 @@ namespace Tests
             Assert.True(popularityRise > 0);
 
             //the rise is what the repair table gives for some of the unlocked items, each served once: the item's money with the worker's skill bonus, and its popularity
-            float skillRatio = float.Parse(mgr.workersSkillLevelConfigs[0].MoneyPromotionRatio);
+            float skillRatio = float.Parse(mgr.workersSkillLevelConfigs[0].MoneyPromotionRatio, CultureInfo.InvariantCulture);
             bool matched = false;
             for (int served = 1; served < 4; served++)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -95,7 +96,7 @@ namespace HotFix_Project
                 if(serviceData.serviceType == SERVICE_TYPE.TEST)
                 {
                     serviceIcon.overrideSprite = GameMgr.Instance.gamePool.GetSprite("Sprite/Testing_Icon.png");
-                    workTime = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[GameDataMgr.Instance.playerData.testWorkIndex].WaitTime);
+                    workTime = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[GameDataMgr.Instance.playerData.testWorkIndex].WaitTime, CultureInfo.InvariantCulture);
                     workTime *= (1 - GameDataMgr.Instance.diamondTestworkEfficiency);
                     if(GameMgr.Instance.isAdTestWork)
                     {
@@ -161,7 +162,7 @@ namespace HotFix_Project
 							}
                             break;
                     }
-                    workTime = float.Parse(GameDataMgr.Instance.ItemTime(serviceData.serviceType, serviceData.typeItemIndex));
+                    workTime = float.Parse(GameDataMgr.Instance.ItemTime(serviceData.serviceType, serviceData.typeItemIndex), CultureInfo.InvariantCulture);
                     workTime *= (1 - GameDataMgr.Instance.diamondRepairEfficiency);
                     if(GameMgr.Instance.isAdTeam)
                     {
@@ -177,7 +178,7 @@ namespace HotFix_Project
 
             if(worker != null)
             {
-                float rt = float.Parse(GameDataMgr.Instance.workerLevelUpConfigs[GameDataMgr.Instance.workshopData.workerDatas[worker.workerIndex].levelIndex].Reducetime);
+                float rt = float.Parse(GameDataMgr.Instance.workerLevelUpConfigs[GameDataMgr.Instance.workshopData.workerDatas[worker.workerIndex].levelIndex].Reducetime, CultureInfo.InvariantCulture);
                 workTime *= (1 - rt);
             }
             OnCompleted = onComplete;
@@ -315,7 +316,7 @@ namespace HotFix_Project
             string str = "服务名称：" + serviceStr;
             long money = GameDataMgr.Instance.ItemGetMoney(serviceData.serviceType, serviceData.typeItemIndex);
             str += ("  基础收益金钱：" + money.ToString());
-            float wsl = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[GameDataMgr.Instance.workshopData.workerDatas[worker.workerIndex].skillIndex].MoneyPromotionRatio);
+            float wsl = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[GameDataMgr.Instance.workshopData.workerDatas[worker.workerIndex].skillIndex].MoneyPromotionRatio, CultureInfo.InvariantCulture);
             str += ("  技能收益加成：" + (1 + wsl).ToString());
             money = Mathf.CeilToInt(money * (1 + wsl));
             str += ("  实际金钱收益：" + money.ToString());
