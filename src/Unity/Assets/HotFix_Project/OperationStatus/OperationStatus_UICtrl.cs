@@ -252,10 +252,10 @@ namespace HotFix_Project
                     num += GameDataMgr.Instance.ItemGetPopularity(SERVICE_TYPE.WASH, GameDataMgr.Instance.workshopData.washItemUnlockIndex[i]);
                 }
             }
-            int itemNum = GameDataMgr.Instance.workshopData.unlockCarRepairIndex > 0 ? GameDataMgr.Instance.workshopData.repairItemUnlockIndex.Count :
-                GameDataMgr.Instance.workshopData.unlockCarPaintIndex > 0 ? GameDataMgr.Instance.workshopData.paintItemUnlockIndex.Count :
-                GameDataMgr.Instance.workshopData.unlockCarPerformanceIndex > 0 ? GameDataMgr.Instance.workshopData.performanceItemUnlockIndex.Count :
-                GameDataMgr.Instance.workshopData.unlockCarWashIndex > 0 ? GameDataMgr.Instance.workshopData.washItemUnlockIndex.Count : 0;
+            int itemNum = (GameDataMgr.Instance.workshopData.unlockCarRepairIndex > 0 ? GameDataMgr.Instance.workshopData.repairItemUnlockIndex.Count : 0) +
+                (GameDataMgr.Instance.workshopData.unlockCarPaintIndex > 0 ? GameDataMgr.Instance.workshopData.paintItemUnlockIndex.Count : 0) +
+                (GameDataMgr.Instance.workshopData.unlockCarPerformanceIndex > 0 ? GameDataMgr.Instance.workshopData.performanceItemUnlockIndex.Count : 0) +
+                (GameDataMgr.Instance.workshopData.unlockCarWashIndex > 0 ? GameDataMgr.Instance.workshopData.washItemUnlockIndex.Count : 0);
 
             if (itemNum > 0)
             {
