@@ -156,7 +156,7 @@ namespace HotFix_Project
             {
                 int levelIndex = GameDataMgr.Instance.workshopData.workerDatas[i].levelIndex;
                 //根据等级等配置文件
-                float currentTime = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[levelIndex].WaitTime);
+                float currentTime = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[levelIndex].WaitTime, System.Globalization.CultureInfo.InvariantCulture);
 
                 currentTime *= (1 - GameDataMgr.Instance.diamondTestworkEfficiency);
 
