@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using LitJson;
 using DG.Tweening;
@@ -36,19 +37,19 @@ public class RacingCarData
     {
         //从配置表获取
         {
-            topSpeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].Topspeed);
-            acceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].AcceTime);
-            qte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].Qte);
+            topSpeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].Topspeed, CultureInfo.InvariantCulture);
+            acceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].AcceTime, CultureInfo.InvariantCulture);
+            qte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].Qte, CultureInfo.InvariantCulture);
             itemLevelIndex = GameDataMgr.Instance.playerData.carLevelUpDatas[carIndex].itemLevelIndex;
-            decAcceTime = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[0]].UpAcceTime);
-            upTopspeed = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[1]].UpTopspeed);
+            decAcceTime = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[0]].UpAcceTime, CultureInfo.InvariantCulture);
+            upTopspeed = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[1]].UpTopspeed, CultureInfo.InvariantCulture);
             acceTime -= decAcceTime;
             topSpeed += upTopspeed;
-            qte += float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[2]].UpQte);
-            maxQte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxQte);
-            maxTopspeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxTopspeed);
-            maxAcceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxAcceTime);
-            speedRatio = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].SpeedRatio);
+            qte += float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[2]].UpQte, CultureInfo.InvariantCulture);
+            maxQte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxQte, CultureInfo.InvariantCulture);
+            maxTopspeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxTopspeed, CultureInfo.InvariantCulture);
+            maxAcceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxAcceTime, CultureInfo.InvariantCulture);
+            speedRatio = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].SpeedRatio, CultureInfo.InvariantCulture);
             decTime = decAcceTime / speedRatio;
             stateValue = GameDataMgr.Instance.playerData.carLevelUpDatas[carIndex].stateValue;
             carIconName = GameDataMgr.Instance.carHandbookConfigs[carIndex].PicName;
@@ -64,18 +65,18 @@ public class RacingCarData
     {
         //从配置表获取
         {
-            topSpeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].Topspeed);
-            acceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].AcceTime);
-            qte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].Qte);
-            decAcceTime = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemIndex[0]].UpAcceTime);
+            topSpeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].Topspeed, CultureInfo.InvariantCulture);
+            acceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].AcceTime, CultureInfo.InvariantCulture);
+            qte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].Qte, CultureInfo.InvariantCulture);
+            decAcceTime = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemIndex[0]].UpAcceTime, CultureInfo.InvariantCulture);
             acceTime -= decAcceTime;
-            upTopspeed = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemIndex[1]].UpTopspeed);
+            upTopspeed = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemIndex[1]].UpTopspeed, CultureInfo.InvariantCulture);
             topSpeed += upTopspeed;
-            qte += float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemIndex[2]].UpQte);
-            maxQte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxQte);
-            maxTopspeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxTopspeed);
-            maxAcceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxAcceTime);
-            speedRatio = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].SpeedRatio);
+            qte += float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemIndex[2]].UpQte, CultureInfo.InvariantCulture);
+            maxQte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxQte, CultureInfo.InvariantCulture);
+            maxTopspeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxTopspeed, CultureInfo.InvariantCulture);
+            maxAcceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].MaxAcceTime, CultureInfo.InvariantCulture);
+            speedRatio = float.Parse(GameDataMgr.Instance.carHandbookConfigs[carIndex].SpeedRatio, CultureInfo.InvariantCulture);
             decTime = decAcceTime / speedRatio;
 
             carIconName = GameDataMgr.Instance.carHandbookConfigs[carIndex].PicName;
@@ -137,19 +138,19 @@ public class MaxCarData
         int count = GameDataMgr.Instance.carHandbookConfigs.Count - 1;
         //从配置表获取
         {
-            topSpeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].Topspeed);
+            topSpeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].Topspeed, CultureInfo.InvariantCulture);
 
-            acceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].AcceTime);
-            qte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].Qte);
-            decAcceTime = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[0]].UpAcceTime);
+            acceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].AcceTime, CultureInfo.InvariantCulture);
+            qte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].Qte, CultureInfo.InvariantCulture);
+            decAcceTime = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[0]].UpAcceTime, CultureInfo.InvariantCulture);
             acceTime -= decAcceTime;
-            upTopspeed = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[1]].UpTopspeed);
+            upTopspeed = float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[1]].UpTopspeed, CultureInfo.InvariantCulture);
             topSpeed += upTopspeed;
-            qte += float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[2]].UpQte);
-            maxQte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].MaxQte);
-            maxTopspeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].MaxTopspeed);
-            maxAcceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].MaxAcceTime);
-            speedRatio = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].SpeedRatio);
+            qte += float.Parse(GameDataMgr.Instance.carLevelUpConfigs[itemLevelIndex[2]].UpQte, CultureInfo.InvariantCulture);
+            maxQte = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].MaxQte, CultureInfo.InvariantCulture);
+            maxTopspeed = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].MaxTopspeed, CultureInfo.InvariantCulture);
+            maxAcceTime = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].MaxAcceTime, CultureInfo.InvariantCulture);
+            speedRatio = float.Parse(GameDataMgr.Instance.carHandbookConfigs[count].SpeedRatio, CultureInfo.InvariantCulture);
             decTime = decAcceTime / speedRatio;
             stateValue = GameDataMgr.Instance.playerData.carLevelUpDatas[count].stateValue;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using LitJson;
@@ -775,33 +776,33 @@ public class GameDataMgr
 
         };
 
-        diamondMoveSpeed = float.Parse(diamondConfigs[playerData.diamondLevelIndex[0]].UpValue) / 100;
-        diamondRestRevenue = float.Parse(diamondConfigs[playerData.diamondLevelIndex[1]].UpValue) / 100;
-        diamondMarketRevenue = float.Parse(diamondConfigs[playerData.diamondLevelIndex[2]].UpValue) / 100;
-        diamondGasRevenue = float.Parse(diamondConfigs[playerData.diamondLevelIndex[3]].UpValue) / 100;
-        diamondADMoney = float.Parse(diamondConfigs[playerData.diamondLevelIndex[4]].UpValue) / 100;
-        diamondADTeam = float.Parse(diamondConfigs[playerData.diamondLevelIndex[5]].UpValue);
-        diamondADTestWork = float.Parse(diamondConfigs[playerData.diamondLevelIndex[6]].UpValue);
-        diamondDiamond = float.Parse(diamondConfigs[playerData.diamondLevelIndex[7]].UpValue);
-        diamondTestworkEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[8]].UpValue) / 100;
-        diamondRepairEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[9]].UpValue) / 100;
-        diamondWashEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[10]].UpValue) / 100;
-        diamondPaintEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[11]].UpValue) / 100;
-        diamondPerformanceEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[12]].UpValue) / 100;
-        diamondTestWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[13]].UpValue) / 100;
-        diamondRepairWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[14]].UpValue) / 100;
-        diamondWashWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[15]].UpValue) / 100;
-        diamondPaintWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[16]].UpValue) / 100;
-        diamondPerformanceWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[17]].UpValue) / 100;
-        diamondRepairSkill = float.Parse(diamondConfigs[playerData.diamondLevelIndex[18]].UpValue) / 100;
-        diamondWashSkill = float.Parse(diamondConfigs[playerData.diamondLevelIndex[19]].UpValue) / 100;
-        diamondPerformanceSkill = float.Parse(diamondConfigs[playerData.diamondLevelIndex[20]].UpValue) / 100;
-        diamondPaintSkill = float.Parse(diamondConfigs[playerData.diamondLevelIndex[21]].UpValue) / 100;
-        diamondRestLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[22]].UpValue) / 100;
-        diamondGasLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[23]].UpValue) / 100;
-        diamondMarketLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[24]].UpValue) / 100;
-        diamondPassengerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[25]].UpValue) / 100;
-        diamondAllRevenue = float.Parse(diamondConfigs[playerData.diamondLevelIndex[26]].UpValue) / 100;
+        diamondMoveSpeed = float.Parse(diamondConfigs[playerData.diamondLevelIndex[0]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondRestRevenue = float.Parse(diamondConfigs[playerData.diamondLevelIndex[1]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondMarketRevenue = float.Parse(diamondConfigs[playerData.diamondLevelIndex[2]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondGasRevenue = float.Parse(diamondConfigs[playerData.diamondLevelIndex[3]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondADMoney = float.Parse(diamondConfigs[playerData.diamondLevelIndex[4]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondADTeam = float.Parse(diamondConfigs[playerData.diamondLevelIndex[5]].UpValue, CultureInfo.InvariantCulture);
+        diamondADTestWork = float.Parse(diamondConfigs[playerData.diamondLevelIndex[6]].UpValue, CultureInfo.InvariantCulture);
+        diamondDiamond = float.Parse(diamondConfigs[playerData.diamondLevelIndex[7]].UpValue, CultureInfo.InvariantCulture);
+        diamondTestworkEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[8]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondRepairEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[9]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondWashEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[10]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondPaintEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[11]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondPerformanceEfficiency = float.Parse(diamondConfigs[playerData.diamondLevelIndex[12]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondTestWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[13]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondRepairWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[14]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondWashWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[15]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondPaintWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[16]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondPerformanceWorkerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[17]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondRepairSkill = float.Parse(diamondConfigs[playerData.diamondLevelIndex[18]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondWashSkill = float.Parse(diamondConfigs[playerData.diamondLevelIndex[19]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondPerformanceSkill = float.Parse(diamondConfigs[playerData.diamondLevelIndex[20]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondPaintSkill = float.Parse(diamondConfigs[playerData.diamondLevelIndex[21]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondRestLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[22]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondGasLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[23]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondMarketLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[24]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondPassengerLevelup = float.Parse(diamondConfigs[playerData.diamondLevelIndex[25]].UpValue, CultureInfo.InvariantCulture) / 100;
+        diamondAllRevenue = float.Parse(diamondConfigs[playerData.diamondLevelIndex[26]].UpValue, CultureInfo.InvariantCulture) / 100;
 
         AdDoubleCheckoutTimeNum = 120;
         AdTeamTimeNum = 120;
@@ -1445,7 +1446,7 @@ public class GameDataMgr
     /// <returns></returns>
     public float GetPassengerFlow()
     {
-        int minuts = Mathf.CeilToInt(60 / float.Parse(Instance.passengerLevelUpConfigs[Instance.playerData.passengerFlowIndex].WaitTime));//一分钟来几次客流
+        int minuts = Mathf.CeilToInt(60 / float.Parse(Instance.passengerLevelUpConfigs[Instance.playerData.passengerFlowIndex].WaitTime, CultureInfo.InvariantCulture));//一分钟来几次客流
         return minuts;
     }
 
@@ -2202,7 +2203,7 @@ public class GameDataMgr
             for (int i = 0; i < Instance.workshopData.unlockCarRepairIndex; i++)
             {
                 int skillID = Instance.workshopData.workerDatas[Instance.WorkerIndex(SERVICE_TYPE.REPAIR, i)].skillIndex;//2~7是维修
-                float ratio = float.Parse(Instance.workersSkillLevelConfigs[skillID].MoneyPromotionRatio);
+                float ratio = float.Parse(Instance.workersSkillLevelConfigs[skillID].MoneyPromotionRatio, CultureInfo.InvariantCulture);
                 mainRepair += repair * (1 + ratio);
             }
             all += (long)(mainRepair / (float)Instance.workshopData.unlockCarRepairIndex);
@@ -2224,7 +2225,7 @@ public class GameDataMgr
             for (int i = 0; i < Instance.workshopData.unlockCarPaintIndex; i++)
             {
                 int skillID = Instance.workshopData.workerDatas[Instance.WorkerIndex(SERVICE_TYPE.PAINT, i)].skillIndex;//8~10 是喷漆
-                float ratio = float.Parse(Instance.workersSkillLevelConfigs[skillID].MoneyPromotionRatio);
+                float ratio = float.Parse(Instance.workersSkillLevelConfigs[skillID].MoneyPromotionRatio, CultureInfo.InvariantCulture);
                 mainPaint += paint * (1 + ratio);
             }
             all += (long)(mainPaint / (float)Instance.workshopData.unlockCarPaintIndex);
@@ -2244,7 +2245,7 @@ public class GameDataMgr
             for (int i = 0; i < Instance.workshopData.unlockCarPerformanceIndex; i++)
             {
                 int skillID = Instance.workshopData.workerDatas[Instance.WorkerIndex(SERVICE_TYPE.PERFORMANCE, i)].skillIndex;
-                float ratio = float.Parse(Instance.workersSkillLevelConfigs[skillID].MoneyPromotionRatio);
+                float ratio = float.Parse(Instance.workersSkillLevelConfigs[skillID].MoneyPromotionRatio, CultureInfo.InvariantCulture);
                 mainPerformance += performance * (1 + ratio);
             }
             all += (long)(mainPerformance / (float)Instance.workshopData.unlockCarPerformanceIndex);
@@ -2265,7 +2266,7 @@ public class GameDataMgr
             for (int i = 0; i < Instance.workshopData.unlockCarWashIndex; i++)
             {
                 int skillID = Instance.workshopData.workerDatas[Instance.WorkerIndex(SERVICE_TYPE.WASH, i)].skillIndex;
-                float ratio = float.Parse(Instance.workersSkillLevelConfigs[skillID].MoneyPromotionRatio);
+                float ratio = float.Parse(Instance.workersSkillLevelConfigs[skillID].MoneyPromotionRatio, CultureInfo.InvariantCulture);
                 mainWash += wash * (1 + ratio);
             }
             all += (long)(mainWash / (float)Instance.workshopData.unlockCarWashIndex);

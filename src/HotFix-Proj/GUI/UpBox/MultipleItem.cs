@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -33,7 +34,7 @@ namespace HotFix_Project
         private void Init()
         {
             txtEarning.text = $"{string.Format(LanMgr.Instance.GetStr("1090101007"), GameUtils.NumToStr(GameDataMgr.Instance.Average()))}";
-            personNum.text = $"{string.Format(LanMgr.Instance.GetStr("1090101006"), Mathf.CeilToInt(60 / float.Parse(GameDataMgr.Instance.passengerLevelUpConfigs[GameDataMgr.Instance.playerData.passengerFlowIndex].WaitTime)))}";
+            personNum.text = $"{string.Format(LanMgr.Instance.GetStr("1090101006"), Mathf.CeilToInt(60 / float.Parse(GameDataMgr.Instance.passengerLevelUpConfigs[GameDataMgr.Instance.playerData.passengerFlowIndex].WaitTime, CultureInfo.InvariantCulture)))}";
            
         }
         protected override void RemoveEvent()

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -537,7 +538,7 @@ namespace HotFix_Project
 			float topSpeed =0;
 			float addSpeed = 0;
 
-            upTime = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].SpeedUpTime);
+            upTime = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].SpeedUpTime, CultureInfo.InvariantCulture);
             topSpeed = int.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].TopSpeed);
 
 			//加上喷气背包的减少时间
@@ -551,26 +552,26 @@ namespace HotFix_Project
 			switch(qteType)
 			{
                 case QTEType.BadOne:
-                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].BadOne);
+                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].BadOne, CultureInfo.InvariantCulture);
                     index = 0;
                     break;
 				case QTEType.Bad:
-                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].Bad);
+                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].Bad, CultureInfo.InvariantCulture);
 					index = 1;
 					break;
 				case QTEType.Perfect:
-                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].Perfect);
+                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].Perfect, CultureInfo.InvariantCulture);
 					index = 2;
 					perfectAnim.Play("Hit_Perfect");
                     SoundMgr.Instance.PlaySound("Sounds/Shift_Perfect.wav");
 					break;
 				case QTEType.Nice:
-                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].Nice);
+                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].Nice, CultureInfo.InvariantCulture);
 					index = 3;
 					niceAnim.Play("Hit_Perfect");
 					break;
 				case QTEType.Just:
-                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].Just);
+                    addSpeed = float.Parse(RacingMgr.Instance.racingCtrl.m_raceCarConfig[gearNum].Just, CultureInfo.InvariantCulture);
 					index = 4;
 					break;
 			}

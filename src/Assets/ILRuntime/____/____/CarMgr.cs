@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
+using System.Globalization;
 
 namespace HotFix_Project{
     // 车辆管理 
@@ -69,7 +70,7 @@ namespace HotFix_Project{
         /// </summary>
         void Init(){  
             waitStopCount = 0;
-            nowTime =  float.Parse(GameDataMgr.Instance.passengerLevelUpConfigs[GameDataMgr.Instance.playerData.passengerFlowIndex].WaitTime); 
+            nowTime =  float.Parse(GameDataMgr.Instance.passengerLevelUpConfigs[GameDataMgr.Instance.playerData.passengerFlowIndex].WaitTime, CultureInfo.InvariantCulture); 
             if(waitStopList == null){
                 waitStopList = new List<CarCtrl>();
             }
@@ -136,7 +137,7 @@ namespace HotFix_Project{
                     }
                     else
                     {
-                        addTime = float.Parse(GameDataMgr.Instance.passengerLevelUpConfigs[GameDataMgr.Instance.playerData.passengerFlowIndex].WaitTime);
+                        addTime = float.Parse(GameDataMgr.Instance.passengerLevelUpConfigs[GameDataMgr.Instance.playerData.passengerFlowIndex].WaitTime, CultureInfo.InvariantCulture);
                     }
                     if (nowTime >= addTime)
                     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -205,8 +206,8 @@ namespace HotFix_Project
             currTime = minPointer;
 
             //方案1：总的速度
-            float toTopSpeed = (float.Parse(raceCarConfigs[gearNum].TopSpeed)+ carData.upTopspeed);
-            float toTopTime = float.Parse(raceCarConfigs[gearNum].SpeedUpTime);
+            float toTopSpeed = (float.Parse(raceCarConfigs[gearNum].TopSpeed, CultureInfo.InvariantCulture)+ carData.upTopspeed);
+            float toTopTime = float.Parse(raceCarConfigs[gearNum].SpeedUpTime, CultureInfo.InvariantCulture);
             toTopTime -= carData.decTime;
             aIQTE = GetAIQTEData();
             //根据当前档位基础数值激情缓动效果
@@ -324,25 +325,25 @@ namespace HotFix_Project
                 return;
 
             float upTime = 0;
-            float toTopSpeed = (float.Parse(raceCarConfigs[gearNum].TopSpeed) + carData.upTopspeed);
+            float toTopSpeed = (float.Parse(raceCarConfigs[gearNum].TopSpeed, CultureInfo.InvariantCulture) + carData.upTopspeed);
             float QTE = 0;           
 
-            upTime = float.Parse(raceCarConfigs[gearNum].SpeedUpTime);
+            upTime = float.Parse(raceCarConfigs[gearNum].SpeedUpTime, CultureInfo.InvariantCulture);
             upTime -= carData.decTime;
 
             switch (aIQTE.QTEType)
             {
                 case QTEType.Bad:  
-                    QTE = float.Parse(raceCarConfigs[gearNum].Bad);
+                    QTE = float.Parse(raceCarConfigs[gearNum].Bad, CultureInfo.InvariantCulture);
                     break;
                 case QTEType.Perfect:
-                    QTE = float.Parse(raceCarConfigs[gearNum].Perfect);
+                    QTE = float.Parse(raceCarConfigs[gearNum].Perfect, CultureInfo.InvariantCulture);
                     break;
                 case QTEType.Nice:
-                    QTE = float.Parse(raceCarConfigs[gearNum].Nice);
+                    QTE = float.Parse(raceCarConfigs[gearNum].Nice, CultureInfo.InvariantCulture);
                     break;
                 case QTEType.Just:
-                    QTE = float.Parse(raceCarConfigs[gearNum].Just);
+                    QTE = float.Parse(raceCarConfigs[gearNum].Just, CultureInfo.InvariantCulture);
                     break;
             }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace HotFix_Project
 {
@@ -59,7 +60,7 @@ namespace HotFix_Project
         private void Init()
         {
             itemList = new List<OperationItem>();
-            passengerText.text = string.Format(LanMgr.Instance.GetStr("1090101006"), Mathf.CeilToInt(60 / float.Parse(GameDataMgr.Instance.passengerLevelUpConfigs[GameDataMgr.Instance.playerData.passengerFlowIndex].WaitTime)));
+            passengerText.text = string.Format(LanMgr.Instance.GetStr("1090101006"), Mathf.CeilToInt(60 / float.Parse(GameDataMgr.Instance.passengerLevelUpConfigs[GameDataMgr.Instance.playerData.passengerFlowIndex].WaitTime, CultureInfo.InvariantCulture)));
             // 收入
             AverageRevenue();
             revenueText.text = string.Format(LanMgr.Instance.GetStr("1090101007"), GameUtils.NumToStr(repairAverage + paintAverage + performanceAverage + washAverage));
@@ -94,7 +95,7 @@ namespace HotFix_Project
                 for (int i = 0; i < GameDataMgr.Instance.workshopData.unlockCarRepairIndex; i++)
                 {
                     var skillIndex = GameDataMgr.Instance.workshopData.workerDatas[GameDataMgr.Instance.WorkerIndex(SERVICE_TYPE.REPAIR, i)].skillIndex;
-                    var ratio = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[skillIndex].MoneyPromotionRatio);
+                    var ratio = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[skillIndex].MoneyPromotionRatio, CultureInfo.InvariantCulture);
                     orderMoney_2 += orderMoney_1 * (1 + ratio);
                 }
                 repairAverage = (long)(orderMoney_2 / GameDataMgr.Instance.workshopData.unlockCarRepairIndex);
@@ -116,7 +117,7 @@ namespace HotFix_Project
                 for (int i = 0; i < GameDataMgr.Instance.workshopData.unlockCarPaintIndex; i++)
                 {
                     var skillIndex = GameDataMgr.Instance.workshopData.workerDatas[GameDataMgr.Instance.WorkerIndex(SERVICE_TYPE.PAINT, i)].skillIndex;
-                    var ratio = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[skillIndex].MoneyPromotionRatio);
+                    var ratio = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[skillIndex].MoneyPromotionRatio, CultureInfo.InvariantCulture);
                     orderMoney_2 += orderMoney_1 * (1 + ratio);
                 }
                 paintAverage = (long)(orderMoney_2 / GameDataMgr.Instance.workshopData.unlockCarPaintIndex);
@@ -138,7 +139,7 @@ namespace HotFix_Project
                 for (int i = 0; i < GameDataMgr.Instance.workshopData.unlockCarPerformanceIndex; i++)
                 {
                     var skillIndex = GameDataMgr.Instance.workshopData.workerDatas[GameDataMgr.Instance.WorkerIndex(SERVICE_TYPE.PERFORMANCE, i)].skillIndex;
-                    var ratio = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[skillIndex].MoneyPromotionRatio);
+                    var ratio = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[skillIndex].MoneyPromotionRatio, CultureInfo.InvariantCulture);
                     orderMoney_2 += orderMoney_1 * (1 + ratio);
                 }
                 performanceAverage = (long)(orderMoney_2 / GameDataMgr.Instance.workshopData.unlockCarPerformanceIndex);
@@ -160,7 +161,7 @@ namespace HotFix_Project
                 for (int i = 0; i < GameDataMgr.Instance.workshopData.unlockCarWashIndex; i++)
                 {
                     var skillIndex = GameDataMgr.Instance.workshopData.workerDatas[GameDataMgr.Instance.WorkerIndex(SERVICE_TYPE.WASH, i)].skillIndex;
-                    var ratio = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[skillIndex].MoneyPromotionRatio);
+                    var ratio = float.Parse(GameDataMgr.Instance.workersSkillLevelConfigs[skillIndex].MoneyPromotionRatio, CultureInfo.InvariantCulture);
                     orderMoney_2 += orderMoney_1 * (1 + ratio);
                 }
                 washAverage = (long)(orderMoney_2 / GameDataMgr.Instance.workshopData.unlockCarWashIndex);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -317,7 +318,7 @@ namespace HotFix_Project
 
         void UpdateData()
         {
-            float upValue = float.Parse(GameDataMgr.Instance.diamondConfigs[GameDataMgr.Instance.playerData.diamondLevelIndex[index]].UpValue);
+            float upValue = float.Parse(GameDataMgr.Instance.diamondConfigs[GameDataMgr.Instance.playerData.diamondLevelIndex[index]].UpValue, CultureInfo.InvariantCulture);
             switch (index)
             {
                 case 0: GameDataMgr.Instance.diamondMoveSpeed = upValue / 100f; break;

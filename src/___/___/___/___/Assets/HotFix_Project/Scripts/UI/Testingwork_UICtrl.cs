@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -156,7 +157,7 @@ namespace HotFix_Project
             {
                 int levelIndex = GameDataMgr.Instance.workshopData.workerDatas[i].levelIndex;
                 //根据等级等配置文件
-                float currentTime = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[levelIndex].WaitTime, System.Globalization.CultureInfo.InvariantCulture);
+                float currentTime = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[levelIndex].WaitTime, CultureInfo.InvariantCulture);
 
                 currentTime *= (1 - GameDataMgr.Instance.diamondTestworkEfficiency);
 
@@ -190,7 +191,7 @@ namespace HotFix_Project
                 maxBtn1.SetActive(false);
 
                 //下级提升的时间
-                float diff = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[index + 1].WaitTime) - float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[index].WaitTime);
+                float diff = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[index + 1].WaitTime, CultureInfo.InvariantCulture) - float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[index].WaitTime, CultureInfo.InvariantCulture);
                 string str1 = string.Format("{0}s", diff.ToString("0.00"));
                 getText1.text = str1;
             }
@@ -231,7 +232,7 @@ namespace HotFix_Project
                 btnText2.text = GameUtils.StrToStr(GameDataMgr.Instance.testWorkLevelUpConfiges[index].NeedMoney);
 
                 //下级提升的时间
-                float diff = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[index + 1].WaitTime) - float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[index].WaitTime);
+                float diff = float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[index + 1].WaitTime, CultureInfo.InvariantCulture) - float.Parse(GameDataMgr.Instance.testWorkLevelUpConfiges[index].WaitTime, CultureInfo.InvariantCulture);
                 string str1 = string.Format("{0}s", diff.ToString("0.00"));
                 getText2.text = str1;
             }
