@@ -2,6 +2,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("Game")]
     public class ConfigTests
     {
         [Fact]

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
+[Collection("Game")]
 public class EventMgrTests
 {
     private List<string> calls = new List<string>();
