@@ -133,7 +133,6 @@ namespace HotFix_Project
                 count++;
                 yield return null;
             }
-            isCarInit = true;
         }
         private void OnAchieveHandbook()
         {
@@ -182,7 +181,6 @@ namespace HotFix_Project
                 count++;
                 yield return null;
             }
-            isAchieveInt = true;
         }
         private void CheckCarTips()
         {
